@@ -1,0 +1,19 @@
+using System.Configuration;
+
+namespace AdvancedLpaTools.Properties
+{
+    [System.CodeDom.Compiler.GeneratedCode("Microsoft.VisualStudio.Editors.SettingsDesigner.SettingsSingleFileGenerator", "14.0.0.0")]
+    internal sealed class Settings : ApplicationSettingsBase
+    {
+        private static Settings defaultInstance = (Settings)SettingsBase.Synchronized(new Settings());
+
+        public Settings()
+        {
+        }
+
+        public static Settings Default
+        {
+            get { return defaultInstance; }
+        }
+    }
+}
