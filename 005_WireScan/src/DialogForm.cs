@@ -6,7 +6,6 @@ using System.Text;
 using System.Windows.Forms;
 
 using Talrenix.Lpa.Controller;
-using Talrenix.Lpa.Controller.Monitor;
 using Talrenix.Lpa.Library;
 using Talrenix.Lpa.Protocol;
 

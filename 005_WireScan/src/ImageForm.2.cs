@@ -14,7 +14,6 @@ using Talrenix.Lpa.Imaging;
 using Talrenix.Lpa.Interface;
 using Talrenix.Lpa.Library;
 using Talrenix.Lpa.Protocol;
-using Talrenix.Lpa.Results;
 using Talrenix.PcControls;
 using Talrenix.Utilities;
 using System.Resources;

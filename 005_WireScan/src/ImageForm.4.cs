@@ -3,30 +3,13 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
 using System.Xml.Serialization;
-using Talrenix.Lpa.Configurator;
-using Talrenix.Lpa.Dal;
-using Talrenix.Lpa.Diagnostics;
 using Talrenix.Lpa.Library;
-using Talrenix.Lpa.ProcessMonitor;
-using Talrenix.Lpa.SecurityChecking;
-using Talrenix.Lpa.Transitions;
-using Talrenix.Lpa.Utilities.DataTypes;
 using Talrenix.Lpa.Interface;
 using Talrenix.Lpa.Interop.DataTypes;
-using Talrenix.Lpa.Wizards;
-using Talrenix.Lpa.AdvancedTools;
 using Talrenix.Utilities;
-using Talrenix.Lpa.Utilities;
-using Talrenix.Utilities.DataTypes;
-using Talrenix.Graph;
-using WireScan.Device;
 using WireScan.Forms;
-using WireScan.Measurement;
-using WireScan.Quality;
 using WireScan.Realtime;
-using WireScan.Tracking;
 using WireScan.Users;
-using WireScan.ChangeLog;
 
 namespace WireScan
 {

@@ -8,11 +8,6 @@ using Talrenix.Lpa.Library;
 
 using Talrenix.Utilities;
 
-using Talrenix.Utilities.Commands;
-using Talrenix.Utilities.Controls;
-using Talrenix.Utilities.Graphics;
-using Talrenix.Utilities.IO;
-using Talrenix.Utilities.Reporting;
 using Talrenix.Lpa.Interface;
 
 namespace WireScan

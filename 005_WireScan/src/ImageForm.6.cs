@@ -4,8 +4,6 @@ using Talrenix.Lpa.Imaging;
 using Talrenix.Lpa.Interop;
 using Talrenix.Lpa.Interop.DataTypes;
 using Talrenix.Lpa.Library;
-using Talrenix.Lpa.Reader;
-using Talrenix.Lpa.UI;
 using Talrenix.Utilities;
 using System;
 using System.Collections;

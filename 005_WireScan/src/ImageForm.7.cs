@@ -16,18 +16,10 @@ using Talrenix.Lpa.Controller;
 using Talrenix.Lpa.Library;
 using Talrenix.Lpa.Interop;
 using Talrenix.Lpa.Interface;
-using Talrenix.Sse;
 using Talrenix.Utilities;
-using Talrenix.Wireless;
-using Talrenix.Utility.Autogeneration;
 
 using Transitions;
-using AdvanceTools.NET;
-using Lpa.SliceAnalyzer;
 
-using LpaRunCapture = Lpa.Run.Capture;
-using LpaRunDisplay = Lpa.Run.Display;
-using LpaSliceAnalyzerMeasurement = Lpa.SliceAnalyzer.Measurement;
 
 namespace WireScan
 {

@@ -11,21 +11,14 @@ using System.Drawing;
 using Talrenix.PcControls;
 using Talrenix.Communications;
 using Talrenix.Utilities;
-using Talrenix.Lpa.Algorithms;
 using Talrenix.Lpa.Imaging;
 using Talrenix.Lpa.Library;
-using Talrenix.Lpa.Library.Algorithms;
-using Talrenix.Lpa.Plugin;
 using Talrenix.Lpa.Controller;
 using Talrenix.Lpa.Protocol;
-using Talrenix.Lpa.Protocol.Commands;
 using Talrenix.Lpa.Interface;
 using Talrenix.Lpa.Interop.DataTypes;
 
-using WireScan.Controls.Popups;
-using WireScan.Controls;
 using WireScan.Settings;
-using WireScan.Setup;
 
 namespace WireScan
 {

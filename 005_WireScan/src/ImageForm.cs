@@ -14,7 +14,6 @@ namespace WireScan
 
     using Microsoft.Win32;
 
-    using Autogen.NET;
 
     using Talrenix.Communications;
     using Talrenix.Lpa.Library;
@@ -30,8 +29,6 @@ namespace WireScan
     using Transitions;
 
     using WindowsExplorer;
-    using WindowsExplorer.DialogBox;
-    using Talrenix.Lpa.Interop.Plc;
 
     using WireScan.Forms;
     using WireScan.Realtime;

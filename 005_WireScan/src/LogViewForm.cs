@@ -8,7 +8,6 @@ using Talrenix.Lpa.Imaging;
 using Talrenix.Lpa.Library;
 using Talrenix.Utilities;
 using Talrenix.Communications;
-using Talrenix.IO;
 using Talrenix.PcControls;
 using Talrenix.Lpa.Protocol;
 using WireScan.Forms;

@@ -12,8 +12,6 @@ using System.Text;
 using System.Threading;
 using System.Timers;
 using System.Windows.Forms;
-using WireScan.AppLog;
-using WireScan.EventHndlr;
 using WireScan.Forms;
 using WireScan.Properties;
 using WireScan.Users;

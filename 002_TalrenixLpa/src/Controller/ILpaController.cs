@@ -1,10 +1,7 @@
 namespace Talrenix.Lpa.Controller
 {
    using Talrenix.Utilities;
-   using Talrenix.Utilities.Ui;
 
-   using Lpa.Library;
-   using Lpa.Protocol;
    using System.Windows.Forms;
 
    /// <summary>

@@ -2,7 +2,6 @@
 
 using System.Windows.Forms;
 
-using Talrenix.Controls;
 using Talrenix.Utilities;
 using Talrenix.Lpa.Library;
 using Talrenix.Lpa.Protocol;

@@ -5,7 +5,6 @@ using System.Reflection;
 using System.Collections.Generic;
 using System.Windows.Forms;
 
-using Talrenix.Controls;
 using Talrenix.Lpa.Protocol;
 using Talrenix.Utilities;
 using Talrenix.Lpa.Library;

@@ -1,7 +1,6 @@
 using System;
 
 using Talrenix.Utilities;
-using Talrenix.Utilities.Ui;
 
 using Talrenix.Lpa.Library;
 using Talrenix.Lpa.Protocol;

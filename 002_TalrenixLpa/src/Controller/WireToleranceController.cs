@@ -5,7 +5,6 @@ using System.Windows.Forms;
 using Talrenix.Lpa.Library;
 using Talrenix.Lpa.Protocol;
 using Talrenix.Utilities;
-using Talrenix.Utilities.Ui;
 
 namespace Talrenix.Lpa.Controller
 {

@@ -9,12 +9,10 @@ using System.IO.Ports;
 using Talrenix.Communications;
 using Talrenix.Imaging;
 using System.Windows.Forms;
-using Talrenix.Lib;
 using Talrenix.Utilities;
 using System.Data;
 using System.Data.SQLite;
 using System.Diagnostics;
-using Talrenix.Wiring;
 
 namespace Talrenix.Lpa.Library
 {

@@ -3,7 +3,6 @@ using System.Xml;
 using System.Reflection;
 using System.Collections.Generic;
 using System.Text;
-using Talrenix.Lpa.Schema;
 using System.Globalization;
 using Talrenix.Communications;
 

@@ -6,8 +6,6 @@ using System.Windows.Forms;
 using Talrenix.Lpa.Protocol;
 using Talrenix.Lpa.Library;
 using Talrenix.Communications;
-using Talrenix.Lpa.Database;
-using Talrenix.Lpa.Library.Controls;
 using Talrenix.Utilities;
 
 using System.IO;

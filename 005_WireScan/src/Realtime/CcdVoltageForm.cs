@@ -6,7 +6,6 @@ using System.Windows.Forms;
 using System.ComponentModel;
 
 using Talrenix;
-using Talrenix.Communications.Lpa;
 using Talrenix.Lpa;
 using Talrenix.Lpa.Realtime;
 using WindowsExplorer;

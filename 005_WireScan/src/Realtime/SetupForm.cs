@@ -3,8 +3,6 @@ using Talrenix.Utilities;
 using Talrenix.Lpa.Library;
 using Talrenix.Lpa.Realtime;
 using Talrenix.Lpa.Interop;
-using Talrenix.Lpa.Interface.Client;
-using Talrenix.Lpa.Interface.Client.Collections;
 
 namespace WireScan.Realtime
 {

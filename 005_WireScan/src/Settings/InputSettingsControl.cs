@@ -1,12 +1,8 @@
 using System.Windows.Forms;
 
 using Talrenix.Utilities;
-using Talrenix.Dialogs;
 using Talrenix.Lpa.Controller;
 using Talrenix.Lpa.Library;
-using Talrenix.Lpa.Model;
-using Talrenix.Lpa.Views;
-using Talrenix.Library;
 
 namespace WireScan.Settings
 {

@@ -7,8 +7,6 @@ using Talrenix.Utilities;
 using System.Globalization;
 using WireScan.Forms;
 using Talrenix.Lpa.Protocol;
-using Autogen;
-using WireScan.Certificate;
 
 namespace WireScan.Settings
 {

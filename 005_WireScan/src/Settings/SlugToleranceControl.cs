@@ -2,12 +2,8 @@ using System;
 using System.Windows.Forms;
 
 using Talrenix.Utilities;
-using Talrenix.Dialogs;
 using Talrenix.Lpa.Controller;
 using Talrenix.Lpa.Library;
-using Talrenix.Lpa.Model;
-using Talrenix.Lpa.Views;
-using Talrenix.Library;
 
 namespace WireScan.Settings
 {
