@@ -49,12 +49,12 @@ namespace Talrenix.Lpa.Controller
             _numSW1.DataBindings.Add(GetBinding("Enabled", _chkFSW, "Checked"));
             _numSW2.DataBindings.Add(GetBinding("Enabled", _chkFSW, "Checked"));
 
-            SetNumbericUpDown(_numSP1, 0, Scaler, (Decimal)bm.ImageResolution * Scaler, 3);
-            SetNumbericUpDown(_numSP2, 0, Scaler, (Decimal)bm.ImageResolution * Scaler, 3);
-            SetNumbericUpDown(_numWP1, 0, Scaler, (Decimal)bm.ImageResolution * Scaler, 3);
-            SetNumbericUpDown(_numWP2, 0, Scaler, (Decimal)bm.ImageResolution * Scaler, 3);
-            SetNumbericUpDown(_numSL1, 0, Scaler, (Decimal)bm.ImageResolution * Scaler, 3);
-            SetNumbericUpDown(_numSL2, 0, Scaler, (Decimal)bm.ImageResolution * Scaler, 3);
+            SetNumbericUpDown(_numSP1, 0, Scaler, (Decimal)_set.ImageResolution * Scaler, 3);
+            SetNumbericUpDown(_numSP2, 0, Scaler, (Decimal)_set.ImageResolution * Scaler, 3);
+            SetNumbericUpDown(_numWP1, 0, Scaler, (Decimal)_set.ImageResolution * Scaler, 3);
+            SetNumbericUpDown(_numWP2, 0, Scaler, (Decimal)_set.ImageResolution * Scaler, 3);
+            SetNumbericUpDown(_numSL1, 0, Scaler, (Decimal)_set.ImageResolution * Scaler, 3);
+            SetNumbericUpDown(_numSL2, 0, Scaler, (Decimal)_set.ImageResolution * Scaler, 3);
             // Seal width and conductor area are whole percentages from 1 to 255, unlike the length
             // limits which are scaled by Scaler.
             SetNumbericUpDown(_numSW1, 1, 1, 255, 0);
@@ -113,12 +113,12 @@ namespace Talrenix.Lpa.Controller
             else 
             {
                 // Otherwise, update the data from the last saved measurement
-                LpaSetMemory lsm = bm.MemoryPeek;
+                LpaSetMemory lsm = _set.MemoryPeek;
                 if (lsm.Measurements != null) m = lsm.Measurements.Settings.Duplicate();
             }
 
             // Always use the part colors
-            PartColors pc = bm.ColoredParts;
+            PartColors pc = _set.ColoredParts;
             // The profile's part colors take precedence over the set's.
             if (profile != null) pc = profile.ColoredParts;
 

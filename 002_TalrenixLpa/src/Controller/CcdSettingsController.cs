@@ -1,6 +1,7 @@
 using System;
 using System.Windows.Forms;
 using Talrenix.Lpa.Library;
+using Talrenix.Lpa.Protocol;
 using Talrenix.Utilities;
 namespace Talrenix.Lpa.Controller
 {

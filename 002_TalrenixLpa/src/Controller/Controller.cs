@@ -142,7 +142,7 @@ namespace Talrenix.Lpa.Controller
                     MeasurementsSettings settings = _set.MemoryPeek.Measurements.Settings;
                     if (settings != null)
                     {
-                        if (settings.Version > 36)
+                        if ((int)settings.Version > 36)
                             scaler = 0.028f;
                     }
                 }

@@ -131,14 +131,14 @@ namespace Talrenix.Lpa.Controller
                     // Edits a duplicate so live memory changes only through the queued write.
                     InputSettings inputs_copy = (InputSettings)this._model.MemoryPeek.Inputs[this._number - 1].Settings.Duplicate();
                     SetValues(inputs_copy);
-                    if (TriggerErrorOnApply(this._model.QueueWrite(inputs_copy)) == ErrorCode.NoError)
+                    if (TriggerErrorOnApply(this._model.QueueWrite(inputs_copy)) == ErrorCode.None)
                     {
                         // With queueOnly set, the write to the device is left to the caller.
                         // Success then means only that the change was queued.
                         if (queueOnly == false)
                         {
                             var erc = this._model.WriteInputs(spawnThread);
-                            if (erc == ErrorCode.NoError)
+                            if (erc == ErrorCode.None)
                             {
                                 IsApplyValid = true;
                             }

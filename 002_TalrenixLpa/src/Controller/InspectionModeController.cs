@@ -51,7 +51,7 @@ namespace Talrenix.Lpa.Controller {
         public override void RefreshData(ILpaProfile profile = null) {
             MeasurementsSettings ms = null;
             if (profile != null) { ms = profile.Tolerances; } 
-            else if (bm.MemoryPeek.Measurements != null) { ms = bm.MemoryPeek.Measurements.Settings; }
+            else if (_set.MemoryPeek.Measurements != null) { ms = _set.MemoryPeek.Measurements.Settings; }
 
             if (ms != null) {
                 switch (ms.AnalysisMode) {
@@ -153,10 +153,10 @@ namespace Talrenix.Lpa.Controller {
         /// sent to the device here.
         /// </summary>
         protected override void ApplyWorker(bool spawnThread, bool queueOnly) {
-            MeasurementsSettings ms = bm.MemoryPeek.Measurements.Settings;
+            MeasurementsSettings ms = _set.MemoryPeek.Measurements.Settings;
             CopySettingsInto(ms);
-            bm.AnalysisSettingApplied = true;
-            bm.SettingChangesPending = true;
+            _set.AnalysisSettingApplied = true;
+            _set.SettingChangesPending = true;
         }
 
         protected override void Translate(ResourceManager resources) {

@@ -62,9 +62,9 @@ namespace Talrenix.Lpa.Controller {
             if (!_model.MemoryPeek.GlobalSettings.Settings.DoubleCapable) { IsApplyValid = true; return; }
             // Validity is set once queuing returns, even on failure, so a rejected write is
             // reported by the error trigger and not by IsApplyValid.
-            LpaSetResult lsr = TriggerErrorOnApply(_model.QueueWrite(_rdoDoubles.Checked));
+            ErrorCode lsr = TriggerErrorOnApply(_model.QueueWrite(_rdoDoubles.Checked));
             IsApplyValid = true;
-            if (lsr != LpaSetResult.Success) { return; }
+            if (lsr != ErrorCode.None) { return; }
             if (!queueOnly) {
                 _model.WriteGlobalSettings(spawnThread);
             }

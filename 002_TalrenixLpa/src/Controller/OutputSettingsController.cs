@@ -112,9 +112,9 @@ namespace Talrenix.Lpa.Controller
             // are fixed values.
             ErrorCode erc = this._model.QueueWrite(this._chkDontWaitOutput.Checked, false, false, 1, (int)this._numDoublesTimeout.Value);
             
-            if (TriggerErrorOnApply(erc) == ErrorCode.NoError)
+            if (TriggerErrorOnApply(erc) == ErrorCode.None)
                 erc = this._model.WriteGlobalSettings(spawnThread);
-            if (TriggerErrorOnApply(erc) == ErrorCode.NoError)
+            if (TriggerErrorOnApply(erc) == ErrorCode.None)
             {
                 IsApplyValid = true;
                 // Every output is applied even after one fails. A single failure clears
@@ -131,7 +131,7 @@ namespace Talrenix.Lpa.Controller
                 if (queueOnly && IsApplyValid)
                 {
                     var erc_wo = this._model.WriteOutputs(spawnThread);
-                    if (erc_wo == ErrorCode.NoError)
+                    if (erc_wo == ErrorCode.None)
                     {
                         IsApplyValid = true;
                     }

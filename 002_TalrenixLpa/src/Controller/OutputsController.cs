@@ -154,11 +154,11 @@ namespace Talrenix.Lpa.Controller {
                     os.OutputWireNumber = (WireNumber)_cmbWire.SelectedItem;
                     os.PulseDelay = (int)_numDelay.Value;
                     os.PulseDuration = (int)_numDuration.Value;
-                    LpaSetResult lsr = TriggerErrorOnApply(_model.QueueWrite(os));
-                    if (lsr != LpaSetResult.Success) { return; }
+                    ErrorCode lsr = TriggerErrorOnApply(_model.QueueWrite(os));
+                    if (lsr != ErrorCode.None) { return; }
                     if (!queueOnly) {
                         lsr = _model.WriteOutputs(spawnThread);
-                        if (lsr != LpaSetResult.Success) { return; }
+                        if (lsr != ErrorCode.None) { return; }
                     }
                     // Valid only when both the queue and, unless queueOnly, the device write
                     // succeed; any exception leaves it false.

@@ -135,7 +135,7 @@ namespace Talrenix.Lpa.Controller
                 delegate
                 {
                     // The event fires only on success. A failed load gives no notification.
-                    if ((this._model.LoadProfile(this._profile, memory, wireIdx) == ErrorCode.NoError)
+                    if ((this._model.LoadProfile(this._profile, memory, wireIdx) == ErrorCode.None)
                         && (RaiseEvent_ProfileLoaded != null))
                         RaiseEvent_ProfileLoaded(wireIdx);
                 }

@@ -33,10 +33,10 @@ namespace Talrenix.Lpa.Controller
 
             // Range 0 to ImageResolution times Scaler with step Scaler and 3 decimals; the stored
             // value is in units of Scaler, e.g. 16 units shows as 16 * Scaler.
-            SetNumbericUpDown(_numSP1, 0, Scaler, (Decimal)bm.ImageResolution * Scaler, 3);
-            SetNumbericUpDown(_numSP2, 0, Scaler, (Decimal)bm.ImageResolution * Scaler, 3);
-            SetNumbericUpDown(_numWP1, 0, Scaler, (Decimal)bm.ImageResolution * Scaler, 3);
-            SetNumbericUpDown(_numWP2, 0, Scaler, (Decimal)bm.ImageResolution * Scaler, 3);
+            SetNumbericUpDown(_numSP1, 0, Scaler, (Decimal)_set.ImageResolution * Scaler, 3);
+            SetNumbericUpDown(_numSP2, 0, Scaler, (Decimal)_set.ImageResolution * Scaler, 3);
+            SetNumbericUpDown(_numWP1, 0, Scaler, (Decimal)_set.ImageResolution * Scaler, 3);
+            SetNumbericUpDown(_numWP2, 0, Scaler, (Decimal)_set.ImageResolution * Scaler, 3);
             // Checkbox changes go through the base validation so the enabled state of the paired
             // boxes is checked.
             ListenToControlValidating(_chkSP);
@@ -79,12 +79,12 @@ namespace Talrenix.Lpa.Controller
             else 
             {
                 // Otherwise, update the data from the last saved measurement
-                LpaSetMemory lsm = bm.MemoryPeek;
+                LpaSetMemory lsm = _set.MemoryPeek;
                 if (lsm.Measurements != null) m = lsm.Measurements.Settings.Duplicate();
             }
 
             // Always use the part colors
-            PartColors pc = bm.ColoredParts;
+            PartColors pc = _set.ColoredParts;
             // Part colors come from the profile when one is given, otherwise from the set.
             if (profile != null) pc = profile.ColoredParts;
 

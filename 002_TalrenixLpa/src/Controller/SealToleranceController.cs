@@ -31,10 +31,10 @@ namespace Talrenix.Lpa.Controller {
 
             // Position and length are shown in mm: stored counts times Scaler, stepping by Scaler
             // up to ImageResolution counts.
-            SetNumbericUpDown(_numSP1, 0M, Scaler, bm.ImageResolution * Scaler, 3);
-            SetNumbericUpDown(_numSP2, 0M, Scaler, bm.ImageResolution * Scaler, 3);
-            SetNumbericUpDown(_numSLL1, 0M, Scaler, bm.ImageResolution * Scaler, 3);
-            SetNumbericUpDown(_numSLL2, 0M, Scaler, bm.ImageResolution * Scaler, 3);
+            SetNumbericUpDown(_numSP1, 0M, Scaler, _set.ImageResolution * Scaler, 3);
+            SetNumbericUpDown(_numSP2, 0M, Scaler, _set.ImageResolution * Scaler, 3);
+            SetNumbericUpDown(_numSLL1, 0M, Scaler, _set.ImageResolution * Scaler, 3);
+            SetNumbericUpDown(_numSLL2, 0M, Scaler, _set.ImageResolution * Scaler, 3);
             SetNumbericUpDown(_numSW1, 1M, 1M, 255M, 0);
             SetNumbericUpDown(_numSW2, 1M, 1M, 255M, 0);
 
@@ -59,12 +59,12 @@ namespace Talrenix.Lpa.Controller {
             PartColors pc;
             if (profile != null) { ms = profile.Tolerances; } 
             else {
-                LpaSetMemory lsm = bm.MemoryPeek;
+                LpaSetMemory lsm = _set.MemoryPeek;
                 if (lsm.Measurements != null) {
                     ms = lsm.Measurements.Settings.Duplicate();
                 }
             }
-            pc = bm.ColoredParts;
+            pc = _set.ColoredParts;
             if (profile != null) { pc = profile.ColoredParts; }
             if (ms != null) {
                 UpdateAnalysisModeImage(ms.AnalysisMode, pc);

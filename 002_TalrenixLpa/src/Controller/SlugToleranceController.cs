@@ -33,12 +33,12 @@ namespace Talrenix.Lpa.Controller
 
          // Distances are shown in display units, value times Scaler, with three decimals and a
          // step of one Scaler unit; the maximum is the image resolution in the same units.
-         SetNumbericUpDown(_numSP1, 0m, Scaler, (decimal)bm.ImageResolution * Scaler, 3);
-         SetNumbericUpDown(_numSP2, 0m, Scaler, (decimal)bm.ImageResolution * Scaler, 3);
-         SetNumbericUpDown(_numWP1, 0m, Scaler, (decimal)bm.ImageResolution * Scaler, 3);
-         SetNumbericUpDown(_numWP2, 0m, Scaler, (decimal)bm.ImageResolution * Scaler, 3);
-         SetNumbericUpDown(_numSL1, 0m, Scaler, (decimal)bm.ImageResolution * Scaler, 3);
-         SetNumbericUpDown(_numSL2, 0m, Scaler, (decimal)bm.ImageResolution * Scaler, 3);
+         SetNumbericUpDown(_numSP1, 0m, Scaler, (decimal)_set.ImageResolution * Scaler, 3);
+         SetNumbericUpDown(_numSP2, 0m, Scaler, (decimal)_set.ImageResolution * Scaler, 3);
+         SetNumbericUpDown(_numWP1, 0m, Scaler, (decimal)_set.ImageResolution * Scaler, 3);
+         SetNumbericUpDown(_numWP2, 0m, Scaler, (decimal)_set.ImageResolution * Scaler, 3);
+         SetNumbericUpDown(_numSL1, 0m, Scaler, (decimal)_set.ImageResolution * Scaler, 3);
+         SetNumbericUpDown(_numSL2, 0m, Scaler, (decimal)_set.ImageResolution * Scaler, 3);
          // The conductor area is a whole percentage from 1 to 255.
          SetNumbericUpDown(_numCA1, 1m, 1m, 255, 0);
          SetNumbericUpDown(_numCA2, 1m, 1m, 255, 0);
@@ -77,11 +77,11 @@ namespace Talrenix.Lpa.Controller
             ms = profile.Tolerances;
          else
          {
-            LpaSetMemory memory = bm.MemoryPeek;
+            LpaSetMemory memory = _set.MemoryPeek;
             if(memory.Measurements != null)
                ms = memory.Measurements.Settings.Duplicate();
          }
-         pc = bm.ColoredParts;
+         pc = _set.ColoredParts;
          if(profile != null)
             pc = profile.ColoredParts;
 

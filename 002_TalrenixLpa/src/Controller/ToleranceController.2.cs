@@ -65,22 +65,22 @@ namespace Talrenix.Lpa.Controller
       /// </summary>
       protected virtual void ApplyWorker(bool spawnThread, bool queueOnly)
       {
-         if(bm.MemoryPeek.Measurements != null)
+         if(_set.MemoryPeek.Measurements != null)
          {
             // The edits go into a duplicate of the settings read from the device, so fields that
             // this screen does not show keep the device's values.
-            MeasurementsSettings newMS = bm.MemoryPeek.Measurements.Settings.Duplicate();
+            MeasurementsSettings newMS = _set.MemoryPeek.Measurements.Settings.Duplicate();
             CopySettingsInto(newMS);
             // Only ErrorCode.None leads on; on any other code nothing is executed and the snapshot
             // is not updated, so HasChanges stays true.
-            switch(TriggerErrorOnApply(bm.QueueWrite((ITolerances)newMS)))
+            switch(TriggerErrorOnApply(_set.QueueWrite((ITolerances)newMS)))
             {
                case Library.ErrorCode.None:
                {
                   // With queueOnly the write stays queued for a later ExecuteQueue call, but the
                   // snapshot is still taken now.
                   if(!queueOnly)
-                     bm.ExecuteQueue(spawnThread);
+                     _set.ExecuteQueue(spawnThread);
                   // The current values become the new baseline for HasChanges and RestoreIndices.
                   SaveIndices();
                   break;

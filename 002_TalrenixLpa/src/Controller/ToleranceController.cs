@@ -30,8 +30,8 @@ namespace Talrenix.Lpa.Controller
 
             // Wire-position boxes show millimetres to 3 decimals and step by one Scaler unit. The
             // range is 0 up to ImageResolution units times Scaler.
-            SetNumbericUpDown(this._numWP1, 0, Scaler, bm.ImageResolution * Scaler, 3);
-            SetNumbericUpDown(this._numWP2, 0, Scaler, bm.ImageResolution * Scaler, 3);
+            SetNumbericUpDown(this._numWP1, 0, Scaler, _set.ImageResolution * Scaler, 3);
+            SetNumbericUpDown(this._numWP2, 0, Scaler, _set.ImageResolution * Scaler, 3);
 
             ListenToControlValidating(_chkWP);
 
@@ -62,14 +62,14 @@ namespace Talrenix.Lpa.Controller
             }
             else
             {
-                LpaSetMemory mem = bm.MemoryPeek;
+                LpaSetMemory mem = _set.MemoryPeek;
                 if (mem.Measurements != null)
                 {
                     tolerance = (MeasurementsSettings)mem.Measurements.Settings.Duplicate();
                 }
             }
 
-            colors = bm.ColoredParts;
+            colors = _set.ColoredParts;
             if (profile != null)
                 colors = profile.ColoredParts;
 
@@ -168,10 +168,10 @@ namespace Talrenix.Lpa.Controller
             _numCA1.DataBindings.Add(GetBinding("Enabled", _chkCA, "Checked"));
             _numCA2.DataBindings.Add(GetBinding("Enabled", _chkCA, "Checked"));
 
-            SetNumbericUpDown(this._numWP1, 0, Scaler, bm.ImageResolution * Scaler, 3);
-            SetNumbericUpDown(this._numWP2, 0, Scaler, bm.ImageResolution * Scaler, 3);
-            SetNumbericUpDown(this._numSL1, 0, Scaler, bm.ImageResolution * Scaler, 3);
-            SetNumbericUpDown(this._numSL2, 0, Scaler, bm.ImageResolution * Scaler, 3);
+            SetNumbericUpDown(this._numWP1, 0, Scaler, _set.ImageResolution * Scaler, 3);
+            SetNumbericUpDown(this._numWP2, 0, Scaler, _set.ImageResolution * Scaler, 3);
+            SetNumbericUpDown(this._numSL1, 0, Scaler, _set.ImageResolution * Scaler, 3);
+            SetNumbericUpDown(this._numSL2, 0, Scaler, _set.ImageResolution * Scaler, 3);
             // Conductor-area limits are whole percentages from 1 to 255. They are stored unscaled,
             // unlike the mm limits.
             SetNumbericUpDown(this._numCA1, 1, 1, 255, 0);
@@ -210,14 +210,14 @@ namespace Talrenix.Lpa.Controller
             }
             else
             {
-                LpaSetMemory mem = bm.MemoryPeek;
+                LpaSetMemory mem = _set.MemoryPeek;
                 if (mem.Measurements != null)
                 {
                     tolerance = (MeasurementsSettings)mem.Measurements.Settings.Duplicate();
                 }
             }
 
-            colors = bm.ColoredParts;
+            colors = _set.ColoredParts;
             if (profile != null)
                 colors = profile.ColoredParts;
 

@@ -41,19 +41,19 @@ namespace Talrenix.Lpa.Controller
          _numSW2.DataBindings.Add(GetBinding("Enabled", _chkSLL, "Checked"));
 
 
-         SetNumbericUpDown(_numSP1, 0m, Scaler, (decimal)bm.ImageResolution * Scaler, 3);
-         SetNumbericUpDown(_numSP2, 0m, Scaler, (decimal)bm.ImageResolution * Scaler, 3);
+         SetNumbericUpDown(_numSP1, 0m, Scaler, (decimal)_set.ImageResolution * Scaler, 3);
+         SetNumbericUpDown(_numSP2, 0m, Scaler, (decimal)_set.ImageResolution * Scaler, 3);
 
-         SetNumbericUpDown(_numWP1, 0m, Scaler, (decimal)bm.ImageResolution * Scaler, 3);
-         SetNumbericUpDown(_numWP2, 0m, Scaler, (decimal)bm.ImageResolution * Scaler, 3);
+         SetNumbericUpDown(_numWP1, 0m, Scaler, (decimal)_set.ImageResolution * Scaler, 3);
+         SetNumbericUpDown(_numWP2, 0m, Scaler, (decimal)_set.ImageResolution * Scaler, 3);
 
-         SetNumbericUpDown(_numSL1, 0m, Scaler, (decimal)bm.ImageResolution * Scaler, 3);
-         SetNumbericUpDown(_numSL2, 0m, Scaler, (decimal)bm.ImageResolution * Scaler, 3);
+         SetNumbericUpDown(_numSL1, 0m, Scaler, (decimal)_set.ImageResolution * Scaler, 3);
+         SetNumbericUpDown(_numSL2, 0m, Scaler, (decimal)_set.ImageResolution * Scaler, 3);
 
          // Seal length is a distance in Scaler units; seal width, like conductor area, is a whole
          // percentage from 1 to 255.
-         SetNumbericUpDown(_numSLL1, 0m, Scaler, (decimal)bm.ImageResolution * Scaler, 3);
-         SetNumbericUpDown(_numSLL2, 0m, Scaler, (decimal)bm.ImageResolution * Scaler, 3);
+         SetNumbericUpDown(_numSLL1, 0m, Scaler, (decimal)_set.ImageResolution * Scaler, 3);
+         SetNumbericUpDown(_numSLL2, 0m, Scaler, (decimal)_set.ImageResolution * Scaler, 3);
 
          SetNumbericUpDown(_numSW1, 1m, 1m, 255, 0);
          SetNumbericUpDown(_numSW2, 1m, 1m, 255, 0);
@@ -136,11 +136,11 @@ namespace Talrenix.Lpa.Controller
             ms = profile.Tolerances;
          else
          {
-            LpaSetMemory memory = bm.MemoryPeek;
+            LpaSetMemory memory = _set.MemoryPeek;
             if(memory.Measurements != null)
                ms = memory.Measurements.Settings.Duplicate();
          }
-         pc = bm.ColoredParts;
+         pc = _set.ColoredParts;
          if(profile != null)
             pc = profile.ColoredParts;
 

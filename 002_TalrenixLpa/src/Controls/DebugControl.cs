@@ -215,18 +215,18 @@ namespace Talrenix.Lpa.Controls
 					return _tabControl.TabPages[IndexGn];
 				case "RD":
 					MeasurementsResponse md = r as MeasurementsResponse;
-					// Any wire other than WireTwo goes to the first-wire tab. The same rule
+					// Any wire other than Wire2 goes to the first-wire tab. The same rule
 					// applies to CO, CV and CS.
-					return _tabControl.TabPages[md.Settings.WireNumber == WireNumber.WireTwo ? IndexRd2 : IndexRd1];
+					return _tabControl.TabPages[md.Settings.WireNumber == (int)WireNumber.Wire2 ? IndexRd2 : IndexRd1];
 				case "CO":
 					OutputsResponse o = r as OutputsResponse;
 					return _tabControl.TabPages[o.Settings.OutputNumber == OutputNumber.OutputTwo ? IndexCo2 : IndexCo1];
 				case "CV":
 					WidthDataResponse wdr1 = r as WidthDataResponse;
-					return _tabControl.TabPages[wdr1.WireNumber == WireNumber.WireTwo ? IndexCv2 : IndexCv1];
+					return _tabControl.TabPages[wdr1.WireNumber == (int)WireNumber.Wire2 ? IndexCv2 : IndexCv1];
 				case "CS":
 					WidthDataResponse wdr2 = r as WidthDataResponse;
-					return _tabControl.TabPages[wdr2.WireNumber == WireNumber.WireTwo ? IndexCs2 : IndexCs1];
+					return _tabControl.TabPages[wdr2.WireNumber == (int)WireNumber.Wire2 ? IndexCs2 : IndexCs1];
 				case "CI":
 					InputsResponse i = r as InputsResponse;
 					return _tabControl.TabPages[IndexCi + (int)i.Settings.InputNumber];
@@ -247,16 +247,16 @@ namespace Talrenix.Lpa.Controls
 					return _listviews[IndexId];
 				case "RD":
 					MeasurementsResponse md = r as MeasurementsResponse;
-					return _listviews[md.Settings.WireNumber == WireNumber.WireTwo ? IndexRd2 : IndexRd1];
+					return _listviews[md.Settings.WireNumber == (int)WireNumber.Wire2 ? IndexRd2 : IndexRd1];
 				case "CO":
 					OutputsResponse o = r as OutputsResponse;
 					return _listviews[o.Settings.OutputNumber == OutputNumber.OutputTwo ? IndexCo2 : IndexCo1];
 				case "CV":
 					WidthDataResponse wdr1 = r as WidthDataResponse;
-					return _listviews[wdr1.WireNumber == WireNumber.WireTwo ? IndexCv2 : IndexCv1];
+					return _listviews[wdr1.WireNumber == (int)WireNumber.Wire2 ? IndexCv2 : IndexCv1];
 				case "CS":
 					WidthDataResponse wdr2 = r as WidthDataResponse;
-					return _listviews[wdr2.WireNumber == WireNumber.WireTwo ? IndexCs2 : IndexCs1];
+					return _listviews[wdr2.WireNumber == (int)WireNumber.Wire2 ? IndexCs2 : IndexCs1];
 				case "CI":
 					InputsResponse i = r as InputsResponse;
 					return _listviews[IndexCi + (int)i.Settings.InputNumber];

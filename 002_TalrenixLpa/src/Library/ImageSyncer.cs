@@ -166,19 +166,19 @@ namespace Talrenix.Lpa.Library
             {
                 switch (index)
                 {
-                    case (int)Parms.StripLength:
+                    case (int)Tolerance.StripLength:
                         this.StripLength = value;
                         break;
-                    case (int)Parms.SealPosition:
+                    case (int)Tolerance.SealPosition:
                         this.SealPosition = value;
                         break;
-                    case (int)Parms.WireAngle:
+                    case (int)Tolerance.WireAngle:
                         this.WireAngle = value;
                         break;
-                    case (int)Parms.WirePosition:
+                    case (int)Tolerance.WirePosition:
                         this.WirePosition = value;
                         break;
-                    case (int)Parms.ConductorArea:
+                    case (int)Tolerance.ConductorArea:
                         this.ConductorArea = value;
                         break;
                 }
@@ -197,32 +197,32 @@ namespace Talrenix.Lpa.Library
 
         public bool SealPosition
         {
-            get { return _[(int)Parms.SealPosition]; }
-            set { SetValue((int)Parms.SealPosition, value); }
+            get { return _[(int)Tolerance.SealPosition]; }
+            set { SetValue((int)Tolerance.SealPosition, value); }
         }
         
         public bool WireAngle
         {
-            get { return _[(int)Parms.WireAngle]; }
-            set { SetValue((int)Parms.WireAngle, value); }
+            get { return _[(int)Tolerance.WireAngle]; }
+            set { SetValue((int)Tolerance.WireAngle, value); }
         }
         
         public bool WirePosition
         {
-            get { return _[(int)Parms.WirePosition]; }
-            set { SetValue((int)Parms.WirePosition, value); }
+            get { return _[(int)Tolerance.WirePosition]; }
+            set { SetValue((int)Tolerance.WirePosition, value); }
         }
         
         public bool StripLength
         {
-            get { return _[(int)Parms.StripLength]; }
-            set { SetValue((int)Parms.StripLength, value); }
+            get { return _[(int)Tolerance.StripLength]; }
+            set { SetValue((int)Tolerance.StripLength, value); }
         }
         
         public bool ConductorArea
         {
-            get { return _[(int)Parms.ConductorArea]; }
-            set { SetValue((int)Parms.ConductorArea, value); }
+            get { return _[(int)Tolerance.ConductorArea]; }
+            set { SetValue((int)Tolerance.ConductorArea, value); }
         }
     }
 }

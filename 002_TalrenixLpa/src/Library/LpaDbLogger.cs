@@ -283,7 +283,7 @@ namespace Talrenix.Lpa.Library
                     // Both queues are drained only while holding the _queue lock, which is also
                     // the lock that QueueUpdateComment takes, so producers block while a batch is
                     // written.
-                    if (!_diskFull && _c != null && _c.State == ConnectionState.Open)
+                    if (!_diskFull && _c != null && _c.State == System.Data.ConnectionState.Open)
                     {
                         if (_queue.Count > 0 || _queueComment.Count > 0)
                         {

@@ -268,7 +268,7 @@ namespace Talrenix.Lpa.Library
                             MeasurementsSettings s = cpack.Measurements.Settings;
 
                             // Let's grab the measurement protocol version
-                            Decimal ver = s.Version;
+                            Decimal ver = (int)s.Version;
 
                             // Calculate the scaling factor pix->mm
                             float scaler = 28f;

@@ -1005,7 +1005,7 @@ namespace Talrenix.Lpa.Library
             {
                 this.SystemMessageReceived(this, new ResponseParsedEventArgs(smr));
             }
-            if (this.Flags.AutoCcdDialogOnTop)
+            if (Flags.AutoCcdDialogOnTop)
             {
                 return;
             }

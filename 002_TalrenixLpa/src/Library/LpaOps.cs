@@ -280,7 +280,7 @@ namespace Talrenix.Lpa.Library
             MeasurementsSettings ms = null;
             if (pkg.Measurements != null)
                 ms = pkg.Measurements.Settings;
-            return GetScanData(ms == null ? AnalysisMode.SealWire : ms.AnalysisMode, ms, pkg.StartData, pkg.WidthData);
+            return GetScanData(ms == null ? AnalysisMode.SealStrip : ms.AnalysisMode, ms, pkg.StartData, pkg.WidthData);
         }
 
         /// <summary>

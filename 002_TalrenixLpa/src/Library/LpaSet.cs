@@ -733,7 +733,7 @@ namespace Talrenix.Lpa.Library
 		/// Executes the write of the stored settings in the queue. See ClearQueue method.
 		/// </summary>
 		/// <returns></returns>
-		public ErrorCode ExecuteQueue(bool spawnThread)
+		public ErrorCode ExecuteQueue(bool spawnThread = false)
 		{
 			// Both queues empty means there is nothing to write. Results of the two writes are
 			// OR-combined into one code.

@@ -116,14 +116,9 @@ namespace Talrenix.Lpa.Library
                         }
                         else if (gNode.Name == "LearnTargetData")
                         {
-                            // Each child replaces the previous, so only the last learn-target
-                            // entry is kept.
-                            foreach (XmlNode dNode in gNode.ChildNodes)
-                            {
-                                LearnSettingsData LD = new LearnSettingsData(new StringBuilder());
-                                LD.LoadXmlNode(dNode);
-                                mdl._targs = LD;
-                            }
+                            LearnSettingsData LD = new LearnSettingsData(new StringBuilder());
+                            LD.LoadXmlNode(gNode);
+                            mdl._targs = LD;
                         }
                         else if (gNode.Name == "DeviceSettings")
                         {

@@ -76,6 +76,14 @@ namespace Talrenix.Lpa.Protocol
 	}
 
 	/// <summary>
+	/// Output numbers are one-based ints (OutputSettings.OutputNumber), unlike InputNumber.
+	/// </summary>
+	public static class OutputNumber
+	{
+		public const int OutputTwo = 2;
+	}
+
+	/// <summary>
 	/// Static class defines all the commands the ASCII based communications protocol can send/receive.
 	/// </summary>
 	public static class LpaCommands
@@ -235,6 +243,7 @@ namespace Talrenix.Lpa.Protocol
 		Learning = 1,						// Learning taught conductors
 		Learned  = 2,						// Conductors taught OK
 		ForceClearAccumulators = 4,			// Forcibly clear accumulators
+		Gauge = 8, Optical = 16,			// Gauge and optical measuring modes
 	}
 
 	/// <summary>
@@ -310,6 +319,10 @@ namespace Talrenix.Lpa.Protocol
 		Firmw_Rev,
 		Bootloader_FPGA_Rev,
 		Bootloader_Rev,
+		/// <summary>
+		/// Sent as the standard ID command, but answered through CommHandlers.IdExpected.
+		/// </summary>
+		SerialNumber,
 	}
 
 	/// <summary>

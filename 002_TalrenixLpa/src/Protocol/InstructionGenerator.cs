@@ -115,9 +115,9 @@ namespace Talrenix.Lpa.Protocol
 			}
 			
 			Instruction instruction = null;
-			if (idType == ReadIDType.SerialNumber)
+			if (idType == ReadIDType.SerialNumber || idType == ReadIDType.Standard)
 			{
-				// The serial number uses a different response handler than the version queries.
+				// The product id and serial number use a different response handler than the version queries.
 				instruction = GenerateInstruction(CommHandlers.IdExpected, data, "");
 			}
 			else

@@ -37,7 +37,7 @@ namespace Talrenix.Lpa.Protocol
 
         /// <summary>
         /// Returns the measured value for a monitor index. Only five indexes are handled here, and
-        /// any other index throws even if it is a valid SettingsMonitorIndex value.
+        /// any other index throws even if it is a valid Tolerance value.
         /// </summary>
         public int this[int index]
         {
@@ -45,15 +45,15 @@ namespace Talrenix.Lpa.Protocol
             {
                 switch (index)
                 {
-                    case (int)SettingsMonitorIndex.SealPosition:
+                    case (int)Tolerance.SealPosition:
                         return this.SealPositionActual;
-                    case (int)SettingsMonitorIndex.WireAngle:
+                    case (int)Tolerance.WireAngle:
                         return this.WireAngleActual;
-                    case (int)SettingsMonitorIndex.WirePosition:
+                    case (int)Tolerance.WirePosition:
                         return this.WirePositionActual;
-                    case (int)SettingsMonitorIndex.StripLength:
+                    case (int)Tolerance.StripLength:
                         return this.StripLengthActual;
-                    case (int)SettingsMonitorIndex.ConductorArea:
+                    case (int)Tolerance.ConductorArea:
                         return this.ConductorAreaActual;
                     default:
                         throw new ArgumentException("An invalid index was specified.");
@@ -76,61 +76,61 @@ namespace Talrenix.Lpa.Protocol
                         // out to the shared throw after the outer switch.
                         switch (index)
                         {
-                            case (int)SettingsMonitorIndex.SealPosition:
+                            case (int)Tolerance.SealPosition:
                                 return this.SealPositionTarget;
-                            case (int)SettingsMonitorIndex.WirePosition:
+                            case (int)Tolerance.WirePosition:
                                 return this.WirePositionTarget;
-                            case (int)SettingsMonitorIndex.StripLength:
+                            case (int)Tolerance.StripLength:
                                 return this.StripLengthTarget;
-                            case (int)SettingsMonitorIndex.ConductorArea:
+                            case (int)Tolerance.ConductorArea:
                                 return this.ConductorAreaTarget;
-                            case (int)SettingsMonitorIndex.SealLength:
+                            case (int)Tolerance.SealLength:
                                 return this.SealLengthTarget;
-                            case (int)SettingsMonitorIndex.SealWidthBack:
+                            case (int)Tolerance.SealWdthBack:
                                 return this.SealBackWidthTarget;
-                            case (int)SettingsMonitorIndex.SealWidthFront:
+                            case (int)Tolerance.SealWdthFrnt:
                                 return this.SealFrontWidthTarget;
                         }
                         break;
                     case Type.Lower:
                         switch (index)
                         {
-                            case (int)SettingsMonitorIndex.SealPosition:
+                            case (int)Tolerance.SealPosition:
                                 return this.SealPositionLower;
-                            case (int)SettingsMonitorIndex.WirePosition:
+                            case (int)Tolerance.WirePosition:
                                 return this.WirePositionLower;
-                            case (int)SettingsMonitorIndex.StripLength:
+                            case (int)Tolerance.StripLength:
                                 return this.StripLengthLower;
-                            case (int)SettingsMonitorIndex.ConductorArea:
+                            case (int)Tolerance.ConductorArea:
                                 return this.ConductorAreaLower;
-                            case (int)SettingsMonitorIndex.SealLength:
+                            case (int)Tolerance.SealLength:
                                 return this.SealLengthLower;
-                            case (int)SettingsMonitorIndex.SealWidthBack:
+                            case (int)Tolerance.SealWdthBack:
                                 // The back and front seal widths share one lower tolerance,
                                 // SealWidthLower.
                                 return this.SealWidthLower;
-                            case (int)SettingsMonitorIndex.SealWidthFront:
+                            case (int)Tolerance.SealWdthFrnt:
                                 return this.SealWidthLower;
                         }
                         break;
                     case Type.Upper:
                         switch (index)
                         {
-                            case (int)SettingsMonitorIndex.SealPosition:
+                            case (int)Tolerance.SealPosition:
                                 return this.SealPositionUpper;
-                            case (int)SettingsMonitorIndex.WirePosition:
+                            case (int)Tolerance.WirePosition:
                                 return this.WirePositionUpper;
-                            case (int)SettingsMonitorIndex.StripLength:
+                            case (int)Tolerance.StripLength:
                                 return this.StripLengthUpper;
-                            case (int)SettingsMonitorIndex.ConductorArea:
+                            case (int)Tolerance.ConductorArea:
                                 return this.ConductorAreaUpper;
-                            case (int)SettingsMonitorIndex.SealLength:
+                            case (int)Tolerance.SealLength:
                                 return this.SealLengthUpper;
-                            case (int)SettingsMonitorIndex.SealWidthBack:
+                            case (int)Tolerance.SealWdthBack:
                                 // The back and front seal widths share one upper tolerance,
                                 // SealWidthUpper.
                                 return this.SealWidthUpper;
-                            case (int)SettingsMonitorIndex.SealWidthFront:
+                            case (int)Tolerance.SealWdthFrnt:
                                 return this.SealWidthUpper;
                         }
                         break;

@@ -14,6 +14,12 @@ namespace Talrenix.Lpa.Protocol
         /// </summary>
         public static List<string> InvalidPropertyNames = new List<string>();
 
+        /// <summary>
+        /// Newest measurement protocol this program reads, as a number and as a Version.
+        /// </summary>
+        public const int MaxProtocolSupport = (int)Version.Latest;
+        public const Version MaxVersionSupport = Version.Latest;
+
         protected StringBuilder data;
 
         public abstract void WriteXmlElements(XmlWriter writer);
