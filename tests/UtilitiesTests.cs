@@ -1,15 +1,19 @@
 using System;
 using System.Data.SQLite;
+using System.Drawing;
 using System.Globalization;
 using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+using Talrenix.Lpa.Library;
 using Talrenix.Utilities;
 using Xunit;
 
 namespace WireScan.Tests
 {
     /// <summary>
-    /// Texts from a language.db as Program sets up ResourceManager.Singleton, and the stored
-    /// e-mail password.
+    /// Texts from a language.db as Program sets up ResourceManager.Singleton, the stored e-mail
+    /// password, the user database and the colours of colors.ini.
     /// </summary>
     public class UtilitiesTests
     {
@@ -67,6 +71,40 @@ namespace WireScan.Tests
             Assert.DoesNotContain("s3cret", stored);
             Assert.Equal("s3cret pässword", XTea.Decrypt(stored, "EMAIL_KEY_PLACEHOLDER"));
             Assert.NotEqual("s3cret pässword", XTea.Decrypt(stored, "other key"));
+        }
+
+        [Fact]
+        public void CommittedUserIsFoundAfterReopeningAndARolledBackOneIsNot()
+        {
+            string path = Path.Combine(Path.GetTempPath(), "util-users-" + Guid.NewGuid().ToString("N") + ".db");
+            var anna = new LpaUser("anna", "pw") { SecurityString = "101" };
+            using (var db = new LpaUserDatabase(path))
+            {
+                Assert.True(db.QueueAdd(anna) && db.Commit());
+                Assert.True(db.QueueAdd(new LpaUser("bob", "x")));
+                db.Rollback();
+                Assert.DoesNotContain(db.Users, u => u.Username == "bob");
+            }
+            using (var db = new LpaUserDatabase(path))
+            {
+                Assert.Equal(anna, db.GetUser("anna"));
+                Assert.Null(db.GetUser("bob"));
+                Assert.Equal(new[] { "admin", "anna", "maintenance", "operator" }, db.GetUsers().OrderBy(n => n));
+            }
+            File.Delete(path);
+        }
+
+        [Fact]
+        public void ColoursAreReadFromTheShippedColorsIni()
+        {
+            string[][] lines = File.ReadAllLines(Path.Combine(Application.StartupPath, "colors.ini")).Skip(1)
+                .Select(l => l.Split('=')).ToArray();
+            LpaColorSettings colors = LpaSettings.Colors;
+            Assert.True(File.Exists(LpaSettings.DirPath + "colors.ini"));
+            Assert.Equal(lines.Select(l => l[0]), colors.ColorNames);
+            Assert.Equal(lines.Select(l => int.Parse(l[1])), colors.ColorValues);
+            // A colour set from its value is not the equal-valued named default (Color.DimGray).
+            Assert.Equal(Color.FromArgb(int.Parse(lines.Single(l => l[0] == "ScanImageColors.Seal")[1])), colors.ImageColors.Seal);
         }
     }
 }

@@ -279,15 +279,15 @@ namespace AdvancedLpaTools
         }
 
         /// <summary>
-        /// Tick on SUCCESS, otherwise cross plus the error name; the entry box is refreshed from
+        /// Tick on None, otherwise cross plus the error name; the entry box is refreshed from
         /// CmdData, which ParseAdvCmd sets before calling this.
         /// </summary>
         public void UpdateStatus(ErrorCode errCode)
         {
             _picStatus.Visible = true;
-            _picStatus.Image = (errCode == ErrorCode.SUCCESS) ?
+            _picStatus.Image = (errCode == ErrorCode.None) ?
                                     Properties.Resources.tick : Properties.Resources.cross;
-            _lblError.Text = (errCode == ErrorCode.SUCCESS) ?
+            _lblError.Text = (errCode == ErrorCode.None) ?
                                     "" : errCode.ToString();
             _txtData.Text = CmdData;
         }

@@ -26,7 +26,7 @@ namespace AdvancedLpaTools
         }
 
         /// <summary>
-        /// Model may be null; commands are then answered locally with COM_ERR_INVALID_HANDLE.
+        /// Model may be null; commands are then answered locally with NoConnection.
         /// </summary>
         public FormMain(LpaModel model)
         {
@@ -126,9 +126,9 @@ namespace AdvancedLpaTools
             }
             else
             {
-                // Without a connected model the sending row is marked with the handle error and
+                // Without a connected model the sending row is marked with NoConnection and
                 // nothing is sent.
-                ParseAdvCmd(null, cmdEnum, ErrorCode.COM_ERR_INVALID_HANDLE);
+                ParseAdvCmd(null, cmdEnum, ErrorCode.NoConnection);
             }
         }
 

@@ -12,7 +12,7 @@ namespace AdvancedLpaTools
         [STAThread]
         static void Main()
         {
-            // Starts without a model, so every command reports COM_ERR_INVALID_HANDLE.
+            // Starts without a model, so every command reports NoConnection.
             Application.EnableVisualStyles();
             Application.SetCompatibleTextRenderingDefault(false);
             Application.Run(new FormMain(null));

@@ -92,7 +92,7 @@ namespace Talrenix.Lpa.Interface
         /// <summary>
         /// Maps device status and fail flags onto the FailedBits sent in an FR message. Several
         /// fail causes collapse into one bit, so the message cannot tell them apart; for example a
-        /// seal alarm and a seal colour alarm both give SealMismatch.
+        /// seal width fault and a seal length fault both give SealMismatch.
         /// </summary>
         public static FailResultMessage Fails(int deviceId, MeasurementsSettings ms)
         {
@@ -108,41 +108,41 @@ namespace Talrenix.Lpa.Interface
                 fb |= FailedBits.OpticsFailed;
             }
             //seal position
-            if (LpaOps.Contains(MeasurementFail.SealPositionAlarm, mf))
+            if (LpaOps.Contains(MeasurementFail.SealPosition, mf))
             {
                 fb |= FailedBits.SealPosition;
             }
             //wire position
-            if (LpaOps.Contains(MeasurementFail.WirePositionAlarm, mf))
+            if (LpaOps.Contains(MeasurementFail.WirePosition, mf))
             {
                 fb |= FailedBits.WirePosition;
             }
             //strip length
-            if (LpaOps.Contains(MeasurementFail.StripLengthAlarm, mf))
+            if (LpaOps.Contains(MeasurementFail.StripLength, mf))
             {
                 fb |= FailedBits.StripLength;
             }
             //conductor area
-            if (LpaOps.Contains(MeasurementFail.ConductorAreaAlarm, mf))
+            if (LpaOps.Contains(MeasurementFail.ConductorArea, mf))
             {
                 fb |= FailedBits.ConductorArea;
             }
             //seal
-            if (LpaOps.Contains(MeasurementFail.SealMismatch, mf) || 
-                LpaOps.Contains(MeasurementFail.SealAlarm, mf) || 
-                LpaOps.Contains(MeasurementFail.SealColorAlarm, mf))
+            if (LpaOps.Contains(MeasurementFail.SealLength, mf) || 
+                LpaOps.Contains(MeasurementFail.SealWidthBack, mf) || 
+                LpaOps.Contains(MeasurementFail.SealWidthFront, mf))
             {
                 fb |= FailedBits.SealMismatch;
             }
             //orientation presence
-            if (LpaOps.Contains(OtherFail.L3HardwareFault, of) || 
-                LpaOps.Contains(OtherFail.SealPresenceFault, of))
+            if (LpaOps.Contains(OtherFail.SealOrientation, of) || 
+                LpaOps.Contains(OtherFail.SealPresence, of))
             {
                 fb |= FailedBits.SealPresenceOrientation;
             }
 
             //presentation
-            if (LpaOps.Contains(OtherFail.Presentation, of))
+            if (LpaOps.Contains(OtherFail.Error, of))
             {
                 fb |= FailedBits.Presentation;
             }

@@ -74,11 +74,11 @@ namespace Talrenix.Lpa.Interface
 
             switch (msg.AnalysisMode)
             {
-                case AnalysisMode.Onl:
+                case AnalysisMode.Seal:
                     break;
-                case AnalysisMode.Cdp:
+                case AnalysisMode.SealStrip:
                     break;
-                case AnalysisMode.Grd:
+                case AnalysisMode.OverLength:
                     break;
             }
         }

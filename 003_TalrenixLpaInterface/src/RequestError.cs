@@ -15,5 +15,6 @@ namespace Talrenix.Lpa.Interface
         InvalidDeviceId     = 0x06,
         InvalidProductId    = 0x07,
         Other               = 0x08,
+        Locked              = 0x09,
     }
 }

@@ -216,7 +216,7 @@ namespace Talrenix.Lpa.Interface
                     models[0].ConnectionArgs = args;
                     break;
                 default:
-                    throw new RequestException(msg, RequestError.BadOptional);
+                    throw new RequestException(msg, RequestError.DataFormat);
             }
         }
 
@@ -240,7 +240,7 @@ namespace Talrenix.Lpa.Interface
                 throw new RequestException(msg, RequestError.Locked);
 
             // Each port name is assumed to be "COM" plus digits. Any other name makes Int32.Parse
-            // throw, and the caller maps that to BadOptional.
+            // throw, and the caller maps that to DataFormat.
             string[] ports = SerialPort.GetPortNames();
             int[] values = new int[ports.Length];
             for (int i = 0; i < values.Length; i++)
@@ -259,7 +259,7 @@ namespace Talrenix.Lpa.Interface
         /// <summary>
         /// When the device ID is unknown, GetModel throws. That case allows creation through
         /// CreateDevice. With no CreateDevice subscriber, execution falls through with models null
-        /// and ends in the final Locked branch. An existing device can only be deleted. A New
+        /// and ends in the final Locked branch. An existing device can only be deleted. A Create
         /// request for an existing device is Locked.
         /// </summary>
         private static void WriteDevice(Message msg)
@@ -274,7 +274,7 @@ namespace Talrenix.Lpa.Interface
             try { models = GetModel(msg); }
             catch (RequestException)
             {
-                if (dm.Option == DeviceOption.New)
+                if (dm.Option == DeviceOption.Create)
                 {
                     if (CreateDevice != null)
                     {
@@ -284,17 +284,17 @@ namespace Talrenix.Lpa.Interface
                     }
                 }
                 else
-                    throw new RequestException(msg, RequestError.BadOptional);
+                    throw new RequestException(msg, RequestError.DataFormat);
             }
 
             if (DeleteDevice != null && dm.Option == DeviceOption.Delete)
             {
-                // Execution reaches this point with models null only when the option is New, so
+                // Execution reaches this point with models null only when the option is Create, so
                 // models[0] is set whenever the option is Delete.
                 DeleteDevice(null, new CreateOrDeleteDeviceEventArgs(models[0].Id));
                 Send(response);
             }
-            else if (dm.Option == DeviceOption.New)
+            else if (dm.Option == DeviceOption.Create)
                 throw new RequestException(msg, RequestError.Locked);
         }
 
@@ -332,7 +332,7 @@ namespace Talrenix.Lpa.Interface
                 sb.Append(((int)msg.ConnectionType).ToString("X").PadLeft(2, '0'));
                 sb.Append(msg.ComPort.ToString("X").PadLeft(2, '0'));
                 sb.Append(((int)ce).ToString("X").PadLeft(2, '0'));
-                SendError("CN", m.Id, RequestError.Generic, sb.ToString(), ce.ToString());
+                SendError("CN", m.Id, RequestError.Other, sb.ToString(), ce.ToString());
             }
         }
 
@@ -412,7 +412,7 @@ namespace Talrenix.Lpa.Interface
         /// <summary>
         /// Every selected model must be connected, otherwise the whole request fails. Wire number 0
         /// selects all sets, 1 the first set, and 2 the second set if it exists. Any other value is
-        /// OutOfRange. With device 0, a single disconnected model fails the request for all models.
+        /// DataOutOfRange. With device 0, a single disconnected model fails the request for all models.
         /// </summary>
         private static LpaSet[] GetSet(Message msg)
         {
@@ -428,10 +428,10 @@ namespace Talrenix.Lpa.Interface
                     case 1: ss.Add(m.Sets[0]); break;
                     case 2:
                         if (m.Sets.Count < 2)
-                            throw new RequestException(msg, RequestError.OutOfRange, "wire number");
+                            throw new RequestException(msg, RequestError.DataOutOfRange, "wire number");
                         ss.Add(m.Sets[1]);
                         break;
-                    default: throw new RequestException(msg, RequestError.OutOfRange, "wire number");
+                    default: throw new RequestException(msg, RequestError.DataOutOfRange, "wire number");
                 }
             }
 
@@ -682,7 +682,7 @@ namespace Talrenix.Lpa.Interface
 
                             // A short frame is still passed on to the checksum check after this
                             // error is sent. A frame under 3 characters makes the checksum
-                            // substring throw, and the outer catch then sends a Generic error.
+                            // substring throw, and the outer catch then sends an Other error.
                             if (s.Length < 11)
                                 SendError(RequestError.MessageLength);
 
@@ -690,7 +690,7 @@ namespace Talrenix.Lpa.Interface
                                 ParseMessage(s);
                             else
                                 if (s.Length > 3 && s[3] != 'A')
-                                    SendError(RequestError.ChecksumFailure);
+                                    SendError(RequestError.Checksum);
                         }
                         else 
                             break;
@@ -698,7 +698,7 @@ namespace Talrenix.Lpa.Interface
                 }
             }
             catch (RequestException exc) { SendError(exc); }
-            catch { SendError(RequestError.Generic); }
+            catch { SendError(RequestError.Other); }
         }
 
         private static int FindIndex(StringBuilder sb, char c)
@@ -913,13 +913,13 @@ namespace Talrenix.Lpa.Interface
                     return new ServerCommunicationMessage(s);
             }
 
-            throw new RequestException(null, RequestError.UnrecognizedCommand);
+            throw new RequestException(null, RequestError.InvalidCommand);
         }
 
         /// <summary>
         /// The product byte at positions 4-5 must parse as hex and equal ErrorCode.None, or the
-        /// request is rejected as InvalidProduct. Exceptions are mapped to protocol errors:
-        /// argument or index range errors become OutOfRange, and format errors become BadOptional.
+        /// request is rejected as InvalidProductId. Exceptions are mapped to protocol errors:
+        /// argument or index range errors become DataOutOfRange, and format errors become DataFormat.
         /// Whatever the outcome, the finally block re-subscribes every model's events, which undoes
         /// the RemoveEvents calls made by the read and write handlers.
         /// </summary>
@@ -931,7 +931,7 @@ namespace Talrenix.Lpa.Interface
                 msg = ParseCommand(s);
 
                 if (Byte.Parse(s.Substring(4, 2), System.Globalization.NumberStyles.HexNumber) != (byte)ErrorCode.None)
-                    throw new RequestException(msg, RequestError.InvalidProduct);
+                    throw new RequestException(msg, RequestError.InvalidProductId);
 
                 switch (msg.Command)
                 {
@@ -953,10 +953,10 @@ namespace Talrenix.Lpa.Interface
                             if (s.Length < 13)
                                 throw new RequestException(msg, RequestError.MessageLength);
                             if (!AckResend.AckReceived(msg))
-                                throw new RequestException(msg, RequestError.BadMessage);
+                                throw new RequestException(msg, RequestError.MessageType);
                         }
                         else
-                            throw new RequestException(msg, RequestError.BadMessage);
+                            throw new RequestException(msg, RequestError.MessageType);
                         break;
 
                     case "LR":
@@ -975,10 +975,10 @@ namespace Talrenix.Lpa.Interface
                         else if (msg.Type == CommandType.Acknowledge)
                         {
                             if (!AckResend.AckReceived(msg))
-                                throw new RequestException(msg, RequestError.BadMessage);
+                                throw new RequestException(msg, RequestError.MessageType);
                         }
                         else
-                            throw new RequestException(msg, RequestError.BadMessage);
+                            throw new RequestException(msg, RequestError.MessageType);
                         break;
 
                     case "DM":
@@ -994,24 +994,24 @@ namespace Talrenix.Lpa.Interface
                         else if (msg.Type == CommandType.Acknowledge)
                         {
                             if (!AckResend.AckReceived(msg))
-                                throw new RequestException(msg, RequestError.BadMessage);
+                                throw new RequestException(msg, RequestError.MessageType);
                         }
                         else
-                            throw new RequestException(msg, RequestError.BadMessage);
+                            throw new RequestException(msg, RequestError.MessageType);
                         break;
 
                     case "ID":
                         if (msg.Type == CommandType.Read)
                             ReadFirmware(msg);
                         else
-                            throw new RequestException(msg, RequestError.BadMessage);
+                            throw new RequestException(msg, RequestError.MessageType);
                         break;
 
                     case "LS":
                         if (msg.Type == CommandType.Read)
                             ReadList(msg);
                         else
-                            throw new RequestException(msg, RequestError.BadMessage);
+                            throw new RequestException(msg, RequestError.MessageType);
                         break;
 
                     // Device 0 = all devices.  1-7 = specific devices.
@@ -1019,7 +1019,7 @@ namespace Talrenix.Lpa.Interface
                         if (msg.Type == CommandType.Read)
                             ReadFailed(msg);
                         else
-                            throw new RequestException(msg, RequestError.BadMessage);
+                            throw new RequestException(msg, RequestError.MessageType);
                         break;
 
                     // Device 0 = all devices.  1-7 = specific devices.
@@ -1039,17 +1039,17 @@ namespace Talrenix.Lpa.Interface
                         else if (msg.Type == CommandType.Acknowledge)
                         {
                             if (!AckResend.AckReceived(msg))
-                                throw new RequestException(msg, RequestError.BadMessage);
+                                throw new RequestException(msg, RequestError.MessageType);
                         }
                         else
-                            throw new RequestException(msg, RequestError.BadMessage);
+                            throw new RequestException(msg, RequestError.MessageType);
                         break;
 
                     case "SP":
                         if (msg.Type == CommandType.Read)
                             ReadSerialPorts(msg);
                         else
-                            throw new RequestException(msg, RequestError.BadMessage);
+                            throw new RequestException(msg, RequestError.MessageType);
                         break;
 
                     // Edit / Create Devices for multiple unit support.
@@ -1063,10 +1063,10 @@ namespace Talrenix.Lpa.Interface
                         else if (msg.Type == CommandType.Acknowledge)
                         {
                             if (!AckResend.AckReceived(msg))
-                                throw new RequestException(msg, RequestError.BadMessage);
+                                throw new RequestException(msg, RequestError.MessageType);
                         }
                         else
-                            throw new RequestException(msg, RequestError.BadMessage);
+                            throw new RequestException(msg, RequestError.MessageType);
                         break;
 
                     case "SC":
@@ -1092,7 +1092,7 @@ namespace Talrenix.Lpa.Interface
                             }
                         }
                         else
-                            throw new RequestException(msg, RequestError.BadMessage);
+                            throw new RequestException(msg, RequestError.MessageType);
                         break;
                 }
             }
@@ -1102,19 +1102,19 @@ namespace Talrenix.Lpa.Interface
             }
             catch (ArgumentOutOfRangeException)
             {
-                SendError(msg, RequestError.OutOfRange);
+                SendError(msg, RequestError.DataOutOfRange);
             }
             catch (IndexOutOfRangeException)
             {
-                SendError(msg, RequestError.OutOfRange);
+                SendError(msg, RequestError.DataOutOfRange);
             }
             catch (FormatException)
             {
-                SendError(msg, RequestError.BadOptional);
+                SendError(msg, RequestError.DataFormat);
             }
             catch (Exception e)
             {
-                SendError(RequestError.Generic, e.Message);
+                SendError(RequestError.Other, e.Message);
             }
             finally
             {
