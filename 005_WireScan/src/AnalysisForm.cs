@@ -233,12 +233,11 @@ namespace WireScan
 			var idx = wireNo - 1;
 			this._selAnalysisMode = _model.Sets[_wireNumber - 1].AnalysisMode;
 
-			// Only these tracking and centering modes have a seal, so the seal picker is shown
-			// only for them.
-			var isSeal = (this._selAnalysisMode == AnalysisMode.SingleSidedTracking ||
-						this._selAnalysisMode == AnalysisMode.PercentBloomWidthTracking ||
-						this._selAnalysisMode == AnalysisMode.DoubleSidedTracking ||
-						this._selAnalysisMode == AnalysisMode.DoubleSidedCenteringAsymmetry);
+			// Only the modes with a seal show the seal picker.
+			var isSeal = (this._selAnalysisMode == AnalysisMode.Seal ||
+						this._selAnalysisMode == AnalysisMode.SealStrip ||
+						this._selAnalysisMode == AnalysisMode.SealNoStrip ||
+						this._selAnalysisMode == AnalysisMode.BigSeal);
 
 			this._lstColorSeal.Visible = isSeal;
 			this._lblColorSeal.Visible = isSeal;
@@ -830,8 +829,8 @@ namespace WireScan
 
 			if (settings != null) //update model settings
 			{
-				// Loaded tolerances are always marked as protocol version V5.
-				settings.Version = Talrenix.Lpa.Protocol.Version.V5;
+				// Loaded tolerances are always marked as protocol version Oct17_17.
+				settings.Version = Talrenix.Lpa.Protocol.Version.Oct17_17;
 
 				//create mode change dialog here
 				if (set.AnalysisMode != settings.AnalysisMode)

@@ -124,21 +124,21 @@ namespace WireScan
     {
       switch (analysisMode)
       {
-        case AnalysisMode.WireOnly:
+        case AnalysisMode.NoStrip:
           return Properties.Resources.DefltWireOnly;
-        case AnalysisMode.PartOverlappingStrip:
+        case AnalysisMode.OverLength:
           return Properties.Resources.DefltOvrLen;
-        case AnalysisMode.SealOnly:
+        case AnalysisMode.Seal:
           return Properties.Resources.DefltSealOnly;
         case AnalysisMode.SealNoStrip:
           return Properties.Resources.DefltSealNoStrip;
         case AnalysisMode.SealStrip:
           return Properties.Resources.DefltSealStrip;
-        case AnalysisMode.StripOnly:
+        case AnalysisMode.Strip:
           return Properties.Resources.DefltStripOnly;
-        case AnalysisMode.PartStrip:
+        case AnalysisMode.StripSlug:
           return Properties.Resources.DefltPartStrip;
-        case AnalysisMode.BigSealOnly:
+        case AnalysisMode.BigSeal:
           return Properties.Resources.DefltBigSealOnly;
       }
       return null;

@@ -158,7 +158,7 @@ namespace WireScan
                         {
                             if (!Program.CurrentUser.LogFileAccess)
                             {
-                                Program.AnalyzeErrorCode(ErrorCode.NoLogAddAdmin);
+                                Program.AnalyzeErrorCode(ErrorCode.Unauthorized);
                                 result = DialogResult.Cancel;
                             }
                             else
@@ -545,7 +545,7 @@ namespace WireScan
                     case Modes.Optical:
                         break;
                     default:
-                        InteropNotifyEvent(LpaSystemEvents.AnalysisSettingsChanged, telemData);
+                        InteropNotifyEvent(LpaSystemEvents.AnalysisSettingChanged, telemData);
                         break;
                 }
 
@@ -581,7 +581,7 @@ namespace WireScan
 
         private void OnInputSettingsWritten(object sender, EventArgs eventArgs)
         {
-            Interop.NotifySystemEvent(LpaSystemEvents.InputSettingsChanged, new SystemEventData
+            Interop.NotifySystemEvent(LpaSystemEvents.DeviceInputSettingChanged, new SystemEventData
             {
                 DeviceId = LpaModel.Id,
             });
@@ -589,7 +589,7 @@ namespace WireScan
 
         private void OnGlobalSettingsWritten(object sender, EventArgs eventArgs)
         {
-            Interop.NotifySystemEvent(LpaSystemEvents.GlobalSettingsChanged, new SystemEventData
+            Interop.NotifySystemEvent(LpaSystemEvents.DeviceGlobalSettingChanged, new SystemEventData
             {
                 DeviceId = LpaModel.Id,
             });
@@ -603,7 +603,7 @@ namespace WireScan
                 return;
             }
 
-            InteropNotifyEvent(LpaSystemEvents.OutputSettingsChanged, new SystemEventData
+            InteropNotifyEvent(LpaSystemEvents.DeviceOutputSettingChanged, new SystemEventData
             {
                 DeviceId = LpaModel.Id,
             });
@@ -913,7 +913,7 @@ namespace WireScan
                     AnalysisMode = (int)set.AnalysisMode
                 };
 
-                InteropNotifyEvent(LpaSystemEvents.LearnGoldenStarted, telemData);
+                InteropNotifyEvent(LpaSystemEvents.Learning, telemData);
             }
 
         }
@@ -931,7 +931,7 @@ namespace WireScan
                     AnalysisMode = (int)set.AnalysisMode
                 };
 
-                InteropNotifyEvent(LpaSystemEvents.LearnGoldenFinished, telemData);
+                InteropNotifyEvent(LpaSystemEvents.Learned, telemData);
             }
 
         }

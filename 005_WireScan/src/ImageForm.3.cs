@@ -96,7 +96,7 @@ namespace WireScan
 				if (MessageBox.Show(LpaOps.RM.GetString("msg_ResetGlobalDefaults"), "WireScan.NET", MessageBoxButtons.YesNo,
 					MessageBoxIcon.Question, MessageBoxDefaultButton.Button2) == DialogResult.Yes)
 				{
-					ErrorCode eError = ErrorCode.Success;
+					ErrorCode eError = ErrorCode.None;
 
 					//Load wire1 defaults
 					int geometryIndex = 0;
@@ -147,21 +147,21 @@ namespace WireScan
 								Directory.CreateDirectory(docDefaultPath);
 
 							GlobalSettings global = new GlobalSettings(new StringBuilder());
-							LpaDefaults.GetGlobalDefaults(ref global);
+							LpaDefaults.GetGlobalDefaults(out global);
 							// Two inputs and two outputs are saved, filled from the library
 							// defaults by index.
 							InputSettings[] inputs = new InputSettings[2];
 							InputSettings _input = default(InputSettings);
 							for (int i = 0; i < inputs.Length; i++)
 							{
-								LpaDefaults.GetInputDefaults((InputNumber)i, ref _input);
+								LpaDefaults.GetInputDefaults((InputNumber)i, out _input);
 								inputs[i] = _input;
 							}
 							OutputSettings[] outputs = new OutputSettings[2];
 							OutputSettings _output = default(OutputSettings);
 							for (int i = 0; i < outputs.Length; i++)
 							{
-								LpaDefaults.GetOutputDefaults(i, ref _output);
+								LpaDefaults.GetOutputDefaults(i, out _output);
 								outputs[i] = _output;
 							}
 
@@ -176,7 +176,7 @@ namespace WireScan
 				}
 			}
 			else
-				Program.AnalyzeErrorCode(ErrorCode.NotConnected);
+				Program.AnalyzeErrorCode(ErrorCode.NoConnection);
 		}
 
 		internal void RefreshAfterLoadingDefaults()
@@ -211,11 +211,11 @@ namespace WireScan
 
 		internal ErrorCode ReloadWireDefaults(string defaultFile, int wireIndex, bool isFactoryReset = false)
 		{
-			ErrorCode eError = ErrorCode.Success;
+			ErrorCode eError = ErrorCode.None;
 
 			if (!Program.CheckAuthorization(CurrentUser.FactoryDefaults))
 			{
-				return ErrorCode.AccessDenied;
+				return ErrorCode.Unauthorized;
 			}
 
 			bool moveAside = false;
@@ -231,13 +231,13 @@ namespace WireScan
 			}
 			else
 			{
-				// A file that exists but cannot be read is reported and returns AccessDenied
+				// A file that exists but cannot be read is reported and returns Unauthorized
 				// without changing the wire.
 				if (!isFactoryReset & moveAside)
 				{
 					LpaMessages.InvalidProfile();
 					Program.PromptXmlFileError(defaultFile);
-					return ErrorCode.AccessDenied;
+					return ErrorCode.Unauthorized;
 				}
 
 				eError = _model.ResetDefaults(null, wireIndex, isFactoryReset);
@@ -618,7 +618,7 @@ namespace WireScan
 					dialog.ShowDialog();
 			}
 			else
-				Program.AnalyzeErrorCode(ErrorCode.NotConnected);
+				Program.AnalyzeErrorCode(ErrorCode.NoConnection);
 		}
 
 		public void OnRealtimeTool(object sender, EventArgs e)
@@ -627,7 +627,7 @@ namespace WireScan
 				return;
 
 			if (!LpaModel.Connected)
-				Program.AnalyzeErrorCode(ErrorCode.NotConnected);
+				Program.AnalyzeErrorCode(ErrorCode.NoConnection);
 			using (WireScan.Realtime.RealtimeForm dialog = new WireScan.Realtime.RealtimeForm(this.LpaModel))
 				dialog.ShowDialog();
 		}
@@ -659,7 +659,7 @@ namespace WireScan
 					return;
 				}
 				if (!LpaModel.Connected)
-					Program.AnalyzeErrorCode(ErrorCode.NotConnected);
+					Program.AnalyzeErrorCode(ErrorCode.NoConnection);
 
 				IsMachCfgOpen = true;
 				this.BeginInvoke(new MethodInvoker(() =>
@@ -709,7 +709,7 @@ namespace WireScan
 
 			if (!LpaModel.Connected)
 			{
-				Program.AnalyzeErrorCode(ErrorCode.NotConnected);
+				Program.AnalyzeErrorCode(ErrorCode.NoConnection);
 				return;
 			}
 
@@ -727,7 +727,7 @@ namespace WireScan
 				return;
 			
 			if (!LpaModel.Connected)
-				Program.AnalyzeErrorCode(ErrorCode.NotConnected);
+				Program.AnalyzeErrorCode(ErrorCode.NoConnection);
 			
 			this.BeginInvoke(new MethodInvoker(() => { _tsAnalysisSetup.Enabled=false; }));
 			Communicate(Comm.Setup, true, Program.CurrentUser);
@@ -783,7 +783,7 @@ namespace WireScan
 				{
 					if (!LpaModel.Connected)
 					{
-						Program.AnalyzeErrorCode(ErrorCode.NotConnected);
+						Program.AnalyzeErrorCode(ErrorCode.NoConnection);
 						return;
 					}
 
@@ -865,19 +865,19 @@ namespace WireScan
 			string msg = null;
 			switch (newMode)
 			{
-				case AnalysisMode.Overlength:
+				case AnalysisMode.OverLength:
 					msg = LpaOps.RM.GetString("IR_OverLength");
 					break;
-				case AnalysisMode.SealPos:
+				case AnalysisMode.Seal:
 					msg = LpaOps.RM.GetString("IR_SealOnly");
 					break;
 				case AnalysisMode.SealStrip:
 					msg = LpaOps.RM.GetString("IR_SealStrip");
 					break;
-				case AnalysisMode.StripOnly:
+				case AnalysisMode.Strip:
 					msg = LpaOps.RM.GetString("IR_StripOnly");
 					break;
-				case AnalysisMode.PartialStrip:
+				case AnalysisMode.StripSlug:
 					msg = LpaOps.RM.GetString("IR_PartialStrip");
 					break;
 				case AnalysisMode.NoStrip:

@@ -67,10 +67,10 @@ namespace WireScan
 				// Learning is queued on a worker thread, so success here means queued, not
 				// finished.
 				QueueThread(Comm.Learn, _model, wireIndex, abort, false, true, false);
-				return LpaResultCode.eNoError;
+				return LpaResultCode.Success;
 			}
 
-			return LpaResultCode.eUserNotAuthorized;
+			return LpaResultCode.ActionUnauthorized;
 		}
 
 		public LpaResultCode GetLearnStatus(int wireIndex, out int learnMode)
@@ -82,10 +82,10 @@ namespace WireScan
 			if (_model.Sets[wireIndex].MemoryPeek.Measurements != null)
 			{
 				learnMode = (int)_model.Sets[wireIndex].MemoryPeek.Measurements.Settings.ModeFlag;
-				return LpaResultCode.eNoError;
+				return LpaResultCode.Success;
 			}
 
-			return LpaResultCode.eInternalFault;
+			return LpaResultCode.InternalError;
 		}
 
 		#endregion
@@ -103,7 +103,7 @@ namespace WireScan
 											 });
 		}
 
-		protected override bool ProcessCmdKey(ref Message msg, Keys keyData)
+		protected override bool ProcessCmdKey(ref System.Windows.Forms.Message msg, Keys keyData)
 		{
 			// The arrow keys step through recorded memory only while scrolling is enabled for a
 			// valid wire; otherwise they keep their normal handling.

@@ -35,7 +35,7 @@ namespace WireScan
       // the dialog only appears when logging can start.
       if (!_model.Connected)
       {
-        Program.AnalyzeErrorCode(ErrorCode.NotConnected);
+        Program.AnalyzeErrorCode(ErrorCode.NoConnection);
         return;
       }
 
@@ -44,7 +44,7 @@ namespace WireScan
 
       if (_model.State.Logging)
       {
-        Program.AnalyzeErrorCode(ErrorCode.AlreadyLogging);
+        Program.AnalyzeErrorCode(ErrorCode.LogMode);
         return;
       }
 

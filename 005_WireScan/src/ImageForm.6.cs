@@ -33,7 +33,7 @@ namespace WireScan
 		{
 			if (!_model.Connected)
 			{
-				Program.AnalyzeErrorCode(ErrorCode.NotConnected);
+				Program.AnalyzeErrorCode(ErrorCode.NoConnection);
 				return;
 			}
 			if (!Program.CheckAuthorization(Program.CurrentUser.LogFileAccess))
@@ -42,7 +42,7 @@ namespace WireScan
 			// stopped first.
 			if (_model.State.Logging)
 			{
-				Program.AnalyzeErrorCode(ErrorCode.AlreadyDoingRequest);
+				Program.AnalyzeErrorCode(ErrorCode.LogMode);
 				return;
 			}
 
@@ -659,10 +659,10 @@ namespace WireScan
 				    return LpaResultCode.Success;
 				}
 				else
-					return LpaResultCode.InvalidParameter;
+					return LpaResultCode.InvalidWireIndex;
 			}
 			else
-				return LpaResultCode.Unauthorized;
+				return LpaResultCode.ActionUnauthorized;
 		}
 
 		/// <summary>
@@ -699,7 +699,7 @@ namespace WireScan
 		public LpaResultCode OnClearCounter(LpaUser user, int index)
 		{
 			if (Program.NotClearToSend(this, _model))
-				return LpaResultCode.UnknownError;
+				return LpaResultCode.Failed;
 			if (Program.CheckAuthorization(user.ClearCountersAndTrends))
 			{
 				if (_lpas.Count > 0 && index < _lpas.Count)
@@ -708,10 +708,10 @@ namespace WireScan
 				    return LpaResultCode.Success;
 				}
 				else
-					return LpaResultCode.InvalidParameter;
+					return LpaResultCode.InvalidWireIndex;
 			}
 			else
-				return LpaResultCode.Unauthorized;
+				return LpaResultCode.ActionUnauthorized;
 		}
 
 		/// <summary>
@@ -997,7 +997,5 @@ namespace WireScan
 			else
 				_tsLogStatus.Text = Program.RM.GetString("status_Logging") + ": " + Program.RM.GetString("status_LoggingOff");
 		}
-
-		delegate void NotifyStatusBarHandler(string s, int period);
 	}
 }

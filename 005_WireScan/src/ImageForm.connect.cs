@@ -17,6 +17,7 @@ using Talrenix.Lpa.Controller;
 using Talrenix.Lpa.Protocol;
 using Talrenix.Lpa.Interface;
 using Talrenix.Lpa.Interop.DataTypes;
+using ConnectionState = Talrenix.Communications.ConnectionState;
 
 using WireScan.Settings;
 
@@ -42,7 +43,7 @@ namespace WireScan
 				return;
 
 			// Notify optional elements of State Change.
-			InteropNotifyEvent(LpaSystemEvents.OnConnectionStateChanged, new SystemEventData { DeviceId = model.Id, ConnectionState = e.ConnectionState});
+			InteropNotifyEvent(LpaSystemEvents.DeviceStatusChanged, new SystemEventData { DeviceId = model.Id, ConnectionState = Interop.ToInterop(e.ConnectionState)});
 
 			ConnectEventArgs ea = model.ConnectionArgs;
 
@@ -150,23 +151,23 @@ namespace WireScan
 			String esatVersion = "";
 
 			// App Version
-			if (LpaModel.ReadId(ReadIDType.AppFirmwareID, out obj) && (obj as VersionRequestResponse) != null)
+			if (LpaModel.ReadId(ReadIDType.Board_Rev, out obj) && (obj as VersionRequestResponse) != null)
 				appVersion = (obj as VersionRequestResponse).VersionInfo;
 
 			// Kernel Version
-			if (LpaModel.ReadId(ReadIDType.KernelFirmwareID, out obj) && (obj as VersionRequestResponse) != null)
+			if (LpaModel.ReadId(ReadIDType.Bootloader_FPGA_Rev, out obj) && (obj as VersionRequestResponse) != null)
 				kernelVersion = (obj as VersionRequestResponse).VersionInfo;
 
 			// Calibration file
-			if (LpaModel.ReadId(ReadIDType.CalibrationFileID, out obj) && (obj as VersionRequestResponse) != null)
+			if (LpaModel.ReadId(ReadIDType.Bootloader_Rev, out obj) && (obj as VersionRequestResponse) != null)
 				calVersion = (obj as VersionRequestResponse).VersionInfo;
 
 			// RFCD version
-			if (LpaModel.ReadId(ReadIDType.RFCDVersionID, out obj) && (obj as VersionRequestResponse) != null)
+			if (LpaModel.ReadId(ReadIDType.Firmw_Rev, out obj) && (obj as VersionRequestResponse) != null)
 				rfcdVersion = (obj as VersionRequestResponse).VersionInfo;
 
 			// ESAT version
-			if (LpaModel.ReadId(ReadIDType.ESATVersionID, out obj) && (obj as VersionRequestResponse) != null)
+			if (LpaModel.ReadId(ReadIDType.FW_FPGA_Rev, out obj) && (obj as VersionRequestResponse) != null)
 				esatVersion = (obj as VersionRequestResponse).VersionInfo;
 
 			// Update DeviceInfo within LpaModel.
@@ -296,12 +297,12 @@ namespace WireScan
 
 		public LpaResultCode SaveProfile(String profileFile, int wireIdx, bool saveTargets)
 		{
-			if (LpaModel == null) return LpaResultCode.Exception;
+			if (LpaModel == null) return LpaResultCode.InternalError;
 			// Only the upper bound is checked. wireIdx must not be negative.
-			if (wireIdx >= LpaModel.Sets.Count) return LpaResultCode.InvalidParameter;
+			if (wireIdx >= LpaModel.Sets.Count) return LpaResultCode.InvalidWireIndex;
 
 			LpaSet lpaSet = LpaModel.Sets[wireIdx];
-			if (lpaSet == null) return LpaResultCode.Exception;
+			if (lpaSet == null) return LpaResultCode.InternalError;
 
 			_baseControllers = ControlGenerator.Tolerances(_model).Controls;
 
@@ -318,7 +319,7 @@ namespace WireScan
 
 			// Learn Tolerances			
 			MeasurementsSettings copy = lpaSet.GetMeasurementsQueue();
-			if (copy == null) return LpaResultCode.Exception;
+			if (copy == null) return LpaResultCode.InternalError;
 
 			LearnSettingsData learnSettings = null;
 			// Targets are copied into LearnDataSettings only when requested. Otherwise null is
@@ -331,11 +332,11 @@ namespace WireScan
 				learnSettings = lpaSet.LearnDataSettings;
 			}
 			// The overwrite flag is false, so an existing file triggers a Yes/No prompt. Declining
-			// returns NotOK.
+			// returns Failed.
 			if (OnConfigSettingsSave(profileFile, lpaSet.ColoredParts, null, null, null, copy, learnSettings, false))
-				return LpaResultCode.OK;
+				return LpaResultCode.Success;
 
-			return LpaResultCode.NotOK;
+			return LpaResultCode.Failed;
 			#endregion
 		}
 
@@ -357,13 +358,13 @@ namespace WireScan
 						m.ColoredParts.Seal = lpaProfile.ColoredParts.Seal;
 						// A fresh brush is built from each colour so the scan image repaints in
 						// the profile's colours.
-						m.ScanImage.State.Brushes.Seal = new SolidBrush(m.ColoredParts.Seal);
+						((ScanImageState)m.ScanImage.State).Brushes.Seal = new SolidBrush(m.ColoredParts.Seal);
 
 						m.ColoredParts.Wire = lpaProfile.ColoredParts.Wire;
-						m.ScanImage.State.Brushes.Conductor = new SolidBrush(m.ColoredParts.Wire);
+						((ScanImageState)m.ScanImage.State).Brushes.Conductor = new SolidBrush(m.ColoredParts.Wire);
 
 						m.ColoredParts.Stripe = lpaProfile.ColoredParts.Stripe;
-						m.ScanImage.State.Brushes.Stripe = new SolidBrush(m.ColoredParts.Stripe);
+						((ScanImageState)m.ScanImage.State).Brushes.Stripe = new SolidBrush(m.ColoredParts.Stripe);
 					}
 
 				}
@@ -380,34 +381,34 @@ namespace WireScan
 			ILpaProfile lpaProfile = LpaXmlConfig.LoadFromXml(profileFile, out invalidXML);
 
 			// A missing file returns false quietly. A file that exists but is malformed is
-			// reported and thrown as InvalidProfile.
+			// reported and thrown as FileParsingError.
 			if (lpaProfile == null)
 			{
 				if (invalidXML)
 				{
 					LpaMessages.InvalidProfile();
 					Program.PromptXmlFileError(profileFile);
-					throw new LpaErrorException(LpaResultCode.InvalidProfile);
+					throw new LpaErrorException(LpaResultCode.FileParsingError);
 				}
 				return false;
 			}
 
 			if (wireIdx >= _model.Sets.Count)
-				throw new LpaErrorException(LpaResultCode.InvalidParameter);
+				throw new LpaErrorException(LpaResultCode.InvalidWireIndex);
 
 
 			LpaSet set = _model.Sets[wireIdx];
 			MeasurementsSettings msettings = lpaProfile.Tolerances;
 
 			if (msettings == null)
-				throw new LpaErrorException(LpaResultCode.InvalidProfile);
+				throw new LpaErrorException(LpaResultCode.FileParsingError);
 
 			// The user must confirm an analysis mode change. Interop callers, or callers with
 			// alertModeChange off, skip the prompt.
 			if (alertModeChange && (set.AnalysisMode != msettings.AnalysisMode) && !isCallFromInterop)
 			{
 				if (ModeChangeAlert(set, msettings.AnalysisMode, lpaProfile.ColoredParts) != DialogResult.OK)
-					throw new LpaErrorException(LpaResultCode.NotOK);
+					throw new LpaErrorException(LpaResultCode.Failed);
 			}
 
 			if (lpaProfile.ColoredParts != null)
@@ -415,13 +416,13 @@ namespace WireScan
 				if ((set.ColoredParts == null)) set.ColoredParts = new PartColors();
 				
 				set.ColoredParts.Seal = lpaProfile.ColoredParts.Seal;
-				set.ScanImage.State.Brushes.Seal = new SolidBrush(set.ColoredParts.Seal);
+				((ScanImageState)set.ScanImage.State).Brushes.Seal = new SolidBrush(set.ColoredParts.Seal);
 
 				set.ColoredParts.Wire = lpaProfile.ColoredParts.Wire;
-				set.ScanImage.State.Brushes.Conductor = new SolidBrush(set.ColoredParts.Wire);
+				((ScanImageState)set.ScanImage.State).Brushes.Conductor = new SolidBrush(set.ColoredParts.Wire);
 
 				set.ColoredParts.Stripe = lpaProfile.ColoredParts.Stripe;
-				set.ScanImage.State.Brushes.Stripe = new SolidBrush(set.ColoredParts.Stripe);
+				((ScanImageState)set.ScanImage.State).Brushes.Stripe = new SolidBrush(set.ColoredParts.Stripe);
 			}
 			else
 			{
@@ -429,7 +430,7 @@ namespace WireScan
 				// the default brushes.
 				set.ColoredParts = null;
 
-				set.ScanImage.State.Brushes.ReinitializePartColors(set.ScanImage.State.Colors);
+				((ScanImageState)set.ScanImage.State).Brushes.ReinitializePartColors(((ScanImageState)set.ScanImage.State).Colors);
 			}
 
 			SystemEventData data = new SystemEventData
@@ -441,7 +442,7 @@ namespace WireScan
 
 			using (ProfileLoadForm pf = new ProfileLoadForm(_model, lpaProfile, profileFile))
 			{
-				// Interactive load: a cancelled dialog throws NotOK. On OK, the status, registry
+				// Interactive load: a cancelled dialog throws Failed. On OK, the status, registry
 				// file name and event are updated here.
 				if (!loadQuietly)
 				{
@@ -454,11 +455,11 @@ namespace WireScan
 						_model.Registry.ProfileFileName[wireIdx] = profileFile;
 
 						LpaMessages.ProfileLoaded();
-						InteropNotifyEvent(LpaSystemEvents.OnProfileLoaded, data);
+						InteropNotifyEvent(LpaSystemEvents.AnalysisSettingChanged, data);
 						return true;
 					}
 
-					throw new LpaErrorException(LpaResultCode.NotOK);
+					throw new LpaErrorException(LpaResultCode.Failed);
 				}
 
 				var controller = pf.Controller as ProfileLoaderController;
@@ -477,7 +478,7 @@ namespace WireScan
 					_model.Registry.ProfileFileName[wireIdx] = profileFile;
 				}
 
-				InteropNotifyEvent(LpaSystemEvents.OnProfileLoaded, data);
+				InteropNotifyEvent(LpaSystemEvents.AnalysisSettingChanged, data);
 				return true;
 			}
 		}

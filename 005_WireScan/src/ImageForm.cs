@@ -234,7 +234,7 @@ namespace WireScan
                             // A true entry in abortLearn sends Modes.None, which stops learning.
                             // Otherwise the wire is put into Learn mode.
                             if (abortLearn[wireIndex]) setting = Modes.None;
-                            else setting = Modes.Learn;
+                            else setting = Modes.Learning;
 
                             // A wire that already has a learned conductor area target (above zero)
                             // is not learned again unless forceLearn is set. Aborting is always
@@ -267,7 +267,7 @@ namespace WireScan
                                 // per set.
                                 if (!abortLearn[s.WireNumber - 1])
                                 {
-                                    setting = Modes.Learn;
+                                    setting = Modes.Learning;
                                 }
                                 else
                                 {
@@ -365,7 +365,7 @@ namespace WireScan
                                             s.SetTrendTargets(s.MemoryPeek.Measurements.Settings);
                                             // A new scan image is read only when settings changed
                                             // and the device is not in Learn mode.
-                                            if (s.SettingChangesPending && s.MemoryPeek.Measurements.Settings.ModeFlag != Modes.Learn)
+                                            if (s.SettingChangesPending && s.MemoryPeek.Measurements.Settings.ModeFlag != Modes.Learning)
                                             {
                                                 s.ReadScanImage();
                                             }
@@ -450,7 +450,7 @@ namespace WireScan
                     int sub = response.IndexNumber;
                     switch (response.MessageNumber)
                     {
-                        case MessageNumber.FailedToLearnAttempted:
+                        case MessageNumber.FailedToLearn:
                             // The flag is held while the modal message is open. A warning that
                             // arrives during that time (the modal loop keeps processing messages)
                             // is dropped instead of stacking a second box.
@@ -462,7 +462,7 @@ namespace WireScan
                             }
                             break;
 
-                        case MessageNumber.CcdNotCalibrated:
+                        case MessageNumber.FailedToLearnCcd:
                             // The same one-box-at-a-time guard, for the CCD-not-calibrated
                             // warning.
                             if (!_isLearnFailCcdAck)
@@ -655,7 +655,7 @@ namespace WireScan
                         SealPositionUpper = message.Settings.SealPositionUpper,
                         SealPositionLower = message.Settings.SealPositionLower,
                         IsSealPositionEnable = (message.Settings.EnabledBits.SealPosition || 
-                                               (message.Settings.OtherBits.AutoLearnEnable && message.Settings.SealExpected == SealExpected.Yes)),
+                                               (message.Settings.OtherBits.AutoLearnEnable && message.Settings.SealExpected == SealExpected.SealFound)),
                         WirePosition = message.Settings.WirePositionActual,
                         WirePositionCounter = message.Settings.Counters.WirePosition,
                         WirePositionUpper = message.Settings.WirePositionUpper,
@@ -845,7 +845,7 @@ namespace WireScan
                 }
             }
 
-            InteropNotifyEvent(LpaSystemEvents.DeviceConnect, new SystemEventData() { DeviceId = _model.Id });
+            InteropNotifyEvent(LpaSystemEvents.DeviceAdded, new SystemEventData() { DeviceId = _model.Id });
             _timerIdle.Elapsed += new ElapsedEventHandler(OnTimerIdle_Elapsed);
             _timerIdle.Interval = 5000;
         }

@@ -62,7 +62,7 @@ namespace WireScan
 
             WireScan.Program.SetIcon(this, Properties.Resources.book);
 
-            _tsTools.Visible = WireScan.Program.CurrentUser.IsExpert();
+            _tsTools.Visible = LpaUser.IsExpert(WireScan.Program.CurrentUser);
             _mMirrorImageToggle.Checked = !Program.Settings.UseStartData;
             _reader = reader;
             _model = new LpaModel(reader, false);
@@ -189,7 +189,7 @@ namespace WireScan
 
         void OnLogValueChanged(object sender, LogValueChangedEventArgs e)
         {
-            int lines = e.Package.Measurements.Settings.EnabledBits;
+            var lines = e.Package.Measurements.Settings.EnabledBits;
             UpdateSampleTime(e.Package.DateTime);
         }
 

@@ -286,14 +286,14 @@ namespace WireScan
 				g.MouseMove					-= OnTrendMouseMove;
 				g.MouseMove					+= OnTrendMouseMove;
 
-				// Trend order fixes the tag: Width, Area, Peak, Shift. The tooltip reads the tag
-				// to format Area readings.
+				// Trend order fixes the tag: StripLength, ConductorArea, WirePosition, SealPosition.
+				// The tooltip reads the tag to format ConductorArea readings.
 				switch(i)
 				{
-					case 0:	g.Tag = Tolerance.Width;	break;
-					case 1:	g.Tag = Tolerance.Area;		break;
-					case 2:	g.Tag = Tolerance.Peak;		break;
-					case 3:	g.Tag = Tolerance.Shift;	break;
+					case 0:	g.Tag = Tolerance.StripLength;	break;
+					case 1:	g.Tag = Tolerance.ConductorArea;	break;
+					case 2:	g.Tag = Tolerance.WirePosition;		break;
+					case 3:	g.Tag = Tolerance.SealPosition;	break;
 				}
 				i++;
 			}
@@ -367,7 +367,7 @@ namespace WireScan
 			graphicsCtrl.ShowDetailEvent += graphicsCtrl_ShowDetailEvent;
 
 			if (_set.MemoryPeek.Measurements != null)
-				this.FillCounterData(_set.MemoryPeek.Measurements.Settings, _set.GetCounters());
+				this.FillCounterData(_set.MemoryPeek.Measurements.Settings, LpaOps.GetCounters(_set));
 
 			this.MaximizeGraphicsPanel();
 		}
@@ -399,10 +399,10 @@ namespace WireScan
 				item.TurnEvents(false);
 
 			List<BaseAbstractCounterControl>		ctrls = new List<BaseAbstractCounterControl>();
-			if (CommOps.Contains(ToleranceDisplayStyle.Actuals,tds))
+			if (CommOps.Contains(ToleranceDisplayStyle.ActualValues,tds))
 				ctrls.Add(_counterControls[0]);
 
-			if (CommOps.Contains(ToleranceDisplayStyle.Failures	, tds))
+			if (CommOps.Contains(ToleranceDisplayStyle.FailCounters	, tds))
 				ctrls.Add(_counterControls[1]);
 
 			int cnt = 0;
@@ -419,7 +419,7 @@ namespace WireScan
 			_panelCounters.Controls.AddRange(ctrls.ToArray());
 
 			if (_set.MemoryPeek.Measurements != null)
-				this.FillCounterData(_set.MemoryPeek.Measurements.Settings,_set.GetCounters());
+				this.FillCounterData(_set.MemoryPeek.Measurements.Settings,LpaOps.GetCounters(_set));
 		}
 		#endregion
 
@@ -599,7 +599,7 @@ namespace WireScan
 					// Area readings are held with 100 as the nominal value, so the deviation shown
 					// is the value minus 100 as a percentage; other readings are scaled into
 					// display units.
-					if ((Tolerance)trendGraph.Tag == Tolerance.Area)
+					if ((Tolerance)trendGraph.Tag == Tolerance.ConductorArea)
 						sb.Append(string.Format("{0}%", state.Readings[_highlightlogentry].Value1 - 100));
 					else
 						sb.Append(string.Format("{0:F3}", state.Readings[_highlightlogentry].Value1 * this.Scaler));
@@ -690,7 +690,7 @@ namespace WireScan
 		#region OnHoldChanged
 		private void OnHoldChanged(object sender, EventArgs e)
 		{
-			MainWindow owner = this.TopLevelControl as MainWindow;
+			MdiContainer owner = this.TopLevelControl as MdiContainer;
 			CheckBox check = sender as CheckBox;
 			if (check != null)
 			{

@@ -129,7 +129,7 @@ namespace WireScan
 				if (_model.Sets[t].ScanImage != null)
 				{
 					_model.Sets[t].ScanImage.DoubleClick -= _doubleClickZoomHandler;
-					for (int u = 0; u < _model.Sets[t].Trends.Length; u++)
+					for (int u = 0; u < _model.Sets[t].Trends.Count; u++)
 					{
 						_model.Sets[t].Trends[u].DoubleClick -= _doubleClickZoomHandler;
 					}
@@ -143,7 +143,7 @@ namespace WireScan
 					if (_model.Sets[t].ScanImage != null)
 					{
 						_model.Sets[t].ScanImage.DoubleClick += _doubleClickZoomHandler;
-						for (int u = 0; u < _model.Sets[t].Trends.Length; u++)
+						for (int u = 0; u < _model.Sets[t].Trends.Count; u++)
 						{
 							_model.Sets[t].Trends[u].DoubleClick += _doubleClickZoomHandler;
 						}
@@ -386,7 +386,7 @@ namespace WireScan
 			List<BaseAbstractCounterControl> controls = new List<BaseAbstractCounterControl>();
             // Only the actuals control is stacked here. The y offset lays out any further controls
             // top to bottom.
-            if (CommOps.Contains(ToleranceDisplayStyle.ActualsTolerance, tds))
+            if (CommOps.Contains(ToleranceDisplayStyle.ActualValues, tds))
                 controls.Add(_counterControls[0]);
             int y = 0;
 			for (int i = 0; i < controls.Count; i++)
@@ -411,17 +411,17 @@ namespace WireScan
 			foreach (BaseAbstractCounterControl cntrl in _panelCounters.Controls)
 			{
 				cntrl.ShowFailMessage = Program.Settings.ShowFailMessage;
-                cntrl.FillData(ms, c, ref failmsg);
+                cntrl.FillData(ms, c, out failmsg);
 			}
 			foreach (BaseAbstractCounterControl cntrl in _panelFaultCntr.Controls)
 			{
 				cntrl.ShowFailMessage = Program.Settings.ShowFailMessage;
-                cntrl.FillData(ms, c, ref failmsg);
+                cntrl.FillData(ms, c, out failmsg);
 			}
 			foreach (BaseAbstractCounterControl cntrl in _panelProd.Controls)
 			{
 				cntrl.ShowFailMessage = Program.Settings.ShowFailMessage;
-                cntrl.FillData(ms, c, ref failmsg);
+                cntrl.FillData(ms, c, out failmsg);
 			}
 		}
 
@@ -465,11 +465,9 @@ namespace WireScan
 			// repeat of the same one.
 			lastTotal = c;
             _toolTip.RemoveAll();
-            // Readings whose production area, wire presence or roundness failed are left out of
-            // the min, max and average statistics. The tooltips then keep showing the last good
-            // values.
-            if (!LpaOps.Contains(OtherFail.ProductionAreaIncorrect, of) && !LpaOps.Contains(OtherFail.WireNotInside, of) && !LpaOps.Contains(OtherFail.NoWire, of) &&
-                !LpaOps.Contains(MeasurementFail.LowRound, mf) && !LpaOps.Contains(MeasurementFail.HighRound, mf) && !LpaOps.Contains(MeasurementFail.OverRound, mf))
+            // Readings the device could not measure or had not learned are left out of the min,
+            // max and average statistics. The tooltips then keep showing the last good values.
+            if (!LpaOps.Contains(OtherFail.Error, of) && !LpaOps.Contains(MeasurementFail.NoLearn, mf))
             {
 
                 // The loop runs over _trends.Length entries, but _limits and _avgcalc have five
@@ -493,7 +491,7 @@ namespace WireScan
                     }
                     int avg = Average(_avgcalc[t]);
                     string averagemsg, minmsg, maxmsg;
-                    int val = ms[t, MeasurementsSettings.Type.Nominal];
+                    int val = ms[t, MeasurementsSettings.Type.Target];
                     // Min and max are shown as offsets from the nominal value, each with a fixed
                     // sign. For example, nominal 500, min 480 and max 530 give "-" of 20 and "+"
                     // of 30, before scaling by Scaler.
@@ -663,7 +661,7 @@ namespace WireScan
 				_set.SetChannelHolding(chk.Checked);
 				if (chk.Checked)
 				{
-					_set.GetMemoryCollection(ref _memory);
+					_set.GetMemoryCollection(out _memory);
 					_hScrollMemory.Minimum = 1;
 					_hScrollMemory.Maximum = _memory.Count;
 					_hScrollMemory.LargeChange = 1;
@@ -688,7 +686,7 @@ namespace WireScan
 					}
 					_set.RefreshToMemory(_set.MemoryPeek);
 					_txtComment.ResetText();
-					_set.GetMemoryCollection(ref _memory);
+					_set.GetMemoryCollection(out _memory);
 					if (_memory.Count > 0)
 					{
 						FillCounterData(_set.MemoryPeek.Measurements.Settings, _set.MemoryPeek.Measurements.Settings.Counters);
@@ -928,7 +926,7 @@ namespace WireScan
 			_lblComment.Text = resources.GetString("image_Comment") + ": ";
 			_chkHold.Text = resources.GetString("image_Hold");
             _set.Translate(resources, culture);
-			if (_set.AnalysisMode == AnalysisMode.EpwLogEntry)
+			if (_set.AnalysisMode == AnalysisMode.StripSlug)
 			{
 				_tpSealPos.Text = resources.GetString("tab_PSP");
 				_tpStripLen.Text = resources.GetString("tab_PSL");

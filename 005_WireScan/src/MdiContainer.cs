@@ -158,7 +158,7 @@ namespace WireScan {
           Interop.NotifySystemEvent(LpaSystemEvents.UserChanged, new SystemEventData { User = name });
         };
         ResourceManager.LanguageChanged += (lang) => {
-          Interop.NotifySystemEvent(LpaSystemEvents.LanguageChanged, new SystemEventData { Language = lang });
+          Interop.NotifySystemEvent(LpaSystemEvents.DisplayLanguageChanged, new SystemEventData { Language = lang });
         };
       }
     }
@@ -254,7 +254,7 @@ namespace WireScan {
     protected override void OnFormClosing(FormClosingEventArgs e) {
       if (!e.Cancel) {
         if (e.CloseReason == CloseReason.UserClosing && Program.CheckAuthorization(CurrentUser.AppShutdown)) {
-          Program.DestroyStatusBox();
+          Program.DestroyStatusBox(null);
           base.OnFormClosing(e);
           if (!e.Cancel) {
             PortPoller.Stop();
@@ -801,7 +801,7 @@ namespace WireScan {
         _checkupdates.CheckForUpdates("3.7.1.0");
       }
       else {
-        Program.AnalyzeErrorCode(ErrorCode.ExpertAccessRequired);
+        Program.AnalyzeErrorCode(ErrorCode.Unauthorized);
       }
     }
 
@@ -858,7 +858,7 @@ namespace WireScan {
 
     private void MdiContainer_Shown(object sender, EventArgs e) {
       if (LpaRegistry.Interop || LpaOptions.Interop) {
-        Interop.NotifySystemEvent(LpaSystemEvents.InteropStarted);
+        Interop.NotifySystemEvent(LpaSystemEvents.ApplicationReady);
       }
     }
 
@@ -869,7 +869,7 @@ namespace WireScan {
 
     private void MdiContainer_SizeChanged(object sender, EventArgs e) {
       if (LpaRegistry.Interop || LpaOptions.Interop) {
-        Interop.NotifySystemEvent(LpaSystemEvents.WindowState, new SystemEventData { WindowState = WindowState });
+        Interop.NotifySystemEvent(LpaSystemEvents.WindowStatusChanged, new SystemEventData { WindowState = WindowState });
       }
     }
 

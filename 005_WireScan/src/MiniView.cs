@@ -127,22 +127,22 @@ namespace WireScan
 			Image ret = null;
 			switch (analysisMode)
 			{
-				case AnalysisMode.SealOnly:
+				case AnalysisMode.Seal:
 					ret = WireScan.Properties.Resources.DefltSealOnly;
 					break;
 				case AnalysisMode.SealStrip:
 					ret = WireScan.Properties.Resources.DefltSealStrip;
 					break;
-				case AnalysisMode.OverLapped:
+				case AnalysisMode.OverLength:
 					ret = WireScan.Properties.Resources.DefltOvrLen;
 					break;
-				case AnalysisMode.PartialStrip:
+				case AnalysisMode.StripSlug:
 					ret = WireScan.Properties.Resources.DefltPartStrip;
 					break;
-				case AnalysisMode.StripOnly:
+				case AnalysisMode.Strip:
 					ret = WireScan.Properties.Resources.DefltStripOnly;
 					break;
-				case AnalysisMode.WireOnly:
+				case AnalysisMode.NoStrip:
 					ret = WireScan.Properties.Resources.DefltWireOnly;
 					break;
 				case AnalysisMode.SealNoStrip:
@@ -214,7 +214,7 @@ namespace WireScan
 				}
 				if (e.ScanData.Measurements != null)
                 {
-                    analysisErr = LpaOps.Contains(MeasurementFail.AnalysisError, e.ScanData.Measurements.MeasurementFail);
+                    analysisErr = LpaOps.Contains(MeasurementFail.NoLearn, e.ScanData.Measurements.MeasurementFail);
                 }
                 // Analysis error takes priority: the message is cleared and only the banner is
                 // shown. The status message is otherwise updated only when no mode flag is set.
@@ -232,7 +232,7 @@ namespace WireScan
                 }
                 if (e.ScanData.Measurements != null)
                 {
-                    otherFail = LpaOps.Contains(OtherFail.WireCountErr, e.ScanData.Measurements.OtherFail);
+                    otherFail = LpaOps.Contains(OtherFail.Error, e.ScanData.Measurements.OtherFail);
                 }
                 //#552: Mini Trays Missing Image For WireScan A1261; overlap detected and image not blanked on FF/LW fixtures
                 if (_set.WireNumber == 2)
@@ -255,7 +255,7 @@ namespace WireScan
                     // is off. The isEnabled test below repeats this rule and must stay in step
                     // with it.
                     _sync.SealPosition = bits.SealPosition || 
-                        (ms.OtherBits.AutoLearnEnable && ms.SealExpected == SealExpected.SealExpected);
+                        (ms.OtherBits.AutoLearnEnable && ms.SealExpected == SealExpected.SealFound);
                     _sync.StripLength = bits.StripLength;
                     _sync.WirePosition = bits.WirePosition;
                     _sync.ConductorArea = bits.ConductorArea;
@@ -268,7 +268,7 @@ namespace WireScan
                     _image.Decorators -= _learnDecorator;
                     _image.Decorators -= _disabledDecorator;
                     bool isEnabled = ms.EnabledBits.SealPosition ||
-                        (ms.OtherBits.AutoLearnEnable && ms.SealExpected == SealExpected.SealExpected) ||
+                        (ms.OtherBits.AutoLearnEnable && ms.SealExpected == SealExpected.SealFound) ||
                         ms.EnabledBits.StripLength ||
                         ms.EnabledBits.WirePosition ||
                         ms.EnabledBits.ConductorArea;
@@ -280,7 +280,7 @@ namespace WireScan
                     }
                     else
                     {
-                        if (ms.ModeFlag == Modes.Learn)
+                        if (ms.ModeFlag == Modes.Learning)
                         {
                             // A null counter marks the first learn scan. Only that scan paints the
                             // yellow background; setting the counter to 0 below makes later learn
@@ -317,7 +317,7 @@ namespace WireScan
                     return;
                 // Pass requires both the measurement and the other-fail results to pass; anything
                 // else shows the sad face.
-                if (e.ScanData.Measurements.MeasurementFail == MeasurementFail.Pass && e.ScanData.Measurements.OtherFail == OtherFail.Pass)
+                if (e.ScanData.Measurements.MeasurementFail == MeasurementFail.None && e.ScanData.Measurements.OtherFail == OtherFail.None)
                 {
                     _picFace.Image = Resources.FaceHappy;
                     _picFace.BackColor = Color.Green;

@@ -454,16 +454,16 @@ namespace WireScan
             string copyDefaultAnalysisFile = null;
             switch (analysisMode)
             {
-                case AnalysisMode.SealOnly:
+                case AnalysisMode.Seal:
                     copyDefaultAnalysisFile = (index == 0) ? _defaultSealOnly1 : _defaultSealOnly2;
                     break;
-                case AnalysisMode.SealAndStrip:
+                case AnalysisMode.SealStrip:
                     copyDefaultAnalysisFile = (index == 0) ? _defaultSealStrip1 : _defaultSealStrip2;
                     break;
-                case AnalysisMode.PartialStrip:
+                case AnalysisMode.StripSlug:
                     copyDefaultAnalysisFile = (index == 0) ? _defaultPartStrip1 : _defaultPartStrip2;
                     break;
-                case AnalysisMode.StripOnly:
+                case AnalysisMode.Strip:
                     copyDefaultAnalysisFile = (index == 0) ? _defaultStrip1 : _defaultStrip2;
                     break;
                 case AnalysisMode.BigSeal:
@@ -565,7 +565,7 @@ namespace WireScan
                         LpaMessages.NoConnection();
                     }
                     break;
-                case ErrorCode.ProcessorError:
+                case ErrorCode.NoResponse:
                     if (LpaRegistry.Interop || LpaOptions.Interop)
                     {
                         Interop.NotifySecurityEvent(new Exception(RM.GetString("msg_ProcessError")));
@@ -592,7 +592,7 @@ namespace WireScan
                         LpaMessages.LogMode();
                     }
                     break;
-                case ErrorCode.Success:
+                case ErrorCode.None:
                 default:
                     break;
             }
@@ -601,7 +601,7 @@ namespace WireScan
 
         internal static ErrorCode AnalyzeReadLearnData(LpaModel model, bool forceUpdate = true)
         {
-            var error = ErrorCode.Success;
+            var error = ErrorCode.None;
             foreach (var set in model.Sets)
             {
                 if (set.SettingChangesPending || forceUpdate)
@@ -615,7 +615,7 @@ namespace WireScan
 
         internal static ErrorCode AnalyzeReadMeasurements(LpaModel model, bool forceUpdate = true)
         {
-            var error = ErrorCode.Success;
+            var error = ErrorCode.None;
             foreach (var set in model.Sets)
             {
                 if (set.SettingChangesPending || forceUpdate)
@@ -1556,16 +1556,16 @@ namespace WireScan
                 case AnalysisMode.OverLength:
                     modeText = RM.GetString("IR_OverLength");
                     return Resources.DefltOvrLen;
-                case AnalysisMode.SealOnly:
+                case AnalysisMode.Seal:
                     modeText = RM.GetString("IR_SealOnly");
                     return Resources.DefltSealOnly;
-                case AnalysisMode.SealAndStrip:
+                case AnalysisMode.SealStrip:
                     modeText = RM.GetString("IR_SealStrip");
                     return Resources.DefltSealStrip;
-                case AnalysisMode.StripOnly:
+                case AnalysisMode.Strip:
                     modeText = RM.GetString("IR_StripOnly");
                     return Resources.DefltStripOnly;
-                case AnalysisMode.PartialStrip:
+                case AnalysisMode.StripSlug:
                     modeText = RM.GetString("IR_PartialStrip");
                     return Resources.DefltPartStrip;
                 case AnalysisMode.NoStrip:
@@ -1584,7 +1584,7 @@ namespace WireScan
 
         internal static void PromptXmlFileError(string file)
         {
-            var ex = LpaXmlConfig.LastXmlError;
+            Exception ex = LpaXmlConfig.LastXmlError;
             if (ex != null)
             {
                 string filename = Path.GetFileName(file);

@@ -47,9 +47,9 @@ namespace WireScan
         /// shows as 10.0.
         /// </summary>
         private int _interfaceRetryTimeout = 10000;
-        private ToleranceDisplayStyle _tolstyle = ToleranceDisplayStyle.Bar | 
-                                                  ToleranceDisplayStyle.Percent | 
-                                                  ToleranceDisplayStyle.Value;
+        private ToleranceDisplayStyle _tolstyle = ToleranceDisplayStyle.ProductionCounters | 
+                                                  ToleranceDisplayStyle.FailCounters | 
+                                                  ToleranceDisplayStyle.ActualValues;
         private Talrenix.Imaging.TrendGraphType _tgt =                                                  Talrenix.Imaging.TrendGraphType.Standard;
         private bool _useStartData = true;
         private bool _showBadPixels;

@@ -7,7 +7,7 @@ namespace Talrenix.Lpa.Library
     {
         private static Talrenix.Lpa.Protocol.Version _version;
 
-        internal static bool Check(ILpaLogReader reader, out string verSoftware)
+        public static bool Check(ILpaLogReader reader, out string verSoftware)
         {
             verSoftware = null;
             // Reads the version from the first entry of the first log; an empty log returns false

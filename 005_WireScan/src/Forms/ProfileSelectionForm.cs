@@ -69,7 +69,7 @@ namespace WireScan.Forms
             if (profileMode == ProfileMode.Advanced)
             {
                 // The explorer starts at the root of the drive the application runs from.
-                var path = Path.GetDirectoryRoot(AppDomain.CurrentDomain.BaseDirectory);
+                var path = Directory.GetDirectoryRoot(AppDomain.CurrentDomain.BaseDirectory);
                 _explorerTree.SetCurrentPath(path);
                 _explorerTree.DefaultHomePath = path;
                 _remotePath = path;

@@ -314,22 +314,21 @@ namespace WireScan.Forms
                 if (!Directory.Exists(dir))
                     Directory.CreateDirectory(dir);
                 GlobalSettings _global = new GlobalSettings(new StringBuilder());
-                LpaDefaults.GetGlobalDefaults(ref _global);
+                LpaDefaults.GetGlobalDefaults(out _global);
                 InputSettings[] _inputs = new InputSettings[2];
-                // One shared instance is filled for each input and stored in every slot, so both
-                // entries may refer to the same object; see GetInputDefaults for whether its ref
-                // argument is replaced.
-                InputSettings _input = new InputSettings();
+                // GetInputDefaults creates a new instance for each input, so every slot holds its
+                // own object.
+                InputSettings _input;
                 for (int index = 0; index < _inputs.Length; ++index )
                 {
-                    LpaDefaults.GetInputDefaults((InputNumber)index, ref _input);
+                    LpaDefaults.GetInputDefaults((InputNumber)index, out _input);
                     _inputs[index] = _input;
                 }
                 OutputSettings[] _outputs = new OutputSettings[2];
-                OutputSettings _output = new OutputSettings();
+                OutputSettings _output;
                 for (int index = 0; index < _outputs.Length; ++index)
                 {
-                    LpaDefaults.GetOutputDefaults(index, ref _output);
+                    LpaDefaults.GetOutputDefaults(index, out _output);
                     _outputs[index] = _output;
                 }
                 LpaXmlConfig.SaveToXml(filePath, this._model, null, _global, _inputs, _outputs);

@@ -43,7 +43,7 @@ namespace WireScan.Settings
 				{
 					switch (measurementsSettings.AnalysisMode)
 					{
-						case Talrenix.Lpa.Protocol.AnalysisMode.WedgeRight:
+						case Talrenix.Lpa.Protocol.AnalysisMode.Strip:
 							lpaController = new StripToleranceControl(current);
 							break;
 						case Talrenix.Lpa.Protocol.AnalysisMode.Seal:
@@ -52,7 +52,7 @@ namespace WireScan.Settings
 						case Talrenix.Lpa.Protocol.AnalysisMode.OverLength:
 							lpaController = new OverLenToleranceControl(current);
 							break;
-						case Talrenix.Lpa.Protocol.AnalysisMode.Slug:
+						case Talrenix.Lpa.Protocol.AnalysisMode.StripSlug:
 							lpaController = new SlugToleranceControl(current);
 							break;
 						case Talrenix.Lpa.Protocol.AnalysisMode.NoStrip:

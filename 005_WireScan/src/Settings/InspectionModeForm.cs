@@ -47,14 +47,14 @@ namespace WireScan.Settings
 
             // The click handler unboxes Tag to AnalysisMode, so every picture wired to it needs a
             // tag set here before it can be clicked, or the cast throws.
-            _picStripOvrLen.Tag = AnalysisMode.OverLengthStrip;
-            _picSealOnly.Tag = AnalysisMode.SealOnly;
-            _picSealStrip.Tag = AnalysisMode.SealAndStrip;
-            _picStripSlug.Tag = AnalysisMode.StripePartone;
-            _picStripOnly.Tag = AnalysisMode.StripOnly;
-            _picNoStrip.Tag = AnalysisMode.NoStripeWire;
-            _picSealNoStrip.Tag = AnalysisMode.NoStripeSeal;
-            _picBigSeal.Tag = AnalysisMode.BigSealOnly;
+            _picStripOvrLen.Tag = AnalysisMode.OverLength;
+            _picSealOnly.Tag = AnalysisMode.Seal;
+            _picSealStrip.Tag = AnalysisMode.SealStrip;
+            _picStripSlug.Tag = AnalysisMode.StripSlug;
+            _picStripOnly.Tag = AnalysisMode.Strip;
+            _picNoStrip.Tag = AnalysisMode.NoStrip;
+            _picSealNoStrip.Tag = AnalysisMode.SealNoStrip;
+            _picBigSeal.Tag = AnalysisMode.BigSeal;
 
             // These two mode pairs start hidden and are shown only when the check passes; a
             // picture and its option must stay visible together.
@@ -83,46 +83,46 @@ namespace WireScan.Settings
             string mode = null;
             // Stays unused unless an option is checked, since the null mode skips the
             // confirmation.
-            AnalysisMode newmode = AnalysisMode.SealAndStrip;
+            AnalysisMode newmode = AnalysisMode.SealStrip;
             if ( _rdoOverLen.Checked )
             {
                 mode = _rdoOverLen.Text;
-                newmode = AnalysisMode.OverLengthStrip;
+                newmode = AnalysisMode.OverLength;
             }
             else if ( _rdoSeal.Checked )
             {
                 mode = _rdoSeal.Text;
-                newmode = AnalysisMode.SealOnly;
+                newmode = AnalysisMode.Seal;
             }
             else if ( _rdoSealStrip.Checked )
             {
                 mode = _rdoSealStrip.Text;
-                newmode = AnalysisMode.SealAndStrip;
+                newmode = AnalysisMode.SealStrip;
             }
             else if ( _rdoSlug.Checked )
             {
                 mode = _rdoSlug.Text;
-                newmode = AnalysisMode.StripePartone;
+                newmode = AnalysisMode.StripSlug;
             }
             else if ( _rdoStrip.Checked )
             {
                 mode = _rdoStrip.Text;
-                newmode = AnalysisMode.StripOnly;
+                newmode = AnalysisMode.Strip;
             }
             else if(_rdoNoStrip.Checked)
             {
                 mode = _rdoNoStrip.Text;
-                newmode = AnalysisMode.NoStripeWire;
+                newmode = AnalysisMode.NoStrip;
             }
             else if (_rdoSealNoStrip.Checked)
             {
                 mode = _rdoSealNoStrip.Text;
-                newmode = AnalysisMode.NoStripeSeal;
+                newmode = AnalysisMode.SealNoStrip;
             }
             else if (_rdoBigSeal.Checked)
             {
                 mode = _rdoBigSeal.Text;
-                newmode = AnalysisMode.BigSealOnly;
+                newmode = AnalysisMode.BigSeal;
             }
             // Apply does nothing and the dialog stays open when no option is checked or the
             // checked option's text is empty, because mode stays null or empty.
@@ -162,28 +162,28 @@ namespace WireScan.Settings
             {
                 switch ( (AnalysisMode)box.Tag )
                 {
-                    case AnalysisMode.OverLengthStrip:
+                    case AnalysisMode.OverLength:
                         _rdoOverLen.Checked = true;
                         break;
-                    case AnalysisMode.SealOnly:
+                    case AnalysisMode.Seal:
                         _rdoSeal.Checked = true;
                         break;
-                    case AnalysisMode.SealAndStrip:
+                    case AnalysisMode.SealStrip:
                         _rdoSealStrip.Checked = true;
                         break;
-                    case AnalysisMode.StripOnly:
+                    case AnalysisMode.Strip:
                         _rdoStrip.Checked = true;
                         break;
-                    case AnalysisMode.StripePartone:
+                    case AnalysisMode.StripSlug:
                         _rdoSlug.Checked = true;
                         break;
-                    case AnalysisMode.NoStripeWire:
+                    case AnalysisMode.NoStrip:
                         _rdoNoStrip.Checked = true;
                         break;
-                    case AnalysisMode.NoStripeSeal:
+                    case AnalysisMode.SealNoStrip:
                         _rdoSealNoStrip.Checked = true;
                         break;
-                    case AnalysisMode.BigSealOnly:
+                    case AnalysisMode.BigSeal:
                         _rdoBigSeal.Checked = true;
                         break;
                 }
