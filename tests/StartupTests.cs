@@ -12,7 +12,7 @@ namespace WireScan.Tests
 
         static string Windows()
         {
-            var p = Process.Start(new ProcessStartInfo("xwininfo", "-root -tree") { UseShellExecute = false, RedirectStandardOutput = true });
+            var p = Process.Start(new ProcessStartInfo("xwininfo", "-name WireScan.NET") { UseShellExecute = false, RedirectStandardOutput = true, RedirectStandardError = true });
             string s = p.StandardOutput.ReadToEnd();
             p.WaitForExit();
             return s;
@@ -28,9 +28,9 @@ namespace WireScan.Tests
                 try
                 {
                     DateTime end = DateTime.Now.AddSeconds(60);
-                    while (!Windows().Contains("\"WireScan.NET\"") && DateTime.Now < end && !p.HasExited)
+                    while (!Windows().Contains("IsViewable") && DateTime.Now < end && !p.HasExited)
                         Thread.Sleep(500);
-                    Assert.Contains("\"WireScan.NET\"", Windows());
+                    Assert.Contains("IsViewable", Windows());
                 }
                 finally
                 {
