@@ -11,10 +11,11 @@ using Xunit;
 namespace WireScan.Tests
 {
     /// <summary>The interface server's frame rules (003 Server.cs).</summary>
+    [Collection("device")]
     public class InterfaceTests
     {
         /// <summary>Stands in for the server's serial port: keeps what the server sends.</summary>
-        class Wire : Connection
+        internal class Wire : Connection
         {
             public readonly List<string> Sent = new List<string>();
             public override string Name { get { return "COM9"; } }
@@ -25,7 +26,7 @@ namespace WireScan.Tests
         }
 
         /// <summary>STX + body + checksum (sum of all chars before it, mod 256, 2 uppercase hex) + CR.</summary>
-        static string F(string body)
+        internal static string F(string body)
         {
             string s = "\u0002" + body;
             return s + (s.Sum(c => c) % 256).ToString("X2") + "\r";

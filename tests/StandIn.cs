@@ -32,13 +32,13 @@ namespace WireScan.Tests
 
         public ConnectEventArgs Args { get { return new ConnectEventArgs(ConnectionType.Network, new ConnectionInfo(IPAddress.Loopback, Port), true); } }
 
-        /// <summary>A device model with one wire, connected as the program connects it; waits for Online.</summary>
+        /// <summary>A device model with its wire 1 given an image and trends as the device view gives them; connected as the program connects it, waits for Online.</summary>
         public LpaModel Connect(int id)
         {
             if (LpaOps.RM == null) LpaOps.RM = ResourceManager.Singleton;
             if (LpaOps.Invoker == null || !LpaOps.Invoker.IsHandleCreated) StartInvoker();
             var model = new LpaModel(new LpaSettings(id));
-            model.AddSet(1, new ScanImage(), Enumerable.Range(0, LpaSet.TrendCount).Select(i => new TrendGraph()).ToArray());
+            model.Sets[0].InitializeImageAndTrends(new ScanImage(), Enumerable.Range(0, LpaSet.TrendCount).Select(i => new TrendGraph()).ToArray());
             var online = new ManualResetEvent(false);
             model.ConnectionStateChanged += (s, e) => { if (e.ConnectionState == ConnectionState.Online) online.Set(); };
             model.ConnectionArgs = Args;

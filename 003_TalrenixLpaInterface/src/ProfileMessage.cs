@@ -391,9 +391,7 @@ namespace Talrenix.Lpa.Interface
             }
             set
             {
-                // Written with the enum's default ToString, which gives the member name unless the
-                // value has no name; only the last two characters are kept.
-                Set(value.ToString(), 64, 2);
+                Set((int)value, 64, 2);
             }
         }
 

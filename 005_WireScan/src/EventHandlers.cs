@@ -61,6 +61,7 @@ namespace WireScan
                     {
                         form.LpaModel.Registry.Delete();
                         form.AskReconnect = false;
+                        Program.RemoveFromStripTool(form);
                         form.Dispose();
                         break;
                     }

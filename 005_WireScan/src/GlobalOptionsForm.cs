@@ -16,9 +16,9 @@ namespace WireScan
     public class GlobalOptionsForm : Form, ITranslatable
     {
         // Class variables
-        private string _defaultProfilePath;    // local copies of defaults
-        private string _defaultLogPath;
-        private string _defaultLogPathBakgnd;
+        private string _defaultProfilePath = "";    // local copies of defaults
+        private string _defaultLogPath = "";
+        private string _defaultLogPathBakgnd = "";
         /// <summary>
         /// Source and target folders for a copy that waits until OK. Each copy runs only while its
         /// matching flag is set.

@@ -97,6 +97,7 @@ namespace WireScan
       toolStrip2.Size = new System.Drawing.Size(658, 25);
       toolStrip2.Stretch = true;
       toolStrip2.TabIndex = 1;
+      toolStrip2.DoubleClick += new System.EventHandler(this.OnSecretOptions);
       // 
       // _tsStatus
       // 
@@ -159,7 +160,7 @@ namespace WireScan
       this._toolStripBottom.Name = "_toolStripBottom";
       this._toolStripBottom.Size = new System.Drawing.Size(658, 25);
       this._toolStripBottom.Stretch = true;
-      this._toolStripBottom.TabIndex = 0;
+      this._toolStripBottom.TabIndex = 2;
       // 
       // _tsTransmit
       // 
@@ -570,6 +571,7 @@ namespace WireScan
       // 
       this._toolContainer.BottomToolStripPanel.Controls.Add(toolStrip2);
       this._toolContainer.BottomToolStripPanel.Controls.Add(this._toolStripBottom);
+      this._toolContainer.BottomToolStripPanel.MinimumSize = new System.Drawing.Size(0, 50);
       // 
       // _toolContainer.ContentPanel
       // 

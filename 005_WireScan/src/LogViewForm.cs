@@ -460,6 +460,7 @@ namespace WireScan
                     break;
                 }
             }
+            ClearListeners(_model.Connection);
             base.OnClosing(e);
         }
 

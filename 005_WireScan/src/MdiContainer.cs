@@ -308,6 +308,8 @@ namespace WireScan {
       }
       CheckLanguageMenuItem();
 
+      AckResend.Retries = settings.InterfaceRetryCount;
+      AckResend.Timeout = settings.InterfaceRetryTimeout;
       if (!string.IsNullOrEmpty(settings.InterfacePort))
         Server.Start(settings.InterfacePort, settings.InterfaceBaud);
     }
@@ -1503,6 +1505,7 @@ namespace WireScan {
       this._statusStrip.Size = new System.Drawing.Size(630, 22);
       this._statusStrip.TabIndex = 2;
       this._statusStrip.Text = "StatusStrip";
+      this._statusStrip.DoubleClick += new System.EventHandler(this.OnStatusDoubleClick);
       // 
       // _tsCurrentUser
       // 
@@ -1528,6 +1531,7 @@ namespace WireScan {
       this._toolStrip.Size = new System.Drawing.Size(630, 0);
       this._toolStrip.TabIndex = 1;
       this._toolStrip.Text = "ToolStrip";
+      this._toolStrip.DoubleClick += new System.EventHandler(this.OnToolDoubleClick);
       // 
       // MdiContainer
       // 

@@ -547,7 +547,8 @@ namespace WireScan
 
             f.Disposed += (sender, e) =>
             {
-                DestroyIcon((sender as Form).Icon.Handle);
+                try { DestroyIcon((sender as Form).Icon.Handle); }
+                catch (EntryPointNotFoundException) { } // no user32 under Mono: its icon holds no GDI handle
             };
         }
 
@@ -1462,6 +1463,8 @@ namespace WireScan
             {
                 _statusBoxThread = new Thread(() => MyStatusBox(imageFrm, text, hideOK));
                 _statusBoxThread.Start();
+                // The box is up before the caller goes on, so a DestroyStatusBox that follows closes it.
+                while (_statusBoxThread.IsAlive && (_statusBox == null || !_statusBox.IsHandleCreated)) Thread.Sleep(10);
                 return true;
             }
             return false;
@@ -1828,8 +1831,10 @@ namespace WireScan
 
             IdleTimer = new System.Timers.Timer();
             IdleTimer.Interval = Settings.AutoSignOutInterval;
+            IdleTimer.Elapsed += OnIdleTick;
 
             Container = new MdiContainer();
+            IdleTimer.SynchronizingObject = Container;
             Container.Resize += OnContainer_Resize;
             LpaOps.Invoker = Container;
 

@@ -67,6 +67,25 @@ namespace Talrenix.Lpa.Controller
             _beeper = new Timer();
             _beeper.Interval = 1000;
             _beeper.Tick += new EventHandler(OnBeeper_Tick);
+
+            // One countdown tick a second; the view's buttons run the steps.
+            _timer = new Timer();
+            _timer.Interval = 1000;
+            _timer.Tick += new EventHandler(OnTimerTick);
+            _btnCover.Click += new EventHandler(OnCoverCcd);
+            _btnUncover.Click += new EventHandler(OnUncoverCcd);
+            _btnOKCancel.Click += new EventHandler(OnOKCancel);
+            _model.SystemMessageReceived += OnSystemMessageReceived;
+            // The threshold in use before calibrating, written back on cancel.
+            OnRetrieve(this, EventArgs.Empty);
+            _oldvalue = _ccdvalue;
+        }
+
+        protected override void Dispose(bool disposing)
+        {
+            _model.SystemMessageReceived -= OnSystemMessageReceived;
+            _timer.Dispose();
+            _beeper.Dispose();
         }
 
         private void OnBeeper_Tick(object sender, EventArgs e)

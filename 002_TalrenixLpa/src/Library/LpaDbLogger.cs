@@ -333,7 +333,7 @@ namespace Talrenix.Lpa.Library
                                 // On a SQLite error the rows already dequeued in this batch are
                                 // not restored, so they are lost when the rollback runs. _diskFull
                                 // stays set and ends the write thread.
-                                _diskFull = (se.ErrorCode == (int)SQLiteErrorCode.Full);
+                                _diskFull |= (se.ErrorCode == (int)SQLiteErrorCode.Full);
                                 try
                                 {
                                     if (tr != null)

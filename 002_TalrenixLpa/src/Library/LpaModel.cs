@@ -22,7 +22,7 @@ namespace Talrenix.Lpa.Library
     {
         public LpaDeviceID_Info LpaDeviceInfo;
         #region New Polling Implementation - Current structures for requests
-        private GlobalSettings _nextGlobalQueue = new GlobalSettings(new StringBuilder());
+        private GlobalSettings _nextGlobalQueue;
         private readonly OutputSettings[] _nextOutputsQueue = new OutputSettings[2];
         private readonly InputSettings[] _nextInputsQueue = new InputSettings[2];
         public int ManualResetTimeout { get; } = 2000;

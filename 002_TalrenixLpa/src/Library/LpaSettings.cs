@@ -59,7 +59,7 @@ namespace Talrenix.Lpa.Library
             {
                 foreach (string file in Directory.GetFiles(DirPath, "*.config"))
                 {
-                    string[] parts = file.Split(new char[] { '\\' });
+                    string[] parts = file.Split(new char[] { '\\', '/' });
                     int num;
                     if (int.TryParse(
                         parts[parts.Length - 1].Replace(".config", ""), out num))

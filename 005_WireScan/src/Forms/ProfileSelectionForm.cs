@@ -87,7 +87,7 @@ namespace WireScan.Forms
         private void OnDefaultPath_Resize(object sender, EventArgs e)
         {
             Label lbl = sender as Label;
-            if (lbl != null)
+            if (lbl != null && _defaultPath != null)
             {
                 lbl.Text = Program.GetCompactedString(_defaultPath, lbl.Font, lbl.Width);
             }

@@ -18,7 +18,7 @@ namespace WireScan.Settings
 			this.Rows(10, _lblThreshold, _lblCCDNum);
 			this.Put(_btnAutoStepCcd, 10, 50, 200, 30);
 			_c = new CcdSettingsController(model, this);
-			// An accepted auto step shows its threshold here, to be written by Apply.
+			// An accepted auto step shows here the threshold it wrote to the device.
 			_btnAutoStepCcd.Click += delegate
 			{
 				using (var form = new AutoStepCcdForm(model))

@@ -57,13 +57,15 @@ namespace Talrenix.Communications
 
         /// <summary>
         /// Setting it drops the current connection; the poll thread then connects with the new
-        /// arguments, or, for null, stays disconnected.
+        /// arguments, or, for null, stays disconnected. New arguments are stored as the automatic
+        /// connection of Settings.
         /// </summary>
         public ConnectEventArgs ConnectionArgs
         {
             get { return _args; }
             set
             {
+                if (value != null) XmlSettings.SetRegistry(Settings, value);
                 bool dropped;
                 lock (_sync)
                 {

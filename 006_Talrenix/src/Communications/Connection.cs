@@ -65,7 +65,7 @@ namespace Talrenix.Communications
                 try { ClosePort(); } catch { }
                 return x is UnauthorizedAccessException ? ConnectError.UnauthorizedAccess
                     : x is ArgumentException ? ConnectError.InvalidArgument
-                    : x is FileNotFoundException ? ConnectError.FileNotFound
+                    : x is FileNotFoundException || x is SocketException s && s.SocketErrorCode == SocketError.ConnectionRefused ? ConnectError.FileNotFound
                     : x is InvalidOperationException ? ConnectError.PortInUse
                     : x is TimeoutException || x is SocketException ? ConnectError.Timeout
                     : ConnectError.PortNotFound;

@@ -271,7 +271,7 @@ namespace DeviceStandIn
 		}
 
 		/// <summary>Measures the wire from its widths (from its end: conductor, insulation, seal)
-		/// into the actual fields; returns the actuals in target order.</summary>
+		/// into the actual fields; returns the actuals in target order (conductor area in pixels).</summary>
 		static int[] Measure(Wire w, ushort[] W, ushort[] st = null)
 		{
 			int end = Array.FindLastIndex(W, x => x > 0) + 1, i = end, ca = 0;
@@ -282,6 +282,7 @@ namespace DeviceStandIn
 			while (i > 0 && W[i - 1] >= Seal) i--;
 			int[] a = { end - strip, strip - front, end, ca, front - i, front > i ? W[front - 1] : 0, front > i ? W[i] : 0 };
 			for (int k = 0; k < 7; k++) w[Act[k], 4] = a[k];
+			w[42, 4] = w[100, 8] > 0 ? a[3] * 100 / w[100, 8] : 0; // conductor area in % of its target, 100 on target
 			w[40, 2] = ca / Math.Max(end - strip, 1);
 			w[48, 4] = end - strip;
 			w[52, 4] = i;
