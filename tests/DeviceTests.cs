@@ -39,7 +39,8 @@ namespace WireScan.Tests
                 model.ConnectionStateChanged += (s, e) => { if (e.ConnectionState == ConnectionState.ConnectError) { got = e; done.Set(); } };
                 model.ConnectionArgs = new ConnectEventArgs(ConnectionType.Network, new ConnectionInfo(IPAddress.Loopback, port), true);
                 Assert.True(done.WaitOne(20000));
-                Assert.NotEqual(ConnectError.Success, got.ConnectError);
+                Assert.Equal(ConnectError.FileNotFound, got.ConnectError); // refused: the status box says the port does not exist
+                Assert.Equal(port, model.Registry.AC.TcpPort); // the arguments are kept for the next start
                 model.ConnectionArgs = null;
             }
         }

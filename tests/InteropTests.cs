@@ -1,11 +1,77 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Threading;
+using System.Windows.Forms;
 using Talrenix.Lpa.Interop;
 using Talrenix.Lpa.Interop.DataTypes;
+using Talrenix.Lpa.Library;
 using Xunit;
 
 namespace WireScan.Tests
 {
-    public class InteropTests
+    /// <summary>WireScan3's own Main started in this process with interop and a device (id 255) on a
+    /// stand-in, signed in as admin; the managers are taken as Interop.Initilize made them.</summary>
+    public sealed class InteropProgram : IDisposable, IDeviceEvents
     {
+        public static readonly Type Program = typeof(MdiContainer).Assembly.GetType("WireScan.Program");
+        public readonly StandIn Device = new StandIn(100);
+        public readonly IDeviceManager Devices;
+        public readonly IUserManager Users;
+        public readonly List<string> Events = new List<string>();
+        readonly Thread _main;
+
+        public InteropProgram()
+        {
+            // the program sets the write-once LpaOps.RM itself; another test may have set it first
+            typeof(LpaOps).GetField("_resources", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
+            string db = Path.Combine(StartupTests.ExeDir, "language.db");
+            if (File.Exists(db)) File.Copy(db, Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "language.db"), true);
+            _main = new Thread(() => Program.Assembly.EntryPoint.Invoke(null, new object[] { new[] { "interop", "127.0.0.1:" + Device.Port } })) { IsBackground = true };
+            _main.SetApartmentState(ApartmentState.STA);
+            _main.Start();
+            Devices = (IDeviceManager)Manager("Devices");
+            Users = (IUserManager)Manager("Users");
+            Devices.AddDeviceEventHandler(this);
+            Assert.True(Until(() => Devices.GetDeviceStatus(255) == LpaResultCode.Success));
+            var main = (Control)Program.GetField("Container", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null);
+            main.Invoke((MethodInvoker)(() => Program.GetMethod("SignInHandler", BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, new object[] { LpaUser.MasterUsername, LpaUser.MasterPassword })));
+        }
+
+        static object Manager(string name)
+        {
+            PropertyInfo p = Program.Assembly.GetType("WireScan.Interop").GetProperty(name, BindingFlags.NonPublic | BindingFlags.Static);
+            Until(() => p.GetValue(null, null) != null);
+            return p.GetValue(null, null);
+        }
+
+        public static bool Until(Func<bool> done)
+        {
+            for (DateTime end = DateTime.Now.AddSeconds(30); !done(); Thread.Sleep(100))
+                if (DateTime.Now > end) return false;
+            return true;
+        }
+
+        public void DataReceived(ILpaData data, bool isPass) { lock (Events) Events.Add("data " + data.DeviceId); }
+        public void SystemEventReceived(LpaSystemEvents code, ISystemEventData data) { lock (Events) Events.Add(code + " " + (data == null ? -1 : data.DeviceId)); }
+        public bool Saw(string e) { lock (Events) return Events.Contains(e); }
+
+        public void Dispose()
+        {
+            Devices.Shutdown();
+            _main.Join(20000);
+            Device.Dispose();
+        }
+    }
+
+    [Collection("device")]
+    public class InteropTests : IClassFixture<InteropProgram>
+    {
+        readonly InteropProgram P;
+        public InteropTests(InteropProgram p) { P = p; }
+
         [Fact]
         public void ManagerWithoutHostDelegatesAnswersInternalError()
         {
@@ -14,6 +80,46 @@ namespace WireScan.Tests
             Assert.Equal(LpaResultCode.InternalError, dm.AddDevice("COM1", out id));
             Assert.Equal(-1, id);
             Assert.Equal(LpaResultCode.InternalError, dm.ConnectDevice(1, "127.0.0.1:4000"));
+        }
+
+        [Fact]
+        public void DeviceManagerCallsReachTheDeviceViewAndTheStandIn()
+        {
+            int id, mode;
+            string port;
+            Assert.Equal(LpaResultCode.Success, P.Devices.AddDevice("", out id));
+            Assert.Contains(P.Devices.GetDeviceList(), d => d.DeviceId == id);
+            Assert.Equal(LpaResultCode.Success, P.Devices.ConnectDevice(id, "COM9"));
+            Assert.Equal(LpaResultCode.Success, P.Devices.GetComPort(id, out port));
+            Assert.Equal("COM9", port);
+            Assert.Equal(LpaResultCode.Success, P.Devices.RemoveDevice(id));
+            Assert.DoesNotContain(P.Devices.GetDeviceList(), d => d.DeviceId == id);
+
+            Assert.Equal(LpaResultCode.Success, P.Devices.StartLearn(255, 0));
+            Assert.True(InteropProgram.Until(() => P.Saw("Learned 255") && P.Saw("data 255")));
+            Assert.Equal(LpaResultCode.Success, P.Devices.GetLearnStatus(255, 0, out mode));
+            Assert.Equal(LpaConstants.MODE_None, mode);
+        }
+
+        [Fact]
+        public void UserListAndPermissionChangeReachTheUserDatabase()
+        {
+            string[] users;
+            P.Users.GetUserList(out users);
+            Assert.Equal(new[] { "admin", "maintenance", "operator" }, users.Intersect(new[] { "admin", "maintenance", "operator" }).OrderBy(u => u));
+            Assert.True(P.Users.SetUserPermission("operator", UserPermission.Learn | UserPermission.PartNumLoad));
+            Assert.Equal(UserPermission.Learn | UserPermission.PartNumLoad, P.Users.GetUserPermission("operator"));
+            Assert.True(P.Users.SetUserPermission("operator", UserPermission.None));
+            Assert.Equal(UserPermission.None, P.Users.GetUserPermission("operator"));
+            Assert.False(P.Users.SetUserPermission("admin", UserPermission.None));
+        }
+
+        [Fact]
+        public void CallWithAnUnknownDeviceAnswersInvalidDeviceId()
+        {
+            int n;
+            Assert.Equal(LpaResultCode.InvalidDeviceId, P.Devices.StartLearn(99, 0));
+            Assert.Equal(LpaResultCode.InvalidDeviceId, P.Devices.GetWireCount(99, out n));
         }
     }
 }

@@ -119,15 +119,7 @@ namespace Talrenix.Lpa.Interop
 
         bool IUserManager.SetUserPermission(string user, UserPermission permission)
         {
-            if (_setUserPermission != null)
-            {
-                // The permission delegate's result is discarded; the return value comes only from
-                // the following SetUser call.
-                _setUserPermission(user, permission);
-            }
-            // Besides setting the permission, this also switches the current user to the given
-            // one, and returns false when no SetUser delegate exists.
-            return (_setUser != null) && _setUser(user);
+            return (_setUserPermission != null) && _setUserPermission(user, permission);
         }
 
         UserPermission IUserManager.GetUserPermission(string username)

@@ -806,6 +806,7 @@ namespace WireScan
 			{
 				settings = new MeasurementsSettings(new StringBuilder());
 				settings.ResetDefaults();
+				settings.AnalysisMode = set.AnalysisMode; // the defaults of the set's (new) mode
 				var directory = Path.GetDirectoryName(filePath);
 				if (!Directory.Exists(directory))
 				{

@@ -21,7 +21,7 @@ namespace WireScan
     /// </summary>
     public static string EmailCopy            { get; set; }         // e-mails that will also receive a copy
     public static MailPriority EmailPriority  { get; set; }         // e-mail priority level  
-    public static Encoding EmailEncoding      { get; set; }         // e-mail send encoding
+    public static Encoding EmailEncoding      { get; set; } = Encoding.UTF8; // e-mail send encoding (Mono's mail writer needs one)
     public static string EmailSMTP            { get; set; }         // name of the SMTP server
     public static string EmailUserName        { get; set; }         // SMTP GW username
     public static string EmailPassword        { get; set; }         // SMTP GW password

@@ -50,13 +50,13 @@ namespace WireScan
       _trayIcon.Visible = false;
       _trayIcon.DoubleClick += _trayIcon_DoubleClick;
 
-      _needDisposeMdi = true;
       Program.Container.Resize += MdiParent_Resize;
       Program.Container.Closed += MdiParentOnClosed;
       // With no log files queued the main window is shown straight away; otherwise it is left to
       // LogOpen to bring each log up.
       if (Program.LogFileList.Count == 0)
       {
+        _needDisposeMdi = true;
         Program.Container.Show();
       }
       else

@@ -161,7 +161,7 @@ namespace WireScan
 							OutputSettings _output = default(OutputSettings);
 							for (int i = 0; i < outputs.Length; i++)
 							{
-								LpaDefaults.GetOutputDefaults(i, out _output);
+								LpaDefaults.GetOutputDefaults(i + 1, out _output);
 								outputs[i] = _output;
 							}
 
@@ -475,7 +475,8 @@ namespace WireScan
 					        _baseController.Controller.LpaModel.Sets[i].MemoryPeek.Measurements.Settings.EnabledBits.ConductorArea = false;
 					        _baseController.Controller.LpaModel.Sets[i].MemoryPeek.Measurements.Settings.OtherBits.AutoLearnEnable = false;
 					        _baseController.Controller.LpaModel.Sets[i].TempIgnore = true;
-					        _baseController.Controller.Apply(false, true);
+					        _baseController.Controller.RefreshData();
+					        _baseController.Controller.Apply(false, false);
 					    }
 					}
 				}

@@ -909,8 +909,10 @@ namespace WireScan
         protected override void OnResize(EventArgs e)
         {
             // Every resize forces the form back to maximized, so it cannot be restored or
-            // minimized. In tile mode the control at WireIndex is repainted.
-            WindowState = FormWindowState.Maximized;
+            // minimized, except while another device view is the active one (switching views
+            // restores the one left). In tile mode the control at WireIndex is repainted.
+            if (MdiParent == null || MdiParent.ActiveMdiChild == null || MdiParent.ActiveMdiChild == this)
+                WindowState = FormWindowState.Maximized;
             if (IsTileMode)
             {
                 ((Control)_lpas[WireIndex]).Refresh();

@@ -454,10 +454,11 @@ namespace WireScan
         {
             foreach (ImageForm form in WireScan.Program.GetAllImageForms())
             {
+                form.LpaModel.ConnectionChanged -= OnModel_ConnectionChanged;
+                form.LpaModel.ConnectionStateChanged -= OnConnectionStateChanged;
                 if (form.LpaModel.Id == _modelID)
                 {
                     form.LpaModel.PollInterval = _pollInterval;
-                    break;
                 }
             }
             ClearListeners(_model.Connection);

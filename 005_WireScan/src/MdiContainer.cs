@@ -152,8 +152,8 @@ namespace WireScan {
       }
 
       ///--- Interop
-      /// These actions should apply for the INTEROP version only
-      if (LpaRegistry.Interop || LpaOptions.Interop) {
+      /// These reach interop clients only (Interop does nothing before Initilize); the window is made before Main reads the interop argument
+      {
         Program.UserChanged += (name) => {
           Interop.NotifySystemEvent(LpaSystemEvents.UserChanged, new SystemEventData { User = name });
         };

@@ -25,13 +25,15 @@ namespace WireScan
 			Controls.Add(_lvCounters);
 			try
 			{
-				string instance = Process.GetCurrentProcess().ProcessName;
+				var process = Process.GetCurrentProcess();
 				foreach (var category in PerformanceCounterCategory.GetCategories())
 				{
 					string name = category.CategoryName;
-					if (name.StartsWith(".NET CLR") && (monitor == null || name.IndexOf(monitor, StringComparison.OrdinalIgnoreCase) >= 0)
-						&& category.InstanceExists(instance))
+					if (name.StartsWith(".NET CLR") && (monitor == null || name.IndexOf(monitor, StringComparison.OrdinalIgnoreCase) >= 0))
 					{
+						// Windows names the instance after the process, Mono "<pid>/<name>".
+						string instance = Array.Find(category.GetInstanceNames(), n => n == process.ProcessName || n.StartsWith(process.Id + "/"));
+						if (instance == null) continue;
 						foreach (var counter in category.GetCounters(instance))
 						{
 							_counters.Add(counter);

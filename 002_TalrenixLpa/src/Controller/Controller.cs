@@ -363,8 +363,9 @@ namespace Talrenix.Lpa.Controller
             if (_btnApply != null)
             {
                 // Polls may arrive off the UI thread, so the call is re-posted to the parent's
-                // thread before touching the button.
-                if (_parent.InvokeRequired)
+                // thread before touching the button; a parent without a window handle yet (a page
+                // not shown) cannot take a post, and its button is set directly.
+                if (_parent.IsHandleCreated && _parent.InvokeRequired)
                 {
                     _parent.BeginInvoke(new TypedEventHandler<PollStatus>(OnModelStatusPoll), new object[] { sender, value });
                 }

@@ -2088,8 +2088,8 @@ namespace Talrenix.Lpa.Library
 				LpaOps.IsLogViewer = true;
 				DrawImage(converted);
 			}
-			catch (Exception dbgEx)
-			{ Console.WriteLine("DBGLOGS " + dbgEx); }
+			catch
+			{ }
 
 			if (LogValueChanged != null)
 				LogValueChanged(this, new LogValueChangedEventArgs(converted));

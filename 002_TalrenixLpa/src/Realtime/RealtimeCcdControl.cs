@@ -156,7 +156,7 @@ namespace Talrenix.Lpa.Realtime
                 var length = plot.Scope.Length;
                 for (int i = 0; i < length; i++)
                 {
-                    var y = Height - (plot.Scope[i] / MAX_VALUE) * Height;
+                    var y = _bitmap.Height - (plot.Scope[i] / MAX_VALUE) * _bitmap.Height;
                     _rectangles[i].Y = y;
                     _queue.Enqueue(_rectangles[i]);
                 }

@@ -328,7 +328,7 @@ namespace WireScan.Forms
                 OutputSettings _output;
                 for (int index = 0; index < _outputs.Length; ++index)
                 {
-                    LpaDefaults.GetOutputDefaults(index, out _output);
+                    LpaDefaults.GetOutputDefaults(index + 1, out _output);
                     _outputs[index] = _output;
                 }
                 LpaXmlConfig.SaveToXml(filePath, this._model, null, _global, _inputs, _outputs);

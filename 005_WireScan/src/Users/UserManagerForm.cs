@@ -16,7 +16,7 @@ namespace WireScan.Users
 		private readonly ListView _lvUsers = new ListView { View = View.List, MultiSelect = false, HideSelection = false };
 		private readonly Button _btnAdd = new Button(), _btnEdit = new Button(), _btnDelete = new Button(),
 			_btnSave = new Button(), _btnCancel = new Button();
-		private readonly UserPrivilegesControl _privileges = new UserPrivilegesControl { Enabled = false };
+		private readonly UserPrivilegesControl _privileges = new UserPrivilegesControl { Enabled = false, AutoScaleMode = AutoScaleMode.None };
 		private readonly LpaUserDatabase _db;
 		private readonly UserController _displayUserController;
 		private readonly UserManagerController _c;
@@ -58,7 +58,7 @@ namespace WireScan.Users
 		private class UserEditor : Form, UserManagerController.IUserEditor
 		{
 			private readonly TextBox _txtName, _txtPassword;
-			private readonly UserPrivilegesControl _privileges = new UserPrivilegesControl();
+			private readonly UserPrivilegesControl _privileges = new UserPrivilegesControl { AutoScaleMode = AutoScaleMode.None };
 
 			internal UserEditor(LpaUser user, bool isAdding)
 			{

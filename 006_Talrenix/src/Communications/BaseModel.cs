@@ -127,7 +127,8 @@ namespace Talrenix.Communications
         {
             while (_poll == Thread.CurrentThread)
             {
-                Poll();
+                try { Poll(); }
+                catch (NullReferenceException) when (_connection == null) { } // new arguments dropped the connection mid-poll
                 _wake.WaitOne(PollInterval);
             }
         }

@@ -26,11 +26,22 @@ namespace Talrenix.Communications
 
         internal SerialConnection(string portName, int baudRate, ReceiveMode mode)
         {
-            BasePort = new SerialPort(portName, baudRate);
+            BasePort = new Port(portName, baudRate);
             _mode = mode;
         }
 
-        public SerialPort BasePort { get; }
+        public Port BasePort { get; }
+
+        /// <summary>
+        /// The serial port with a ReceivedBytesThreshold of its own, which Mono's SerialPort does
+        /// not implement (its setter throws); ThresholdReached reads by it.
+        /// </summary>
+        public class Port : SerialPort
+        {
+            public Port(string portName, int baudRate) : base(portName, baudRate) { }
+
+            public new int ReceivedBytesThreshold { get; set; } = 1;
+        }
         /// <summary>
         /// Most bytes handed on in one chunk.
         /// </summary>

@@ -12,6 +12,8 @@ namespace Talrenix.Utilities
     /// </summary>
     public abstract class XmlSettings
     {
+        private bool _deleted;
+
         protected XmlSettings()
         {
             AC = new AutoConnect();
@@ -60,8 +62,12 @@ namespace Talrenix.Utilities
             }
         }
 
+        /// <summary>
+        /// Writes the file; after Delete nothing is written again, so a removed device stays removed.
+        /// </summary>
         public virtual void Save()
         {
+            if (_deleted) return;
             string dir, file;
             SetPaths(out dir, out file);
             Directory.CreateDirectory(dir);
@@ -71,6 +77,7 @@ namespace Talrenix.Utilities
 
         public void Delete()
         {
+            _deleted = true;
             string dir, file;
             SetPaths(out dir, out file);
             File.Delete(file);

@@ -12,13 +12,14 @@ using System.Threading;
 
 namespace DeviceStandIn
 {
-	/// <summary>One inspected wire: measurement body (300 hex chars), learn body, last image, learn samples.</summary>
+	/// <summary>One inspected wire: measurement body (300 hex chars), learn body, last image, learn samples and their start.</summary>
 	class Wire
 	{
 		public char[] R = new string('0', 300).ToCharArray();
 		public string L;
 		public ushort[] W, St;
 		public List<int[]> Learn;
+		public DateTime Since;
 
 		/// <summary>The hex field of R at offset o, n chars long.</summary>
 		public int this[int o, int n]
@@ -30,11 +31,11 @@ namespace DeviceStandIn
 		public Wire(int n)
 		{
 			// version 5, analysis SealStrip, wire, tolerances and thresholds as the PC's factory
-			// defaults, unused bad pixels, and targets of the nominal wire
+			// defaults, one bad pixel (at scan 40; the other three unused), and targets of the nominal wire
 			int[] f = { 0, 2, 5, 70, 2, 1, 72, 2, n, 14, 2, 16, 20, 2, 16, 22, 2, 16, 24, 2, 16, 38, 2, 50, 58, 2, 16,
 				60, 2, 16, 74, 2, 0x1A, 76, 4, 15, 80, 4, 200, 84, 4, 40, 88, 2, 0x23, 90, 2, 15, 92, 2, 1, 112, 2, 5,
 				194, 2, 50, 226, 2, 130, 228, 2, 105, 230, 2, 85, 256, 2, 50, 258, 2, 50, 260, 2, 10, 262, 2, 10, 274, 2, 1,
-				284, 4, 0xFFFF, 288, 4, 0xFFFF, 292, 4, 0xFFFF, 296, 4, 0xFFFF };
+				284, 4, 40, 288, 4, 0xFFFF, 292, 4, 0xFFFF, 296, 4, 0xFFFF };
 			for (int i = 0; i < f.Length; i += 3) this[f[i], f[i + 1]] = f[i + 2];
 			for (int k = 0; k < 7; k++) this[Program.Tgt[2 * k], Program.Tgt[2 * k + 1]] = Program.Nom[k];
 			L = Program.X(n, 2) + new string('0', 1056);
@@ -59,8 +60,8 @@ namespace DeviceStandIn
 		public static readonly int[] Nom = { 30, 10, 90, 480, 30, 64, 56 };
 		// learn body offset/length against measurement offset/length
 		public static readonly int[] Map = { 2, 2, 10, 4, 4, 2, 16, 4, 6, 2, 62, 4, 8, 8, 100, 8, 20, 4, 232, 4, 24, 4, 240, 4, 28, 4, 248, 4, 32, 2, 274, 2 };
-		// fields the device owns, kept when the PC writes measurements: version, actuals, limits, counters, status
-		static readonly int[] Own = { 0, 2, 28, 10, 40, 18, 66, 4, 94, 4, 108, 4, 114, 80, 196, 4, 236, 4, 244, 4, 252, 4, 264, 10, 276, 24 };
+		// fields the device owns, kept when the PC writes measurements: version, actuals, limits, counters, seal expected, status
+		static readonly int[] Own = { 0, 2, 28, 10, 40, 18, 66, 4, 94, 4, 108, 4, 114, 80, 196, 4, 236, 4, 244, 4, 252, 4, 264, 12, 276, 24 };
 		static readonly int[] Counters = { 114, 122, 130, 138, 146, 154, 162, 170, 178, 186, 264 };
 		static readonly string[] Vers = { "", "B.02", "2.10", "4.12.0.7", "1.01", "1.05" };
 		const string EngDefaults = "OPMD=1,SENS=2,RESL=1024,PIXT=14,WIND=1024,SUBS=0,PXDP=8,TMEX=100,TMLN=1000,GAIN=12,OFST=0,OFDG=0,OFAG=0,FILW=3,BACT=0,BENA=1,BSTA=0";
@@ -184,6 +185,7 @@ namespace DeviceStandIn
 					w.R = r;
 					if (w[2, 2] == 4) foreach (int o in Counters) w[o, 8] = 0;
 					else w.Learn = w[2, 2] == 1 ? new List<int[]>() : null;
+					w.Since = DateTime.Now;
 					w[2, 2] = w.Learn != null ? 1 : 0;
 					goto case "RD";
 				case "RD":
@@ -201,7 +203,7 @@ namespace DeviceStandIn
 				case "WL":
 					w = Wires[H(d, 0, 2) - 1];
 					w.L = d.PadRight(1058, '0');
-					for (int i = 0; i < Map.Length; i += 4) w[Map[i + 2], Map[i + 3]] = H(w.L, Map[i], Map[i + 1]);
+					for (int i = 0; i < Map.Length - 4; i += 4) w[Map[i + 2], Map[i + 3]] = H(w.L, Map[i], Map[i + 1]); // seal expected stays the device's
 					goto case "RL";
 				case "RL": Send("RL" + Wires[H(d, 0, 2) - 1].LearnBody()); break;
 				case "CV": Block(Wires[H(d, 0, 2) - 1]); break;
@@ -210,7 +212,7 @@ namespace DeviceStandIn
 					v = d.Substring(k.Length + 1);
 					if (d[k.Length] == '=' && k == "SAVE") saved = Dump();
 					else if (d[k.Length] == '=' && k == "RSET") Restore(saved);
-					else if (d[k.Length] == '=' && Eng.ContainsKey(k)) Eng[k] = v;
+					else if (d[k.Length] == '=' && Eng.ContainsKey(k)) Eng[k] = int.Parse(v).ToString(); // a value that is no number is refused: no reply
 					Send("LS" + (k == "SYST" || k == "RSET" ? Dump() : k == "SAVE" ? "SAVE=1" : k + "=" + Eng[k]));
 					break;
 				case "SD": upload = Be(f); break;
@@ -289,20 +291,31 @@ namespace DeviceStandIn
 			w[94, 4] = end;
 			w[276, 8]++;
 			w.W = W;
-			w.St = st ?? W.Select(x => (ushort)(x > 0 ? 60 - x / 2 : 0)).ToArray();
+			w.St = st ?? W.Select(x => (ushort)(x > 0 ? 78 - x : 0)).ToArray(); // the wire lies on a flat bottom edge
 			return a;
 		}
 
 		/// <summary>While learning the actuals are samples (mode 1) until enough are taken, then
-		/// their means become the targets (mode 0, learn data pushed after the block). Otherwise
+		/// their means become the targets (mode 0, learn data pushed after the block); a learn
+		/// timeout (s) that runs out first fails the learn (warning FailedToLearn, mode 0). Otherwise
 		/// pass or fail against the tolerances of the enabled checks, and the counters. Reports
 		/// the scan block.</summary>
 		static void Judge(Wire w, int[] a)
 		{
 			int mf = 0, en = w[74, 2], ca = w[100, 8];
+			if (w.Learn != null && w[220, 4] > 0 && (DateTime.Now - w.Since).TotalSeconds > w[220, 4] && w.Learn.Count < w[92, 2])
+			{
+				w.Learn = null;
+				w[2, 2] = 0;
+				w[36, 2] = 1;
+				Send("SMW00" + X(w[72, 2], 2));
+				Block(w);
+				return;
+			}
 			if (w.Learn != null && w.Learn.Count >= Math.Max(1, w[92, 2]))
 			{
 				for (int k = 0; k < 7; k++) w[Tgt[2 * k], Tgt[2 * k + 1]] = (int)w.Learn.Average(s => s[k]);
+				w[274, 2] = w[232, 4] > 0 ? 1 : 0; // a seal was learned
 				w.L = w.L.Substring(0, 16) + X(a[2], 4) + w.L.Substring(20, 14) + string.Concat(w.W.Take(512).Select(x => X(x, 2)));
 				w.Learn = null;
 				w[2, 2] = 0;
