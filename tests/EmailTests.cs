@@ -44,6 +44,7 @@ namespace WireScan.Tests
             }
             catch (SocketException) { } // stopped
             catch (IOException) { }
+            catch (InvalidOperationException) { }
         }
 
         public void Dispose()

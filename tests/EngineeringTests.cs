@@ -104,7 +104,7 @@ namespace WireScan.Tests
         [Fact]
         public void DataTrackerShowsFramesSentAndReceived()
         {
-            using (var device = new StandIn(200))
+            using (var device = new StandIn(100000))
             using (LpaModel model = device.Connect(213))
             {
                 Form form = OnUi(() =>

@@ -25,7 +25,7 @@ namespace WireScan.Tests
 
         /// <summary>A stand-in device added to the server, which talks over a capturing wire with
         /// communication enabled; ask hands the server a frame and returns what it sent at once.</summary>
-        static void Run(int id, Action<LpaModel, InterfaceTests.Wire, Func<string, string[]>> body)
+        static void Run(int id, Action<LpaModel, InterfaceTests.Wire, Func<string, string[]>> body, int scanMs = 100)
         {
             var wire = new InterfaceTests.Wire();
             wire.Open();
@@ -38,7 +38,7 @@ namespace WireScan.Tests
                 received.Invoke(null, new object[] { wire, new BufferEventArgs(b, 0, b.Length) });
                 return wire.Sent.Skip(n).ToArray();
             };
-            using (var device = new StandIn(100))
+            using (var device = new StandIn(scanMs))
             using (LpaModel model = device.Connect(id))
                 try
                 {
@@ -78,7 +78,7 @@ namespace WireScan.Tests
             {
                 Assert.Contains(F("LRA00230101"), ask(F("LRW00230101")));
                 Assert.True(Until(() => wire.Sent.Contains(F("LRW00230100"))));
-            });
+            }, 1000); // slow scans, so the learn is still running when the reply is made
         }
 
         [Fact]

@@ -27,10 +27,10 @@ namespace WireScan
 			_boxes = new TextBox[keys.Length];
 			for (int i = 0; i < keys.Length; i++)
 			{
-				_labels[i] = this.Put(new Label(), 12, 15 + 32 * i, 150, 20);
-				_boxes[i] = this.Put(new TextBox { UseSystemPasswordChar = i >= plainRows }, 165, 12 + 32 * i, 190, 24);
+				_labels[i] = this.Put(new Label(), 12, 15 + 32 * i, 190, 20);
+				_boxes[i] = this.Put(new TextBox { UseSystemPasswordChar = i >= plainRows }, 205, 12 + 32 * i, 190, 24);
 			}
-			this.Dialog(367, 32 * keys.Length + 60, _btnOK, _btnCancel, false);
+			this.Dialog(407, 32 * keys.Length + 60, _btnOK, _btnCancel, false);
 			_btnOK.Click += delegate
 			{
 				if (Check(Array.ConvertAll(_boxes, b => b.Text)))

@@ -42,12 +42,11 @@ namespace WireScan
 
         /// <summary>
         /// May be called from the connection's thread; the queue is changed here and the text box
-        /// is updated on the UI thread. A NUL of binary data would end the text box's text, so it
-        /// is shown as '.'.
+        /// is updated on the UI thread.
         /// </summary>
         private void AddLine(string s)
         {
-            this._mem.Enqueue(s.Replace('\0', '.'));
+            this._mem.Enqueue(s);
             // Caps memory at 200 lines: the 201st entry drops the oldest.
             if (this._mem.Count > 200)
             {
