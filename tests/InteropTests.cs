@@ -58,10 +58,20 @@ namespace WireScan.Tests
         public void SystemEventReceived(LpaSystemEvents code, ISystemEventData data) { lock (Events) Events.Add(code + " " + (data == null ? -1 : data.DeviceId)); }
         public bool Saw(string e) { lock (Events) return Events.Contains(e); }
 
+        /// <summary>Under Mono a message loop with no main form only ends on the thread that opened the display,
+        /// which here may be an earlier test's; so when its window has closed the program lets go of its
+        /// instance mutex and user database, and a program started after it can run.</summary>
         public void Dispose()
         {
+            const BindingFlags any = BindingFlags.NonPublic | BindingFlags.Static;
+            var main = (Form)Program.GetField("Container", any).GetValue(null);
+            var mutex = (Mutex)Program.GetField("_mutexInstance", any).GetValue(null);
+            var users = (IDisposable)Program.GetField("UserDatabase", any).GetValue(null);
+            var closed = new ManualResetEvent(false);
+            main.Invoke((MethodInvoker)(() => main.FormClosed += (s, e) => { mutex.ReleaseMutex(); mutex.ReleaseMutex(); mutex.Close(); users.Dispose(); closed.Set(); }));
             Devices.Shutdown();
-            _main.Join(20000);
+            closed.WaitOne(20000);
+            _main.Join(5000);
             Device.Dispose();
         }
     }

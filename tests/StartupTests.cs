@@ -28,9 +28,10 @@ namespace WireScan.Tests
                 try
                 {
                     DateTime end = DateTime.Now.AddSeconds(60);
-                    while (!Windows().Contains("IsViewable") && DateTime.Now < end && !p.HasExited)
+                    string window;
+                    while (!(window = Windows()).Contains("IsViewable") && DateTime.Now < end && !p.HasExited)
                         Thread.Sleep(500);
-                    Assert.Contains("IsViewable", Windows());
+                    Assert.Contains("IsViewable", window);
                 }
                 finally
                 {
