@@ -125,6 +125,17 @@ namespace WireScan.Tests
         }
 
         [Fact]
+        public void RenameRefusesTheNameOfADeviceOnTheToolbarInAnyCase()
+        {
+            var main = (MdiContainer)InteropProgram.Program.GetField("Container", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null);
+            MethodInfo duplicate = InteropProgram.Program.GetMethod("IsDuplicateName", BindingFlags.NonPublic | BindingFlags.Static);
+            System.Func<string, bool> taken = name => (bool)main.Invoke((System.Func<bool>)(() => (bool)duplicate.Invoke(null, new object[] { name })));
+            string device = (string)main.Invoke((System.Func<string>)(() => main._toolStrip.Items.Cast<ToolStripItem>().First(b => !(b.Tag is string)).Text));
+            Assert.True(taken(device.ToLower()));
+            Assert.False(taken(device + " 2"));
+        }
+
+        [Fact]
         public void CallWithAnUnknownDeviceAnswersInvalidDeviceId()
         {
             int n;
