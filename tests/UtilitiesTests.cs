@@ -74,7 +74,7 @@ namespace WireScan.Tests
         }
 
         [Fact]
-        public void CommittedUserIsFoundAfterReopeningAndARolledBackOneIsNot()
+        public void CommittedUserIsFoundAfterReopeningAndRolledBackChangesAreUndone()
         {
             string path = Path.Combine(Path.GetTempPath(), "util-users-" + Guid.NewGuid().ToString("N") + ".db");
             var anna = new LpaUser("anna", "pw") { SecurityString = "101" };
@@ -90,6 +90,12 @@ namespace WireScan.Tests
                 Assert.Equal(anna, db.GetUser("anna"));
                 Assert.Null(db.GetUser("bob"));
                 Assert.Equal(new[] { "admin", "anna", "maintenance", "operator" }, db.GetUsers().OrderBy(n => n));
+                anna.Password = "new"; // as Change Password does, after the list was read
+                Assert.True(db.QueueUpdate(anna) && db.Commit());
+                Assert.True(db.QueueRemove(db.GetUser("anna")));
+                Assert.DoesNotContain(db.Users, u => u.Username == "anna");
+                db.Rollback();
+                Assert.Single(db.Users, u => u.Username == "anna");
             }
             File.Delete(path);
         }

@@ -161,7 +161,7 @@ namespace Talrenix.Lpa.Library
 					result += command.ExecuteNonQuery();
 				}
 				if (result > 0) {
-					this._users.Remove(user);
+					this._users.RemoveAll(u => u.Username == user.Username);
 					this._usersRemoved.Add(user);
 					return true;
 				}

@@ -1,4 +1,6 @@
+using System;
 using System.IO;
+using System.Linq;
 
 namespace Talrenix.Utilities
 {
@@ -9,7 +11,9 @@ namespace Talrenix.Utilities
         /// </summary>
         public static int DriveSpaceLeftPercent(string path, out long freeSpace, out long totalSize)
         {
-            var drive = new DriveInfo(Path.GetPathRoot(Path.GetFullPath(path)));
+            string full = Path.GetFullPath(path) + Path.DirectorySeparatorChar;
+            var drive = DriveInfo.GetDrives().Where(d => full.StartsWith(d.RootDirectory.FullName.TrimEnd(Path.DirectorySeparatorChar) + Path.DirectorySeparatorChar,
+                StringComparison.OrdinalIgnoreCase)).OrderBy(d => d.RootDirectory.FullName.Length).LastOrDefault() ?? new DriveInfo(Path.GetPathRoot(full));
             freeSpace = drive.AvailableFreeSpace;
             totalSize = drive.TotalSize;
             return totalSize > 0 ? (int)(freeSpace * 100 / totalSize) : 0;
