@@ -49,6 +49,14 @@ namespace WireScan.Tests
                 finally { Server.Stop(); model.ConnectionArgs = null; }
         }
 
+        /// <summary>Waits until a scan was just shown, so that the next one comes well after a write that follows:
+        /// a scan shown after the write's reply would be the one the server answers with.</summary>
+        static void JustAfterAScan(LpaModel model)
+        {
+            object shown = model.Sets[0].MemoryPeek.Measurements;
+            Assert.True(Until(() => model.Sets[0].MemoryPeek.Measurements != shown));
+        }
+
         [Fact]
         public void ListAndIdAnswerForTheConnectedDevice()
         {
@@ -65,10 +73,11 @@ namespace WireScan.Tests
             Run(0x22, (model, wire, ask) =>
             {
                 string data = ask(F("PFR002201"))[0].Substring(8, ProfileMessage.DataLength);
+                JustAfterAScan(model);
                 string reply = ask(F("PFW002201PLC-PROF011213" + data.Substring(16)))[0];
                 Assert.StartsWith("\u0002PFA002201PLC-PROF011213", reply);
                 Assert.Equal(0x12, model.Sets[0].MemoryPeek.Measurements.Settings.SealPositionLower);
-            });
+            }, 1000);
         }
 
         [Fact]
@@ -76,6 +85,7 @@ namespace WireScan.Tests
         {
             Run(0x23, (model, wire, ask) =>
             {
+                JustAfterAScan(model);
                 Assert.Contains(F("LRA00230101"), ask(F("LRW00230101")));
                 Assert.True(Until(() => wire.Sent.Contains(F("LRW00230100"))));
             }, 1000); // slow scans, so the learn is still running when the reply is made
