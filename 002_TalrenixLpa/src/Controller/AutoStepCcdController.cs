@@ -25,7 +25,7 @@ namespace Talrenix.Lpa.Controller
         }
 
         /// <summary>
-        /// Countdown length in timer ticks; the timer interval is not set in this class.
+        /// Countdown length in timer ticks (one a second).
         /// </summary>
         const int SEC_DELAY = 3;
 

@@ -7,13 +7,16 @@ namespace Talrenix.Utilities
     public static class Util
     {
         /// <summary>
-        /// Free space left on the drive holding path, in whole percent of its size.
+        /// Free space left on the drive holding path, in whole percent of its size. The drive is the
+        /// innermost listed one (a mount under Mono) whose root holds the path, else the path's root.
         /// </summary>
         public static int DriveSpaceLeftPercent(string path, out long freeSpace, out long totalSize)
         {
-            string full = Path.GetFullPath(path) + Path.DirectorySeparatorChar;
-            var drive = DriveInfo.GetDrives().Where(d => full.StartsWith(d.RootDirectory.FullName.TrimEnd(Path.DirectorySeparatorChar) + Path.DirectorySeparatorChar,
-                StringComparison.OrdinalIgnoreCase)).OrderBy(d => d.RootDirectory.FullName.Length).LastOrDefault() ?? new DriveInfo(Path.GetPathRoot(full));
+            char sep = Path.DirectorySeparatorChar;
+            string full = Path.GetFullPath(path) + sep;
+            var drive = DriveInfo.GetDrives().OrderByDescending(d => d.RootDirectory.FullName.Length)
+                .FirstOrDefault(d => full.StartsWith(d.RootDirectory.FullName.TrimEnd(sep) + sep, StringComparison.OrdinalIgnoreCase))
+                ?? new DriveInfo(Path.GetPathRoot(full));
             freeSpace = drive.AvailableFreeSpace;
             totalSize = drive.TotalSize;
             return totalSize > 0 ? (int)(freeSpace * 100 / totalSize) : 0;
