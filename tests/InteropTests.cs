@@ -135,6 +135,30 @@ namespace WireScan.Tests
             Assert.False(taken(device + " 2"));
         }
 
+        /// <summary>Disconnect, the connection options listed again (as Connect Device... lists them) and connect,
+        /// twice: the device view keeps answering.</summary>
+        [Fact]
+        public void DeviceViewDisconnectsAndConnectsRoundAfterRound()
+        {
+            const BindingFlags any = BindingFlags.NonPublic | BindingFlags.Instance;
+            var form = ((IEnumerable<Form>)InteropProgram.Program.GetMethod("GetAllImageForms", BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, null))
+                .First(f => ((LpaModel)f.GetType().GetProperty("LpaModel").GetValue(f, null)).Id == 255);
+            MethodInfo connect = form.GetType().GetMethod("SetConnectionArgs", any, null, new[] { typeof(Talrenix.Communications.ConnectEventArgs) }, null);
+            var rounds = System.Threading.Tasks.Task.Run(() =>
+            {
+                for (int i = 0; i < 2; i++)
+                {
+                    Assert.Equal(LpaResultCode.Success, P.Devices.DisconnectDevice(255));
+                    Assert.True(InteropProgram.Until(() => P.Devices.GetDeviceStatus(255) == LpaResultCode.LpaNotConnected));
+                    form.Invoke((MethodInvoker)(() => form.GetType().GetMethod("RefreshCommOptions", any).Invoke(form, null)));
+                    form.Invoke((MethodInvoker)(() => connect.Invoke(form, new object[] { P.Device.Args })));
+                    Assert.True(InteropProgram.Until(() => P.Devices.GetDeviceStatus(255) == LpaResultCode.Success));
+                }
+            });
+            Assert.True(rounds.Wait(60000), "the device view stopped responding");
+            rounds.Wait();
+        }
+
         [Fact]
         public void CallWithAnUnknownDeviceAnswersInvalidDeviceId()
         {

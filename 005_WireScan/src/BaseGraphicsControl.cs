@@ -87,12 +87,13 @@ namespace WireScan
 		}
 
 		/// <summary>
-		/// Parsing runs off the UI thread, so the result is shown through BeginInvoke.
+		/// Parsing runs off the UI thread, so the result is shown through BeginInvoke; while the
+		/// view holds a stored scan, live scans leave the result alone.
 		/// </summary>
 		protected override void OnDoneParsing(object sender, ParsedEventArgs e)
 		{
 			MeasurementsSettings ms = e.ScanData.Measurements;
-			if (ms != null && IsHandleCreated)
+			if (ms != null && IsHandleCreated && !bd.State.IgnoreDrawImage)
 				BeginInvoke((MethodInvoker)delegate
 				{
 					string failMessage;

@@ -995,7 +995,7 @@ namespace WireScan
                         }
                     }
                     _tsConnectDevice.Image = global::WireScan.Properties.Resources.disconnect;
-                    _tsConnectDevice.Text =  Program.RM.GetString("statis_ConnectionDisconnect") + " (" + cea.ConnectionInfo.ComPort + ")";
+                    _tsConnectDevice.Text =  Program.RM.GetString("statis_ConnectionDisconnect") + " (" + (cea.ConnectionType == ConnectionType.TCPIP ? cea.ConnectionInfo.IPAddress + ":" + cea.ConnectionInfo.TcpPort : cea.ConnectionInfo.ComPort) + ")";
                     _tsComm.Image = global::WireScan.Properties.Resources.connect;
                     
                 }));

@@ -392,8 +392,10 @@ namespace WireScan
 			_tsComm.Text = Program.RM.GetString("status_Connection");
 			_tsComm.Image = Resources.disconnect;
 
-            // Each item is disposed, and disposing removes it from the collection, so index 0
+            // The disconnect item is reused by the next connect, so it is taken out, not disposed.
+            // Each other item is disposed, and disposing removes it from the collection, so index 0
             // always holds the next remaining item until the list is empty.
+            _tsComm.DropDownItems.Remove(_tsCommClose);
             while (_tsComm.DropDownItems.Count > 0)
             {
                 _tsComm.DropDownItems[0].Dispose();
@@ -944,9 +946,10 @@ namespace WireScan
 			if (_model.Connected)
 			{
 				_tsConnectDevice.Image = Resources.disconnect;
-				// Shows the COM port of the current connection.
+				// Shows the COM port, or the address and port, of the current connection.
+				ConnectEventArgs cea = _model.ConnectionArgs;
 				_tsConnectDevice.Text = resources.GetString("statis_ConnectionDisconnect") + " (" + 
-					_model.ConnectionArgs.ConnectionInfo.ComPort + ")";
+					(cea.ConnectionType == ConnectionType.TCPIP ? cea.ConnectionInfo.IPAddress + ":" + cea.ConnectionInfo.TcpPort : cea.ConnectionInfo.ComPort) + ")";
 			}
 			else
 			{

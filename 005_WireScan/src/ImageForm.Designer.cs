@@ -197,6 +197,7 @@ namespace WireScan
       this._tsCurrentProfile.Image = global::WireScan.Properties.Resources.folder;
       this._tsCurrentProfile.Name = "_tsCurrentProfile";
       this._tsCurrentProfile.Size = new System.Drawing.Size(16, 22);
+      this._tsCurrentProfile.Text = "";
       // 
       // _tsFirmVersion
       // 

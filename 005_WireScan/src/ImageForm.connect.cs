@@ -684,14 +684,14 @@ namespace WireScan
 					foreach (LpaSettings lpaSettings in _registrylist)
 					{
 						// Other enabled devices (Id below 255) with the same connection type are
-						// checked for the same COM port or IP address.
+						// checked for the same COM port, or the same IP address and TCP port.
 						if ((lpaSettings.Id < 255) &&
 								(lpaSettings.Id != _model.Id) &&
 								(lpaSettings.AC.Enabled) &&
 								(lpaSettings.AC.ConnectionType == (int)e.ConnectionType))
 						{
-							if ((lpaSettings.AC.ComPort == e.ConnectionInfo.ComPort) ||
-								((lpaSettings.AC.IPAddress != null) && Object.Equals(lpaSettings.AC.IPAddress, e.ConnectionInfo.IPAddress)))
+							if ((e.ConnectionInfo.ComPort != null && lpaSettings.AC.ComPort == e.ConnectionInfo.ComPort) ||
+								((lpaSettings.AC.IPAddress != null) && Object.Equals(lpaSettings.AC.IPAddress, System.Convert.ToString(e.ConnectionInfo.IPAddress)) && lpaSettings.AC.TcpPort == e.ConnectionInfo.TcpPort))
 							{
 								String s = Program.RM.GetString("msg_PortAlreadyAssigned");
 								// In interop mode the conflict is resolved without asking. The
