@@ -92,6 +92,16 @@ namespace WireScan.Tests
         }
 
         [Fact]
+        public void DeviceOnAPortNameThatIsNotComAndANumberIsReportedOnPortZero()
+        {
+            Run(0x25, (model, wire, ask) =>
+            {
+                model.ConnectionArgs = new ConnectEventArgs(ConnectionType.Serial, new ConnectionInfo("/dev/ttyS99", SerialBaudRate.Baud115200), true);
+                Assert.True(Until(() => wire.Sent.Contains(F("CNW0025000000"))));
+            });
+        }
+
+        [Fact]
         public void UnsolicitedWriteIsResentUntilAcknowledged()
         {
             int retries = AckResend.Retries, timeout = AckResend.Timeout;

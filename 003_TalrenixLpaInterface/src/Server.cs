@@ -316,8 +316,11 @@ namespace Talrenix.Lpa.Interface
             if (connecterror == ConnectError.PortInUse) ce = ConnectionError.PortAlreadyInUse;
             if (connecterror == ConnectError.PortNotFound) ce = ConnectionError.PortDoesNotExist;
 
-            if (m.ConnectionArgs != null && m.ConnectionArgs.ConnectionInfo.ComPort != null)
-                msg.ComPort = Int32.Parse(m.ConnectionArgs.ConnectionInfo.ComPort.Replace("COM", ""));
+            // A connection name that is not "COM" plus a number is reported as port 0.
+            int port;
+            if (m.ConnectionArgs != null && m.ConnectionArgs.ConnectionInfo.ComPort != null &&
+                Int32.TryParse(m.ConnectionArgs.ConnectionInfo.ComPort.Replace("COM", ""), out port))
+                msg.ComPort = port;
 
             if (connecterror == ConnectError.Success)
             {

@@ -11,7 +11,7 @@ namespace WireScan
 	/// </summary>
 	internal class MemoryViewerForm : Form
 	{
-		private readonly ComboBox _cmbDevices = new ComboBox { Dock = DockStyle.Top, DropDownStyle = ComboBoxStyle.DropDownList, DisplayMember = "Text" };
+		private readonly ComboBox _cmbDevices = new ComboBox { Dock = DockStyle.Top, DropDownStyle = ComboBoxStyle.DropDownList, DisplayMember = "CustomName" };
 		private readonly Panel _panReader = new Panel { Dock = DockStyle.Fill };
 
 		internal MemoryViewerForm()
