@@ -112,6 +112,34 @@ namespace WireScan.Tests
             }
         }
 
+        /// <summary>Picks each language in Tools > Language as its item's click does and saves the settings as the
+        /// program does at exit; gives, for each, the File menu's text and the culture the next start reads from
+        /// app.config, which is put back after.</summary>
+        public string[] ChooseLanguages(params string[] nativeNames)
+        {
+            const BindingFlags any = BindingFlags.NonPublic | BindingFlags.Instance;
+            var main = (MdiContainer)Member("Container");
+            var menu = (ToolStripMenuItem)typeof(MdiContainer).GetField("_mLanguage", any).GetValue(main);
+            string file = Path.Combine(LpaSettings.DirPath, "app.config");
+            byte[] before = File.Exists(file) ? File.ReadAllBytes(file) : null;
+            try
+            {
+                return nativeNames.SelectMany(name =>
+                {
+                    menu.DropDownItems.Cast<ToolStripItem>().Single(i => i.Text == name).PerformClick();
+                    typeof(MdiContainer).GetMethod("SaveSettings", any).Invoke(main, null);
+                    var settings = new WireScanSettings();
+                    settings.Reload();
+                    return new[] { ((ToolStripItem)typeof(MdiContainer).GetField("_tsFile", any).GetValue(main)).Text,
+                        System.Globalization.CultureInfo.GetCultureInfo(settings.Language).Name };
+                }).ToArray();
+            }
+            finally
+            {
+                if (before == null) File.Delete(file); else File.WriteAllBytes(file, before);
+            }
+        }
+
         /// <summary>Closes the program's user database (its open transaction locks the file) and the domain.</summary>
         public void Dispose()
         {
@@ -168,6 +196,12 @@ namespace WireScan.Tests
         {
             Assert.Equal(new[] { "admin", "maintenance", "operator" }, P.DeleteInUserManager("maintenance", out _shown));
             Assert.Equal(new[] { "Are you sure you want to delete the selected user?", "This user cannot be deleted." }, _shown);
+        }
+
+        [Fact]
+        public void ChosenLanguageChangesTheMenusAndIsKeptForTheNextStart()
+        {
+            Assert.Equal(new[] { "&Datei", "de", "&File", "en" }, P.ChooseLanguages("Deutsch", "English"));
         }
 
         [Fact]
