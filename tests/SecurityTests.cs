@@ -112,6 +112,28 @@ namespace WireScan.Tests
             }
         }
 
+        /// <summary>Adds a user in the program's own user editor, ticking Learn and then Add/remove devices just
+        /// before OK; gives those two rights of the user the editor hands on.</summary>
+        public bool[] RightsOfAUserAddedInTheEditor()
+        {
+            Type type = Program.Assembly.GetType("WireScan.Users.UserManagerForm+UserEditor");
+            using (var editor = (Form)Activator.CreateInstance(type, BindingFlags.NonPublic | BindingFlags.Instance, null, new object[] { null, true }, null))
+            {
+                Func<object, string, object> field = (o, name) => o.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(o);
+                ((TextBox)field(editor, "_txtName")).Text = "carol";
+                editor.Show();
+                foreach (string box in new[] { "_chkLearn", "_chkAddRemoveDevice" })
+                {
+                    var check = (CheckBox)field(field(editor, "_privileges"), box);
+                    check.Select();
+                    check.Checked = true;
+                }
+                ((Button)editor.AcceptButton).PerformClick();
+                var user = (LpaUser)type.GetProperty("User").GetValue(editor, null);
+                return new[] { user.Learn, user.AddRemoveDevice };
+            }
+        }
+
         /// <summary>Picks each language in Tools > Language as its item's click does and saves the settings as the
         /// program does at exit; gives, for each, the File menu's text and the culture the next start reads from
         /// app.config, which is put back after.</summary>
@@ -196,6 +218,12 @@ namespace WireScan.Tests
         {
             Assert.Equal(new[] { "admin", "maintenance", "operator" }, P.DeleteInUserManager("maintenance", out _shown));
             Assert.Equal(new[] { "Are you sure you want to delete the selected user?", "This user cannot be deleted." }, _shown);
+        }
+
+        [Fact]
+        public void EveryTickedRightReachesTheAddedUserTheLastTickedToo()
+        {
+            Assert.Equal(new[] { true, true }, P.RightsOfAUserAddedInTheEditor());
         }
 
         [Fact]

@@ -79,7 +79,12 @@ namespace WireScan.Users
 					if (_txtName.Text.Trim().Length == 0)
 						LpaMessages.InvalidUsernamePassword();
 					else
+					{
+						// Under Mono the click does not validate the focused check box, so its right is
+						// written to the user here.
+						ValidateChildren();
 						DialogResult = DialogResult.OK;
+					}
 				};
 			}
 
