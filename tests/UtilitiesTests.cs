@@ -80,10 +80,10 @@ namespace WireScan.Tests
             var anna = new LpaUser("anna", "pw") { SecurityString = "101" };
             using (var db = new LpaUserDatabase(path))
             {
-                Assert.True(db.QueueAdd(anna) && db.Commit());
                 Assert.True(db.QueueAdd(new LpaUser("bob", "x")));
-                db.Rollback();
-                Assert.DoesNotContain(db.Users, u => u.Username == "bob");
+                db.Rollback(); // on a new database, as the user manager's Cancel does
+                Assert.Equal(new[] { "admin", "maintenance", "operator" }, db.Users.Select(u => u.Username).OrderBy(n => n));
+                Assert.True(db.QueueAdd(anna) && db.Commit());
             }
             using (var db = new LpaUserDatabase(path))
             {

@@ -31,6 +31,7 @@ namespace Talrenix.Lpa.Library
 			base(path, TableName)
 		{
 			_usersread = new ReadOnlyCollection<LpaUser>(_users);
+			this.Committed += this.OnCommitted;
 			LpaUser master = LpaUser.GenerateMasterUser();
 			LpaUser maintenance = LpaUser.GenerateMaintenanceUser();
 			LpaUser operator_ = LpaUser.GeneratorDefaultUser();
@@ -43,7 +44,6 @@ namespace Talrenix.Lpa.Library
 			if (_usersAdded.Count > 0)
 				this.Commit();
 			this.TalrenixUser = LpaUser.GenerateTalrenixUser();
-			this.Committed += this.OnCommitted;
 		}
 		private List<LpaUser> _usersAdded = new List<LpaUser>();
 		private List<LpaUser> _usersRemoved = new List<LpaUser>();
