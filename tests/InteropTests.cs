@@ -21,6 +21,7 @@ namespace WireScan.Tests
         public readonly IDeviceManager Devices;
         public readonly IUserManager Users;
         public readonly List<string> Events = new List<string>();
+        public readonly Form View;
         readonly Thread _main;
 
         public InteropProgram()
@@ -36,6 +37,12 @@ namespace WireScan.Tests
             Users = (IUserManager)Manager("Users");
             Devices.AddDeviceEventHandler(this);
             Assert.True(Until(() => Devices.GetDeviceStatus(255) == LpaResultCode.Success));
+            // once its poll reports Connected, the device view has posted its going online to the window's thread, so
+            // the sign-in below runs after it, and no test disconnects while it reads the firmware version
+            View = ((IEnumerable<Form>)Program.GetMethod("GetAllImageForms", BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, null))
+                .First(f => ((LpaModel)f.GetType().GetProperty("LpaModel").GetValue(f, null)).Id == 255);
+            FieldInfo status = View.GetType().GetField("_previoustatus", BindingFlags.NonPublic | BindingFlags.Instance);
+            Assert.True(Until(() => status.GetValue(View).ToString() == "Connected"));
             var main = (Control)Program.GetField("Container", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null);
             main.Invoke((MethodInvoker)(() => Program.GetMethod("SignInHandler", BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, new object[] { LpaUser.MasterUsername, LpaUser.MasterPassword })));
         }
@@ -55,8 +62,12 @@ namespace WireScan.Tests
         }
 
         public void DataReceived(ILpaData data, bool isPass) { lock (Events) Events.Add("data " + data.DeviceId); }
-        public void SystemEventReceived(LpaSystemEvents code, ISystemEventData data) { lock (Events) Events.Add(code + " " + (data == null ? -1 : data.DeviceId)); }
+        public void SystemEventReceived(LpaSystemEvents code, ISystemEventData data)
+        {
+            lock (Events) Events.Add(code + " " + (data == null ? -1 : data.DeviceId) + (code == LpaSystemEvents.DeviceStatusChanged ? " " + data.ConnectionState : ""));
+        }
         public bool Saw(string e) { lock (Events) return Events.Contains(e); }
+        public int Count(string e) { lock (Events) return Events.Count(x => x == e); }
 
         /// <summary>Under Mono a message loop with no main form only ends on the thread that opened the display,
         /// which here may be an earlier test's; so when its window has closed the program lets go of its
@@ -97,11 +108,14 @@ namespace WireScan.Tests
         {
             int id, mode;
             string port;
-            Assert.Equal(LpaResultCode.Success, P.Devices.AddDevice("", out id));
+            // with a port the new view connects at once; without one it prompts for a connection
+            Assert.Equal(LpaResultCode.Success, P.Devices.AddDevice("COM8", out id));
             Assert.Contains(P.Devices.GetDeviceList(), d => d.DeviceId == id);
             Assert.Equal(LpaResultCode.Success, P.Devices.ConnectDevice(id, "COM9"));
             Assert.Equal(LpaResultCode.Success, P.Devices.GetComPort(id, out port));
             Assert.Equal("COM9", port);
+            // disconnected first, so a port check that finds it without a connection while it goes does not prompt for one
+            Assert.Equal(LpaResultCode.Success, P.Devices.DisconnectDevice(id));
             Assert.Equal(LpaResultCode.Success, P.Devices.RemoveDevice(id));
             Assert.DoesNotContain(P.Devices.GetDeviceList(), d => d.DeviceId == id);
 
@@ -136,23 +150,23 @@ namespace WireScan.Tests
         }
 
         /// <summary>Disconnect, the connection options listed again (as Connect Device... lists them) and connect,
-        /// twice: the device view keeps answering.</summary>
+        /// twice: the device view keeps answering. Each round waits until the view has taken the device online.</summary>
         [Fact]
         public void DeviceViewDisconnectsAndConnectsRoundAfterRound()
         {
             const BindingFlags any = BindingFlags.NonPublic | BindingFlags.Instance;
-            var form = ((IEnumerable<Form>)InteropProgram.Program.GetMethod("GetAllImageForms", BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, null))
-                .First(f => ((LpaModel)f.GetType().GetProperty("LpaModel").GetValue(f, null)).Id == 255);
+            Form form = P.View;
             MethodInfo connect = form.GetType().GetMethod("SetConnectionArgs", any, null, new[] { typeof(Talrenix.Communications.ConnectEventArgs) }, null);
             var rounds = System.Threading.Tasks.Task.Run(() =>
             {
                 for (int i = 0; i < 2; i++)
                 {
+                    int online = P.Count("DeviceStatusChanged 255 EstablishSuccess");
                     Assert.Equal(LpaResultCode.Success, P.Devices.DisconnectDevice(255));
                     Assert.True(InteropProgram.Until(() => P.Devices.GetDeviceStatus(255) == LpaResultCode.LpaNotConnected));
                     form.Invoke((MethodInvoker)(() => form.GetType().GetMethod("RefreshCommOptions", any).Invoke(form, null)));
                     form.Invoke((MethodInvoker)(() => connect.Invoke(form, new object[] { P.Device.Args })));
-                    Assert.True(InteropProgram.Until(() => P.Devices.GetDeviceStatus(255) == LpaResultCode.Success));
+                    Assert.True(InteropProgram.Until(() => P.Count("DeviceStatusChanged 255 EstablishSuccess") > online));
                 }
             });
             Assert.True(rounds.Wait(60000), "the device view stopped responding");
