@@ -517,7 +517,7 @@ namespace Talrenix.Lpa.Controller
             num.Validating += new System.ComponentModel.CancelEventHandler(OnNumberUpDownValidating);
 		}
 
-        private static void OnNumberUpDownValidating(object sender, System.ComponentModel.CancelEventArgs e)
+        private void OnNumberUpDownValidating(object sender, System.ComponentModel.CancelEventArgs e)
         {
             NumericUpDown num = sender as NumericUpDown;
 
@@ -537,7 +537,7 @@ namespace Talrenix.Lpa.Controller
 
             // basically event cascading
             if (ControllerSettingChanged != null)
-                ControllerSettingChanged(_wireIdx, e);
+                ControllerSettingChanged(_set != null ? _set.WireNumber - 1 : _wireIdx, e);
         }
 
         protected void ListenToControlValidating(Control ctrl)
@@ -552,7 +552,7 @@ namespace Talrenix.Lpa.Controller
         private void OnControlValidating(object sender, CancelEventArgs e)
         {
             if (sender is Control && ControllerSettingChanged != null)
-                ControllerSettingChanged(_wireIdx, e);
+                ControllerSettingChanged(_set != null ? _set.WireNumber - 1 : _wireIdx, e);
         }
 
 		protected Binding GetBinding(string properyName, object dataSource, string dataMember)
