@@ -116,9 +116,10 @@ namespace Talrenix.Lpa.Controller
 						this.IsApplyValid = false;
 				}
 
-				// In queue-only mode, a successful WriteInputs marks the apply valid again.
-				if (queueOnly && this._model.WriteInputs(spawnThread) == ErrorCode.None)
-					this.IsApplyValid = true;
+				// In queue-only mode the inputs each child queued are written here in one go; a
+				// failed WriteInputs marks the apply invalid.
+				if (queueOnly && this._model.WriteInputs(spawnThread) != ErrorCode.None)
+					this.IsApplyValid = false;
 			}
 		}
 
