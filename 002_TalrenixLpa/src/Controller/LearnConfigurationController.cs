@@ -186,6 +186,10 @@ namespace Talrenix.Lpa.Controller
                 {
                     settings.MinimumLearnSamples = 1;
                 }
+                if (settings.MinimumLearnSamples > 5)
+                {
+                    settings.MinimumLearnSamples = 5;
+                }
                 if (settings.MaximumLearnSamples > 5)
                 {
                     settings.MaximumLearnSamples = 5;
@@ -257,11 +261,15 @@ namespace Talrenix.Lpa.Controller
             }
             else
             {
-                // With the handlers attached, seal start 130 is set before seal end 105, so
-                // neither value is corrected by the other's handler.
+                // The handlers are detached while seal start 130 and seal end 105 are set, so
+                // neither value is corrected against the other's previous value.
+                _numSealStart.ValueChanged -= this.OnSealStart_ValueChanged;
+                _numSealEnd.ValueChanged -= this.OnSealEnd_ValueChanged;
                 _numSealStart.Value = 130;
                 _numSealEnd.Value = 105;
                 _numWireStart.Value = 85;
+                _numSealStart.ValueChanged += this.OnSealStart_ValueChanged;
+                _numSealEnd.ValueChanged += this.OnSealEnd_ValueChanged;
             }
         }
 
