@@ -119,11 +119,17 @@ namespace Talrenix.Lpa.Controller {
             if (profile != null) { gs = profile.Global.Duplicate(); } 
             else if (_model.MemoryPeek.GlobalSettings != null) { gs = _model.MemoryPeek.GlobalSettings.Settings; }
             // In single wire mode the Both and Wire2 choices are removed and Wire1 is forced; they
-            // are not added back if the mode later turns to doubles.
+            // are added back if the mode later turns to doubles.
             if (gs != null && !gs.DoubleInspection) {
                 _cmbWire.Items.Remove(WireNumber.Both);
                 _cmbWire.Items.Remove(WireNumber.Wire2);
                 _cmbWire.SelectedItem = WireNumber.Wire1;
+            } else if (gs != null && !_cmbWire.Items.Contains(WireNumber.Wire2)) {
+                _cmbWire.Items.Clear();
+                foreach (FieldInfo wireNumber in ReflectionCache.GetEnumFields(typeof(WireNumber))) {
+                    _cmbWire.Items.Add(wireNumber.GetValue(null));
+                }
+                if (os != null) { _cmbWire.SelectedItem = os.OutputWireNumber; }
             }
 
             if (profile != null) {
