@@ -373,12 +373,11 @@ namespace Talrenix.Lpa.Controller
         public void Translate(ResourceManager resources, CultureInfo culture)
         {
             _btnAdd.Text = resources.GetString("UM_Add", culture);
-            // Only the Add text is looked up with the given culture; the others use the resource
-            // manager's current culture.
-            _btnCancel.Text = resources.GetString("UM_Cancel");
-            _btnDelete.Text = resources.GetString("UM_Delete");
-            _btnEdit.Text = resources.GetString("UM_Edit");
-            _btnSave.Text = resources.GetString("UM_Save");
+            // All texts are looked up with the given culture.
+            _btnCancel.Text = resources.GetString("UM_Cancel", culture);
+            _btnDelete.Text = resources.GetString("UM_Delete", culture);
+            _btnEdit.Text = resources.GetString("UM_Edit", culture);
+            _btnSave.Text = resources.GetString("UM_Save", culture);
         }
     }
 }
