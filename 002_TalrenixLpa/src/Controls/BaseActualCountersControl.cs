@@ -101,17 +101,17 @@ namespace Talrenix.Lpa.Controls {
             _lblSealWidthBack.Text = Prefix + resources.GetString("i_SWB", culture) + " (%)";
             _lblSealLength.Text = Prefix + resources.GetString("i_SLL", culture) + " (mm)";
             _lblSealPosition.Text = Prefix + resources.GetString("i_SP", culture) + " (mm)";
-            _lblWirePosition.Text = Prefix + resources.GetString("i_WP") + " (mm)";
-            _lblStripLength.Text = Prefix + resources.GetString("i_SL") + " (mm)";
-            _lblCondArea.Text = Prefix + resources.GetString("i_WS") + " (%)";
-            _lblActualTitle.Text = resources.GetString("info_ToleranceAndActual");
-            _lblTargetHeader.SetNumbers(LpaOps.RM.GetString("info_Actual"), LpaOps.RM.GetString("info_LowerAbrev"), LpaOps.RM.GetString("info_UpperAbrev"));
+            _lblWirePosition.Text = Prefix + resources.GetString("i_WP", culture) + " (mm)";
+            _lblStripLength.Text = Prefix + resources.GetString("i_SL", culture) + " (mm)";
+            _lblCondArea.Text = Prefix + resources.GetString("i_WS", culture) + " (%)";
+            _lblActualTitle.Text = resources.GetString("info_ToleranceAndActual", culture);
+            _lblTargetHeader.SetNumbers(LpaOps.RM.GetString("info_Actual", culture), LpaOps.RM.GetString("info_LowerAbrev", culture), LpaOps.RM.GetString("info_UpperAbrev", culture));
             // In strip-slug mode three rows show different quantities, so their captions replace
             // the ones set above; this must stay after the default captions.
             if (bd.AnalysisMode == AnalysisMode.StripSlug) {
                 _lblSealPosition.Text = Prefix + resources.GetString("i_PSP", culture) + " (mm)";
-                _lblWirePosition.Text = Prefix + resources.GetString("i_SLG") + " (mm)";
-                _lblStripLength.Text = Prefix + resources.GetString("i_PSL") + " (mm)";
+                _lblWirePosition.Text = Prefix + resources.GetString("i_SLG", culture) + " (mm)";
+                _lblStripLength.Text = Prefix + resources.GetString("i_PSL", culture) + " (mm)";
             }
         }
         /// <summary>
