@@ -235,10 +235,10 @@ namespace Talrenix.Lpa.Controls
 		public override void Translate(ResourceManager resources, CultureInfo culture)
 		{
 			_lblProductionCounters.Text = resources.GetString("info_ProductionCounter", culture);
-			_lblPass.Text = Prefix + resources.GetString("info_Pass");
-			_lblFail.Text = Prefix + resources.GetString("info_Fail");
-			_lblTotal.Text = Prefix + resources.GetString("info_Total");
-			_lblScrapRate.Text = Prefix + resources.GetString("info_ScrapRate");
+			_lblPass.Text = Prefix + resources.GetString("info_Pass", culture);
+			_lblFail.Text = Prefix + resources.GetString("info_Fail", culture);
+			_lblTotal.Text = Prefix + resources.GetString("info_Total", culture);
+			_lblScrapRate.Text = Prefix + resources.GetString("info_ScrapRate", culture);
 		}
 		
 		#endregion
