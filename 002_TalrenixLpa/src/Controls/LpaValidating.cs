@@ -36,6 +36,9 @@ namespace Talrenix.Lpa.Controls
             catch (FormatException)
             {
             }
+            catch (OverflowException)
+            {
+            }
 
             // Restores the last known value and sets Cancel so focus stays on the box.
             textBox.Text = parameter.ToString();
