@@ -166,7 +166,7 @@ namespace Talrenix.Lpa.Imaging
                         // The flash timer runs only while the measurements are in learning mode.
                         // Every tolerance that is not flashing has its text decorator removed
                         // here.
-                        if (_flash[i] && (image.Measurements.ModeFlag == Modes.Learning))
+                        if (_flash[i] && (image.Measurements != null) && (image.Measurements.ModeFlag == Modes.Learning))
                             flash = true;
                         else
                         Decorators -= _decoratorList[i];
@@ -320,6 +320,10 @@ namespace Talrenix.Lpa.Imaging
                 int lowStart    = 255;
                 int highStart   = 0;
                 int maxCount = _state.Widths.Length;
+                _state.ScanUnits.EndIndex = maxCount - 1;
+                for (int i = 0; i + 1 < maxCount; ++i)
+                    if ((_state.Widths[i] != 0) && (_state.Widths[i + 1] == 0))
+                        _state.ScanUnits.EndIndex = i;
 
                 for (int i = 0; i < maxCount; ++i) {
                     // StartIndex is the first sample with a non-zero width. It stays -1 if every
@@ -344,6 +348,8 @@ namespace Talrenix.Lpa.Imaging
                     }
                 }
                 MeasurementsSettings ms = _state.ScanData.Measurements;
+                if (ms == null)
+                    return;
                 // When the width is scaled, the plot is shifted up by half the scaled first start.
                 // For example, Starts[0] = 40 with ScaleWidth 1.5 gives DrawOffset = -30.
                 _state.ScanUnits.DrawOffset = (_state.ScanData.ScaleWidth != 1f) ? (int)(-(_state.Starts[0] * _state.ScanData.ScaleWidth) / 2f) : 0;
