@@ -375,6 +375,10 @@ namespace Talrenix.Lpa.Imaging
                         ImagingOps.MiddleCenter, !s.ReversePlot, s.ReversePlot, borderPen, 
                         failBrush);
                     borderPen.Dispose();
+                    if (msg.Length > 5)
+                    {
+                        font.Dispose();
+                    }
                 }
             };
 
@@ -542,6 +546,10 @@ namespace Talrenix.Lpa.Imaging
                         ImagingOps.MiddleCenter, !s.ReversePlot, s.ReversePlot, borderPen, 
                         wireBrush);
                     borderPen.Dispose();
+                    if (msg.Length > 5)
+                    {
+                        font.Dispose();
+                    }
                 }
             };
         /// <summary>
@@ -602,18 +610,23 @@ namespace Talrenix.Lpa.Imaging
                         ImagingOps.MiddleCenter, !s.ReversePlot, s.ReversePlot, borderPen,
                         failBrush);
                     borderPen.Dispose();
+                    if (msg.Length > 5)
+                    {
+                        font.Dispose();
+                    }
                 }
             };
         /// <summary>
         /// Draws the strip start from SealPositionActual, but as an absolute position rather than
-        /// relative to the wire. Measurements, ScanUnits and Widths are not null-checked before use
+        /// relative to the wire. ScanUnits is not null-checked before use
         /// here.
         /// </summary>
         public static readonly EventHandler<DecoratorEventArgs> DrawStripStartPosition =
             (sender, e) =>
             {
                 ScanImageState s = e.State as ScanImageState;
-                if ((s == null) || (s.ScanData == null))
+                if ((s == null) || (s.ScanData == null) ||
+                    (s.Widths == null) || (s.ScanData.Measurements == null))
                 {
                     return;
                 }
@@ -661,18 +674,23 @@ namespace Talrenix.Lpa.Imaging
                         ImagingOps.MiddleCenter, !s.ReversePlot, s.ReversePlot, borderPen,
                         failBrush);
                     borderPen.Dispose();
+                    if (msg.Length > 5)
+                    {
+                        font.Dispose();
+                    }
                 }
             };
 
         /// <summary>
         /// Same as the strip-length marker but always at StripLengthPixels, with no OverLength or
-        /// StripSlug handling. Measurements, ScanUnits and Widths are used before any null check.
+        /// StripSlug handling. ScanUnits is used without a null check.
         /// </summary>
         public static readonly EventHandler<DecoratorEventArgs> DrawStripEndPosition =
             (sender, e) =>
             {
                 ScanImageState s = e.State as ScanImageState;
-                if ((s == null) || (s.ScanData == null))
+                if ((s == null) || (s.ScanData == null) ||
+                    (s.Widths == null) || (s.ScanData.Measurements == null))
                 {
                     return;
                 }
@@ -721,6 +739,10 @@ namespace Talrenix.Lpa.Imaging
                         ImagingOps.MiddleCenter, !s.ReversePlot, s.ReversePlot, borderPen,
                         failBrush);
                     borderPen.Dispose();
+                    if (msg.Length > 5)
+                    {
+                        font.Dispose();
+                    }
                 }
             };
 
@@ -930,11 +952,12 @@ namespace Talrenix.Lpa.Imaging
             (sender, e) =>
             {
                 // The semi-transparent yellow is passed through Invert before use. The brush is
-                // created on every call and never disposed.
+                // created on every call and disposed after drawing.
                 SolidBrush fadedYellow = new SolidBrush(System.Drawing.Color.FromArgb(125, 255, 255, 0).Invert());
                 ScanImageState s = e.State as ScanImageState;
                 s.Graphics.DrawString(LpaOps.RM.GetString("CI_Holding"), s.Fonts.Mode, fadedYellow,
                     new RectangleF(0, 20, s.Bitmap.Width, s.Bitmap.Height), ImagingOps.TopRight);
+                fadedYellow.Dispose();
             };
         public static readonly EventHandler<DecoratorEventArgs> DrawDisableText =
             (sender, e) =>
