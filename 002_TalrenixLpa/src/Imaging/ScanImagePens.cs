@@ -45,6 +45,8 @@ namespace Talrenix.Lpa.Imaging {
 			BoxSP.DashStyle = DashStyle.Dash;
 			BoxWP= new Pen(Dim(WirePosition.Color));
 			BoxWP.DashStyle = DashStyle.Dash;
+			BoxWW = new Pen(Dim(WireAngle.Color));
+			BoxWW.DashStyle = DashStyle.Dash;
 			BoxSL = new Pen(Dim(StripLength.Color));
 			BoxSL.DashStyle = DashStyle.Dash;
 			BoxWS = new Pen(Dim(ConductorArea.Color));
