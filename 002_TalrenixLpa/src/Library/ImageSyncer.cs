@@ -91,12 +91,14 @@ namespace Talrenix.Lpa.Library
                         _image.Decorators -= ScanImageDecorators.DrawStripLength;
                         _image.Decorators -= ScanImageDecorators.DrawStripLengthText;
                     }
-                    // The old slot 3 handler has to be detached before the table is rebuilt,
-                    // because afterwards nothing refers to it any more.
+                    // The old slot 0 and slot 3 handlers have to be detached before the table is
+                    // rebuilt, because afterwards nothing refers to them any more.
+                    SetDecorator(_dIndicators[0], false);
                     SetDecorator(_dIndicators[3], false);
                     _dIndicators = InitializeIndicators();
-                    // The new slot 3 handler takes over the current seal position flag. Slot 0 is
-                    // only refreshed by the next Reset or set.
+                    // The new slot 0 and slot 3 handlers take over the current strip length and
+                    // seal position flags.
+                    SetDecorator(_dIndicators[0], this.StripLength);
                     SetDecorator(_dIndicators[3], this.SealPosition);
                 }
             }
