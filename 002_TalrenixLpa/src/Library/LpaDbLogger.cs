@@ -291,7 +291,8 @@ namespace Talrenix.Lpa.Library
                             try
                             {
                                 tr = _c.BeginTransaction();
-                                _model.State.IsPathValid = true;
+                                if (_model != null)
+                                    _model.State.IsPathValid = true;
                                 // The header is written inside the same transaction only once the
                                 // queue holds data, so a file that never receives rows gets no
                                 // header row.
@@ -352,6 +353,19 @@ namespace Talrenix.Lpa.Library
                                 {
                                     _diskFull = true;
                                 }
+                                try
+                                {
+                                    if (tr != null)
+                                        tr.Rollback();
+                                }
+                                catch (Exception)
+                                {
+                                }
+                            }
+                            finally
+                            {
+                                if (tr != null)
+                                    tr.Dispose();
                             }
                         }
                     }
@@ -362,8 +376,11 @@ namespace Talrenix.Lpa.Library
                 // _isPathLostAlert makes sure the path error is raised once per loss, and it
                 // triggers a reconnect when the file returns.
                 _isPathLostAlert = true;
-                _model.State.PathError(_model._logger.LogPath);
-                _model.State.IsPathValid = false;
+                if (_model != null)
+                {
+                    _model.State.PathError(_model._logger.LogPath);
+                    _model.State.IsPathValid = false;
+                }
             }
         }
 
@@ -376,7 +393,7 @@ namespace Talrenix.Lpa.Library
                 return;
             // Device info may not be read yet when the first batch is written. Returning here
             // leaves _isHeaderWritten false, so a later batch retries the header.
-            if (_model.LpaDeviceInfo.ProductID == null)
+            if (_model == null || _model.LpaDeviceInfo.ProductID == null)
                 return;
             // tr is always null here, so the header insert runs outside the batch transaction
             // begun in DumpToDatabase.
