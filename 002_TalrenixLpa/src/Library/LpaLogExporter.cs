@@ -54,6 +54,8 @@ namespace Talrenix.Lpa.Library
                     running = true;
 
                     // Open the .csv file for writing
+                    try
+                    {
                     using (StreamWriter writer = new StreamWriter(path))
                     {
                         // AutoFlush is off so that writes are buffered. Disposing the writer at
@@ -135,7 +137,7 @@ namespace Talrenix.Lpa.Library
                             writer.Write("\"" + cpack.DateTime + "\",");
                             // A null or empty comment is written as an empty quoted field, which
                             // keeps the column count unchanged.
-                            writer.Write(string.IsNullOrEmpty(cpack.Comment) ? "\"\"," : "\"" + cpack.Comment + "\",");
+                            writer.Write(string.IsNullOrEmpty(cpack.Comment) ? "\"\"," : "\"" + cpack.Comment.Replace("\"", "\"\"") + "\",");
                             foreach (string k in dict.Keys)
                             {
                                 writer.Write("\"" + dict[k] + "\"");
@@ -173,12 +175,19 @@ namespace Talrenix.Lpa.Library
                         // the summary statistics
                         CalculateFails(writer, fails);
                     }
+                    }
+                    catch (IOException)
+                    {
+                    }
+                    catch (UnauthorizedAccessException)
+                    {
+                    }
                     
                     // We are no longer running, so stop monitoring & 
                     // fire the complete event
                     running = false;
-                    // If an exception occurs anywhere in the thread, this line is never reached,
-                    // and the exception goes unhandled on a background thread.
+                    // An I/O or access failure while opening or writing the file is caught above,
+                    // so this line is still reached in that case.
                     base.ThrowFinishedEvent();
                 })
             {
