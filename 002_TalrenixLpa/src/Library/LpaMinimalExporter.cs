@@ -297,7 +297,7 @@ namespace Talrenix.Lpa.Library
                             writer.Write("\"" + modestr + "\",");
 
                             // Prepare comment for output
-                            writer.Write("\"" + cpack.Comment + "\",");
+                            writer.Write("\"" + (cpack.Comment ?? String.Empty).Replace("\"", "\"\"") + "\",");
                             
                             // Calculate overall PASS/FAIL
                             Boolean fail = s.MeasurementFail != MeasurementFail.None ||
