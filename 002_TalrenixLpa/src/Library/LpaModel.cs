@@ -109,7 +109,7 @@ namespace Talrenix.Lpa.Library
         /// Get the most recent GlobalSettings that have been read in or written in since ConnectLPAW or ConnectFPI
         /// </summary>
         /// <returns></returns>
-        public GlobalSettings GetGlobalQueue() { return this._nextGlobalQueue.Duplicate(); }
+        public GlobalSettings GetGlobalQueue() { return this._nextGlobalQueue?.Duplicate(); }
         /// <summary>
         /// Get the most recent InputSettings that have been read in or written in since ConnectLPAW or ConnectFPI
         /// </summary>
@@ -1584,9 +1584,8 @@ namespace Talrenix.Lpa.Library
         {
             ErrorCode e = ErrorCode.None;
             // While the profile loads, CheckState is bypassed so every QueueWrite below succeeds
-            // whatever the current user's rights; the flag is cleared only at the end, so an
-            // exception thrown in between leaves checks disabled for later writes.
-            this._ignoreCheckState = true;
+            // whatever the current user's rights; the flag is set once the events are detached
+            // and cleared in the finally block, even when an exception is thrown in between.
 
             // The written-event subscribers are saved and detached so a profile load, which issues
             // several writes in a row, does not fire GlobalSettingsWritten, OutputSettingsWritten
@@ -1614,6 +1613,9 @@ namespace Talrenix.Lpa.Library
             this.OutputSettingsWritten = null;
             this.InputSettingsWritten = null;
             this.GlobalSettingsWritten = null;
+            this._ignoreCheckState = true;
+            try
+            {
             {
                 if (load.MachineApplication)
                 {
@@ -1737,6 +1739,9 @@ namespace Talrenix.Lpa.Library
                     e = ErrorCode.NoResponse;
                 }
             }
+            }
+            finally
+            {
             if (oswi != null)
             {
                 // Each saved delegate is cast to EventHandler, which holds because the events are
@@ -1763,10 +1768,11 @@ namespace Talrenix.Lpa.Library
             if (invListMWList != null)
             {
                 // The measurements-written list is given back only if one existed before the load.
-                set.MeasurementsWrittenInvocationList = invListMWList;
+                this.Sets[wireIdx].MeasurementsWrittenInvocationList = invListMWList;
             }
             // Re-enables the state checks for normal writes.
             this._ignoreCheckState = false;
+            }
             return e;
         }
         public void Translate(ResourceManager resources, CultureInfo culture)
