@@ -541,8 +541,8 @@ namespace Talrenix.Lpa.Library
                     break;
                 case Tolerance.SealLength:
                     actual = ms.SealLengthActual * ScaleUpFactor; // magnification factor;
-                    // The seal-length target is not scaled, though the actual value is.
-                    target = ms.SealLengthTarget;
+                    // The seal-length target is scaled like the actual value.
+                    target = ms.SealLengthTarget * ScaleUpFactor;
                     lower = target - ms.SealLengthLower;
                     upper = target + ms.SealLengthUpper;
                     break;
