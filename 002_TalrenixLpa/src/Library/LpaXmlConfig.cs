@@ -156,11 +156,11 @@ namespace Talrenix.Lpa.Library
                             foreach (XmlNode cNode in gNode.ChildNodes)
                             {
                                 if (cNode.Name.Equals("Seal"))
-                                    pc.Seal = Color.FromName(cNode.InnerText);
+                                    pc.Seal = ReadColor(cNode.InnerText);
                                 else if (cNode.Name.Equals("Wire"))
-                                    pc.Wire = Color.FromName(cNode.InnerText);
+                                    pc.Wire = ReadColor(cNode.InnerText);
                                 else if (cNode.Name.Equals("Stripe"))
-                                    pc.Stripe = Color.FromName(cNode.InnerText);
+                                    pc.Stripe = ReadColor(cNode.InnerText);
                             }
 
                             mdl._partColors = pc;
@@ -243,7 +243,7 @@ namespace Talrenix.Lpa.Library
                         {
                             xmlWriter.WriteStartElement("PartColors");
                                 // Color.Name of a colour built from ARGB values is a hex string,
-                                // which FromName will not read back to the same colour.
+                                // which ReadColor parses back to the same colour.
                                 xmlWriter.WriteElementString("Seal", colorParts.Seal.Name);
                                 xmlWriter.WriteElementString("Wire", colorParts.Wire.Name);
                                 xmlWriter.WriteElementString("Stripe", colorParts.Stripe.Name);
@@ -273,6 +273,15 @@ namespace Talrenix.Lpa.Library
         private static void Write(XmlWriter w, string name, Settings settings)
         {
             Write(w, name, Talrenix.Communications.CommOps.GetBytes(settings.ToString()));
+        }
+
+        private static Color ReadColor(string name)
+        {
+            Color c = Color.FromName(name);
+            int argb;
+            if (!c.IsKnownColor && int.TryParse(name, System.Globalization.NumberStyles.HexNumber, null, out argb))
+                return Color.FromArgb(argb);
+            return c;
         }
 
         private static void Write(XmlWriter w, string name, byte[] data)
