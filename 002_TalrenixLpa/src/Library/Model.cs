@@ -14,8 +14,10 @@ namespace Talrenix.Lpa.Library
 
         public void PathError(string filePath)
         {
-            // Throws NullReferenceException when no handler is subscribed.
-            RaiseEvent_PathMissing(filePath);
+            // Does nothing when no handler is subscribed.
+            PathMissing handler = RaiseEvent_PathMissing;
+            if (handler != null)
+                handler(filePath);
         }
 
         public bool PathMissingAck { get; set; }
