@@ -24,7 +24,7 @@ namespace Talrenix.Lpa.Protocol
                 _data = new byte[data.Length - size];
                 _prefix = new byte[size];
                 Buffer.BlockCopy(data, 0, _prefix, 0, size);
-                Buffer.BlockCopy(data, size, _data, 0, (_data.Length - size + 1));
+                Buffer.BlockCopy(data, size, _data, 0, _data.Length);
             }
         }
 
