@@ -94,8 +94,8 @@ namespace Talrenix.Lpa.Protocol
         {
             get
             {
-                _imageData = data.Length - _end_of_params;
-                return data.ToString(_end_of_params, _imageData);
+                int imageLength = data.Length - _end_of_params;
+                return data.ToString(_end_of_params, imageLength);
             }
         }
 
