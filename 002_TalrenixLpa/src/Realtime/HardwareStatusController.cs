@@ -260,9 +260,8 @@ namespace Talrenix.Lpa.Realtime
                 _points.Enqueue(rtpr.Sample);
 
                 // Batch size scales with view height, for example a height of 650 gives
-                // 1000*650/6500 = 100 points. Views under 7 pixels tall make this 0 and the modulo
-                // below throws.
-                int npts = 1000 * _view.Height / 6500;
+                // 1000*650/6500 = 100 points. Views under 7 pixels tall use a batch size of 1.
+                int npts = Math.Max(1, 1000 * _view.Height / 6500);
 
                 // Points are buffered and pushed to the view only when the queue reaches a
                 // multiple of npts, which limits redraws.
