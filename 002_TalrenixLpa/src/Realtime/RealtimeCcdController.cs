@@ -309,6 +309,33 @@ namespace Talrenix.Lpa.Realtime
             }
         }
 
+        private sealed class SnapshotBinder : System.Runtime.Serialization.SerializationBinder
+        {
+            public override Type BindToType(string assemblyName, string typeName)
+            {
+                var type = Type.GetType(typeName + ", " + assemblyName);
+                if (type == null || !IsAllowed(type))
+                    throw new System.Runtime.Serialization.SerializationException("Unexpected type in snapshots file: " + typeName);
+                return type;
+            }
+
+            private static bool IsAllowed(Type t)
+            {
+                if (t.IsArray) return IsAllowed(t.GetElementType());
+                if (t.IsPrimitive || t.IsEnum || t == typeof(string) || t == typeof(decimal)
+                    || t == typeof(DateTime) || t == typeof(TimeSpan) || t == typeof(Guid)) return true;
+                if (typeof(Delegate).IsAssignableFrom(t)) return false;
+                if (t.Assembly == typeof(ScopeDataResponse).Assembly) return true;
+                if (t.IsGenericType && t.Namespace == "System.Collections.Generic")
+                {
+                    foreach (var a in t.GetGenericArguments())
+                        if (!IsAllowed(a)) return false;
+                    return true;
+                }
+                return false;
+            }
+        }
+
         #endregion
 
         private static readonly double[] Voltages ; // no need to expose it
@@ -331,6 +358,7 @@ namespace Talrenix.Lpa.Realtime
                 2.7900, 2.9300, 3.1000, 3.3000
             };
             _binFormatter.AssemblyFormat = System.Runtime.Serialization.Formatters.FormatterAssemblyStyle.Simple;
+            _binFormatter.Binder = new SnapshotBinder();
             Array.Reverse(Voltages);
         }
         #region ITranslatable Members
