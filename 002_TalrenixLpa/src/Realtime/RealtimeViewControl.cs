@@ -199,7 +199,11 @@ namespace Talrenix.Lpa.Realtime
 				// At least three samples are kept so a very narrow drag still leaves a trace to
 				// draw.
 				if (_state.SampleCount < 3)
+				{
 					_state.SampleCount = 3;
+					if (_state.SampleStart + _state.SampleCount > _samples.Count)
+						_state.SampleStart = Math.Max(0, _samples.Count - _state.SampleCount);
+				}
 			}
 		}
 
