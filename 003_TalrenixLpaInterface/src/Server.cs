@@ -920,7 +920,7 @@ namespace Talrenix.Lpa.Interface
         }
 
         /// <summary>
-        /// The product byte at positions 4-5 must parse as hex and equal ErrorCode.None, or the
+        /// The product byte at positions 4-5 must parse as hex and equal PID, or the
         /// request is rejected as InvalidProductId. Exceptions are mapped to protocol errors:
         /// argument or index range errors become DataOutOfRange, and format errors become DataFormat.
         /// Whatever the outcome, the finally block re-subscribes every model's events, which undoes
@@ -933,7 +933,7 @@ namespace Talrenix.Lpa.Interface
             {
                 msg = ParseCommand(s);
 
-                if (Byte.Parse(s.Substring(4, 2), System.Globalization.NumberStyles.HexNumber) != (byte)ErrorCode.None)
+                if (Byte.Parse(s.Substring(4, 2), System.Globalization.NumberStyles.HexNumber) != (byte)PID)
                     throw new RequestException(msg, RequestError.InvalidProductId);
 
                 switch (msg.Command)
@@ -1086,13 +1086,12 @@ namespace Talrenix.Lpa.Interface
                             SendData(new CustomMessage("SC",
                                 CommandType.Acknowledge, msg.DeviceId, "").ToString());
 
-                            // Entries are sent before they are removed, so a message that gets
-                            // re-queued during sending sits behind the entry being processed.
-                            while (_commQueue.Count > 0)
-                            {
-                                Send(_commQueue[0]);
-                                _commQueue.RemoveAt(0);
-                            }
+                            // The queue is taken and cleared before sending, so a message that
+                            // gets re-queued during sending stays in the queue.
+                            string[] pending = _commQueue.ToArray();
+                            _commQueue.Clear();
+                            foreach (string queued in pending)
+                                Send(queued);
                         }
                         else
                             throw new RequestException(msg, RequestError.MessageType);
