@@ -681,12 +681,18 @@ namespace WireScan
 
 				if (this._partColorInfoWire[idx] != null)
 				{
+					if (set.ColoredParts == null)
+						set.ColoredParts = new PartColors();
+
 					set.ColoredParts.Wire = this._partColorInfoWire[idx].Color;
 					((ScanImageState)set.ScanImage.State).Brushes.Conductor = new SolidBrush(set.ColoredParts.Wire);
 				}
 
 				if (this._partColorInfoStripe[idx] != null)
 				{
+					if (set.ColoredParts == null)
+						set.ColoredParts = new PartColors();
+
 					set.ColoredParts.Stripe = this._partColorInfoStripe[idx].Color;
 					((ScanImageState)set.ScanImage.State).Brushes.Stripe = new SolidBrush(set.ColoredParts.Stripe);
 				}
@@ -1042,7 +1048,7 @@ namespace WireScan
 						    }
 
 						    SettingsControlInfo info = Settings.ControlGenerator.Tolerances(this._model);
-						    this._baseControllers = info.Controls;
+						    this._baseControllers[this._wireNumber - 1] = info.Controls[this._wireNumber - 1];
 
 							set.AnalysisModeChanged = true;
 
