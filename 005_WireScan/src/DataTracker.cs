@@ -46,17 +46,29 @@ namespace WireScan
         /// </summary>
         private void AddLine(string s)
         {
-            this._mem.Enqueue(s);
-            // Caps memory at 200 lines: the 201st entry drops the oldest.
-            if (this._mem.Count > 200)
+            lock (this._mem)
             {
-                this._mem.Dequeue();
+                this._mem.Enqueue(s);
+                // Caps memory at 200 lines: the 201st entry drops the oldest.
+                if (this._mem.Count > 200)
+                {
+                    this._mem.Dequeue();
+                }
+            }
+            if (!base.IsHandleCreated)
+            {
+                return;
             }
             // BeginInvoke needs a created handle; the whole buffer is redrawn, then the caret is
             // moved to the end to scroll to the newest line.
             base.BeginInvoke(new EventHandler(delegate(object c, EventArgs e)
             {
-                this._textBox.Lines = this._mem.ToArray();
+                string[] lines;
+                lock (this._mem)
+                {
+                    lines = this._mem.ToArray();
+                }
+                this._textBox.Lines = lines;
                 this._textBox.SelectionStart = this._textBox.Text.Length;
                 this._textBox.ScrollToCaret();
             }));
