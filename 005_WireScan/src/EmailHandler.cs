@@ -22,7 +22,8 @@ namespace WireScan
     {
       try
       {
-        MailMessage mail = new MailMessage();
+        using (MailMessage mail = new MailMessage())
+        {
 
         // load the e-mail recipients into an address array
         AppHandler.EmailError = "";
@@ -49,7 +50,8 @@ namespace WireScan
         mail.From = new MailAddress(AppHandler.EmailSender, AppHandler.EmailDisplayName);
         mail.Priority = AppHandler.EmailPriority;
         mail.BodyEncoding = AppHandler.EmailEncoding;
-        SmtpClient smtpServer = new SmtpClient(AppHandler.EmailSMTP, AppHandler.EmailSMTPport);
+        using (SmtpClient smtpServer = new SmtpClient(AppHandler.EmailSMTP, AppHandler.EmailSMTPport))
+        {
         smtpServer.Timeout = SendTimeout;
         smtpServer.UseDefaultCredentials = false;
         smtpServer.Credentials = new NetworkCredential(AppHandler.EmailUserName, AppHandler.EmailPassword);
@@ -78,6 +80,8 @@ namespace WireScan
         // finally, send it.
         smtpServer.Send(mail);
         return true;
+        }
+        }
       }
       catch (Exception ex)
       {
