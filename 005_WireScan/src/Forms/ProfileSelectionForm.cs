@@ -577,7 +577,7 @@ namespace WireScan.Forms
             {
                 if (e.KeyCode == Keys.Return || e.KeyCode == Keys.Enter)
                 {
-                    OnApply(null, null);
+                    _cmdSave.PerformClick();
                 }
             }
         }
