@@ -415,6 +415,8 @@ namespace WireScan.Forms
             {
                 components.Dispose();
             }
+            if (disposing && _parent != null)
+                _parent.RaiseEvent_CreateProfileAlert -= new ImageForm.CreateProfileAlert(OnProfileLoaded);
             base.Dispose(disposing);
         }
         private void InitializeComponent()
