@@ -15,10 +15,9 @@ namespace WireScan
     private Control _prevImageParent;
     private Control[] _prevTrendParents;
     /// <summary>
-    /// Static, so every instance shares one channel name: the last constructed container's name is
-    /// shown in every label and by ChannelNumberDecorator.
+    /// Channel name of this container, shown in its label and by ChannelNumberDecorator.
     /// </summary>
-    private static string _chanName;
+    private string _chanName;
 
     public LpaSet LpaSet { get { return _lpaSet; } }
     public ScanImage ScanImage { get { return _lpaSet.ScanImage; } }
@@ -151,7 +150,7 @@ namespace WireScan
       _lpaSet.ScanImage.Decorators -= ChannelNumberDecorator;
     }
 
-    private static void ChannelNumberDecorator(object sender, DecoratorEventArgs e)
+    private void ChannelNumberDecorator(object sender, DecoratorEventArgs e)
     {
       ScanImageState state = e.State as ScanImageState;
       using (Font font = new Font(FontFamily.GenericSansSerif, e.State.Bitmap.Width / 40f,
