@@ -663,11 +663,13 @@ namespace WireScan
                 Control lpa = GenerateLpaControl(i + 1) as Control;
                 _panContainer.Controls.Add(lpa);
                 lpa.Name = "LPA" + (_panContainer.Controls.Count).ToString() + " ";
-                _panContainer.Resize += delegate (object panel, EventArgs args)
+                EventHandler onResize = delegate (object panel, EventArgs args)
                 {
                     lpa.Parent = _panContainer;
                     lpa.Refresh();
                 };
+                _panContainer.Resize += onResize;
+                lpa.Disposed += (object s, EventArgs a) => _panContainer.Resize -= onResize;
             }
             if (_model.DoubleInspection)
             {
