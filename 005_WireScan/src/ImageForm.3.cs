@@ -657,6 +657,8 @@ namespace WireScan
 				Program.CurrentUser = user;
 				if (!Program.CheckAuthorization(Program.CurrentUser.MachineConfig))
 				{
+					Program.CurrentUser = prevUser;
+					this.BeginInvoke(new MethodInvoker(() => { _rc.Exit(); }));
 					return;
 				}
 				if (!LpaModel.Connected)
@@ -746,7 +748,7 @@ namespace WireScan
 			else if (_model.Sets.Count > 1 && wireIndex > 0)
 			{
 				_model.Settings.ReversePlot2 = !_model.Settings.ReversePlot2;
-				_model.Sets[wireIndex].ScanImage.ReversePlot = _model.Settings.ReversePlot2;
+				_model.Sets[1].ScanImage.ReversePlot = _model.Settings.ReversePlot2;
 			}
 			RedrawImage();
 		}
@@ -755,7 +757,7 @@ namespace WireScan
 		{
 			OnDoneParsing(_model.Sets[0], new ParsedEventArgs(LpaOps.GetScanData(_model.Sets[0].MemoryPeek, _model.Sets[0].WidthAvgLearned, _model.Sets[0].LineScansLearned)));
 			if (_model.Sets.Count > 1)
-				OnDoneParsing(_model.Sets[1], new ParsedEventArgs(LpaOps.GetScanData(_model.Sets[1].MemoryPeek, _model.Sets[0].WidthAvgLearned, _model.Sets[0].LineScansLearned)));
+				OnDoneParsing(_model.Sets[1], new ParsedEventArgs(LpaOps.GetScanData(_model.Sets[1].MemoryPeek, _model.Sets[1].WidthAvgLearned, _model.Sets[1].LineScansLearned)));
 		}
 
 		public void OnProfile(object sender, EventArgs e)
