@@ -244,6 +244,11 @@ namespace WireScan
                                 && set.LearnDataSettings != null
                                 && set.LearnDataSettings.ConductorAreaTarget > 0)
                             {
+                                foreach (LpaSet s in _model.Sets)
+                                {
+                                    s.ClearQueue();
+                                }
+                                _rc.Exit();
                                 return;
                             }
 
