@@ -342,14 +342,21 @@ namespace WireScan
                 {
                     if (!model.Connected)
                     {
-                        // A value of 0 means no interval was saved by a bind, so the device's
-                        // interval is left unchanged.
-                        if (_pollInterval > 0)
+                        if (_binded && model.Id == _modelID)
                         {
-                            model.PollInterval = _pollInterval;
-                        }
+                            // A value of 0 means no interval was saved by a bind, so the device's
+                            // interval is left unchanged.
+                            if (_pollInterval > 0)
+                            {
+                                model.PollInterval = _pollInterval;
+                            }
 
-                        ResetToUnbound();
+                            ResetToUnbound();
+                        }
+                        else if (!_binded)
+                        {
+                            RefreshAvailableDevicesToBind();
+                        }
                     }
                 }
             }
@@ -538,15 +545,18 @@ namespace WireScan
             }
             else
             {                
-                ILpaControl lpa = _lpas[_tabcontrol.SelectedIndex];
-                SendCurve(lpa, new SendCurveParams() { IsRun = true, Increment = increment });
+                foreach (ILpaControl lpa in GetCurrentLpa())
+                {
+                    SendCurve(lpa, new SendCurveParams() { IsRun = true, Increment = increment });
+                }
             }
         }
 
         /// <summary>
         /// When asked, advances the log first, then sends the start data with 0 and the width data
-        /// with the line-scan count to the wire of the selected tab. Nothing is sent without a
-        /// connection, without a selected tab, or when either data block is missing.
+        /// with the line-scan count to the wire of the given control. Nothing is sent without a
+        /// connection, when the control is not one of this form's channels, or when either data
+        /// block is missing.
         /// </summary>
         void SendCurve(ILpaControl log, SendCurveParams param)
         {
@@ -558,7 +568,7 @@ namespace WireScan
                 success = log.IncrementLog(_chkLoop.Checked);
             }
 
-            int index = _tabcontrol.SelectedIndex;
+            int index = Array.IndexOf(_lpas, log);
 
             if (index == -1)
                 return;
@@ -680,8 +690,10 @@ namespace WireScan
             }
             else
             {                
-                ILpaControl lpa = _lpas[_tabcontrol.SelectedIndex];
-                SendCurve(lpa, new SendCurveParams() { IsRun = false, Increment = increment });
+                foreach (ILpaControl lpa in GetCurrentLpa())
+                {
+                    SendCurve(lpa, new SendCurveParams() { IsRun = false, Increment = increment });
+                }
             }
         }
 
@@ -706,11 +718,14 @@ namespace WireScan
             if (item != null)
             {
                 item.Checked = !item.Checked;
-                LpaSet set = _lpas[_tabcontrol.SelectedIndex].GetLPASet();
-                if (set != null)
+                foreach (ILpaControl lpa in GetCurrentLpa())
                 {
-                    set.ScanImage.UseStartData = !item.Checked;
-                    set.ScanImage.Invalidate();
+                    LpaSet set = lpa.GetLPASet();
+                    if (set != null)
+                    {
+                        set.ScanImage.UseStartData = !item.Checked;
+                        set.ScanImage.Invalidate();
+                    }
                 }
             }
         }
