@@ -669,6 +669,14 @@ namespace WireScan
                     foreach (TrendGraph trend in _set.Trends)
                     {
                         (trend.State as TrendGraphState).IsHolding = true;
+                        trend.MouseEnter -= OnTrendMouseEnter;
+                        trend.MouseLeave -= OnTrendMouseLeave;
+                        trend.MouseClick -= OnTrendMouseClick;
+                        trend.MouseMove -= OnTrendMouseMove;
+                        trend.MouseEnter += OnTrendMouseEnter;
+                        trend.MouseLeave += OnTrendMouseLeave;
+                        trend.MouseClick += OnTrendMouseClick;
+                        trend.MouseMove += OnTrendMouseMove;
                         trend.Invalidate();
                     }
                 }
@@ -677,7 +685,7 @@ namespace WireScan
 					foreach (TrendGraph trend in _set.Trends)
 					{
 						trend.Decorators -= TrendGraphDecorators.DrawLogLine;
-						(trend.State as TrendGraphState).IsHolding = true;
+						(trend.State as TrendGraphState).IsHolding = false;
 						trend.MouseEnter -= OnTrendMouseEnter;
 						trend.MouseLeave -= OnTrendMouseLeave;
 						trend.MouseClick -= OnTrendMouseClick;
