@@ -520,7 +520,7 @@ namespace WireScan {
             DateTime dtstart = DateTime.Now, dtend = DateTime.Now;
             if (DateTime.TryParse(Program.Settings.ShiftEndTime, out dtend) &&
                 DateTime.TryParse(Program.Settings.ShiftStartTime, out dtstart)) {
-              if (TimeSpan.Compare(dtend.TimeOfDay, dtstart.TimeOfDay) < 0) {
+              if (TimeSpan.Compare(dtend.TimeOfDay, dtstart.TimeOfDay) < 0 || DateTime.Compare(dtend, DateTime.Now) <= 0) {
                 dtend = dtend.AddDays(1); // Shift ends the following day
               }
             }
@@ -985,8 +985,8 @@ namespace WireScan {
         argsCaptured = ifrm.LpaModel.ConnectionArgs;
       }
   
-      while (MdiChildren.Length > 0) {
-        MdiChildren[0].Close();
+      foreach (var child in MdiChildren) {
+        child.Close();
       }
 
       if (MdiChildren.Length > 0) {
