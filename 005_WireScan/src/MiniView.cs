@@ -175,6 +175,8 @@ namespace WireScan
 		//#725: Mini views resizing fonts
 		private void OnResize(object sender, EventArgs e)
 		{
+			if (this.Width <= 0)
+				return;
 			(_image.State as ScanImageState).Fonts.Normal.Dispose();
 			(_image.State as ScanImageState).Fonts.Normal = new Font(FontFamily.GenericSansSerif, this.Width /40f);
 			_image.Invalidate();
