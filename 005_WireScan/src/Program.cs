@@ -291,7 +291,7 @@ namespace WireScan
 
                 if (DateTime.TryParse(Settings.ShiftEndTime, out EndDate) && DateTime.TryParse(Settings.ShiftStartTime, out StartDate))
                 {
-                    if (TimeSpan.Compare(EndDate.TimeOfDay, StartDate.TimeOfDay) < 0)
+                    if (TimeSpan.Compare(EndDate.TimeOfDay, StartDate.TimeOfDay) < 0 || DateTime.Compare(EndDate, DateTime.Now) <= 0)
                         EndDate = EndDate.AddDays(1);
                 }
 
@@ -1158,7 +1158,7 @@ namespace WireScan
                 }
                 ((ToolStripButton)Container._toolStrip.Items[nextIdx]).PerformClick();
             }
-            if (Container._toolStrip.Items.Count > 1 && Container._toolStrip.Items.Count < 3)
+            if (!UseTouchMode && Container._toolStrip.Items.Count > 1 && Container._toolStrip.Items.Count < 3)
             {
                 Container._toolStrip.Items.RemoveAt(0);
             }
