@@ -35,6 +35,7 @@ namespace WireScan.Realtime
         {
             // The controller may raise ConnectionClosed off the UI thread, so closing is
             // marshalled with BeginInvoke and skipped if the form is already disposed.
+            if (this.IsDisposed || this.Disposing) return;
             this.BeginInvoke(new MethodInvoker(() => { if (!this.IsDisposed) this.Close(); }));
         }
 
