@@ -72,7 +72,8 @@ namespace WireScan
 
         private void OnShown(object sender, EventArgs e)
         {
-            _watchDog.Enabled = true;
+            if (!_timer.Enabled && !IsDisposed)
+                _watchDog.Enabled = true;
         }
     }
 }
