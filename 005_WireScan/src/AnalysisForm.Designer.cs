@@ -33,6 +33,8 @@ namespace WireScan
 			{
 				components.Dispose();
 			}
+			if (disposing && _parent != null)
+				_parent.RaiseEvent_CreateProfileAlert -= new ImageForm.CreateProfileAlert(OnProfileLoaded);
 			base.Dispose(disposing);
 		}
 

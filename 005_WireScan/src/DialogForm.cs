@@ -36,8 +36,6 @@ namespace WireScan
             _parent = (ImageForm)parent.ActiveMdiChild;
             _model = _parent.LpaModel;
 
-            // This subscription is never removed in this class, so the ImageForm keeps a reference
-            // to this dialog and calls OnProfileLoaded for as long as the handler stays attached.
             _parent.RaiseEvent_CreateProfileAlert += new ImageForm.CreateProfileAlert( OnProfileLoaded );
             HideCmdButtons = false;
             Program.SetIcon( this, Properties.Resources.wrench_orange );
