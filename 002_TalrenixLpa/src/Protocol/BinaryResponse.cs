@@ -7,6 +7,7 @@ namespace Talrenix.Lpa.Protocol
 {
     // The base of a binary response
     // The Command property is a string representing the command sent
+    [Serializable]
     public abstract class BinaryResponse : IResponse
     {
         protected byte[] _data;
