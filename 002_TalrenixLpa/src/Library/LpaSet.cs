@@ -1419,7 +1419,7 @@ namespace Talrenix.Lpa.Library
 			}
 			else
 			{
-				_scanImage.Message = UpdateImageMessage(data.Measurements);
+				_scanImage.Message = (data.Measurements != null) ? UpdateImageMessage(data.Measurements) : "";
 
 				// DrawMissing is removed from every set of the model, not just this one, because
 				// any set can add it to all of them.
@@ -1460,11 +1460,10 @@ namespace Talrenix.Lpa.Library
 				{
 					ScanImage.Draw(data);
 				}
-				if (ShowBadPixels)
+				if (ShowBadPixels && (data.Measurements != null))
 				{
 					// 65535 means the bad pixel slot is unused; any other value in the four slots
-					// shows the decorator. Note this dereferences Measurements without a null
-					// check.
+					// shows the decorator.
 					if ((data.Measurements.BadPixel1 != 65535) ||
 						 (data.Measurements.BadPixel2 != 65535) ||
 						 (data.Measurements.BadPixel3 != 65535) ||
@@ -1473,7 +1472,7 @@ namespace Talrenix.Lpa.Library
 						_scanImage.Decorators += ScanImageDecorators.DrawBadPixels;
 					}
 				}
-				if (data.Measurements.MeasurementFail == MeasurementFail.NoLearn)
+				if ((data.Measurements != null) && (data.Measurements.MeasurementFail == MeasurementFail.NoLearn))
 				{
 					_scanImage.Decorators += ScanImageDecorators.DrawNoLearnText;
 				}
