@@ -102,6 +102,22 @@ namespace WireScan.Tests
         }
 
         [Fact]
+        public void WritesQueuedWhileCommunicationIsOffAllGoOutWhenItIsEnabledAgain()
+        {
+            Run(0x26, (model, wire, ask) =>
+            {
+                Assert.Equal(new[] { F("SCA0000") }, ask(F("SCW00000")));
+                Server.SendCreateDevice(model.Id);  // a DA write, queued
+                model.ConnectionArgs = null;        // a CN write (disconnected), queued
+                ask(F("SCW00000"));                 // off again: the queue is flushed while still off
+                string[] sent = ask(F("SCW00001"));
+                Assert.Contains(F("DAW002600"), sent);
+                Assert.Contains(F("CNW0026000000"), sent);
+                ask(F("DAA0026"));
+            });
+        }
+
+        [Fact]
         public void UnsolicitedWriteIsResentUntilAcknowledged()
         {
             int retries = AckResend.Retries, timeout = AckResend.Timeout;

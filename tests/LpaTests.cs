@@ -127,6 +127,14 @@ namespace WireScan.Tests
         }
 
         [Fact]
+        public void ReadingTheImageOfLongLearnDataLeavesNewLearnDataAtItsPaddedLength()
+        {
+            var learned = new LearnSettingsData(new StringBuilder(new string('0', 1100)));
+            Assert.Equal(1100 - 34, learned.SoAD.Length);
+            Assert.Equal(1058, new LearnSettingsData(new StringBuilder()).ToString().Length);
+        }
+
+        [Fact]
         public void XmlProfileLoadsBackEqual()
         {
             string path = Path.Combine(Path.GetTempPath(), "lpa-" + Guid.NewGuid() + ".lxa");
