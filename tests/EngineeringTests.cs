@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Threading;
@@ -99,6 +100,30 @@ namespace WireScan.Tests
                 OnUi(() => { view.Close(); return 0; });
                 model.ConnectionArgs = null;
             }
+        }
+
+        [Fact]
+        public void CapturedSnapshotsLoadBackFromTheirFile()
+        {
+            byte[] frame = new byte[4 + 1024 + 2];
+            for (int i = 0; i < 1024; i++) frame[4 + i] = (byte)(i < 400 || i > 600 ? 200 : 20); // the wire's shadow in the middle
+            var saved = new ScopeDataResponse(frame) { CCDThreshold = 60 };
+            string path = Path.Combine(Path.GetTempPath(), "scope-" + Guid.NewGuid() + ".snapshots");
+            const BindingFlags any = BindingFlags.NonPublic | BindingFlags.Static;
+            Type controller = typeof(RealtimeCcdController);
+
+            List<ScopeDataResponse[]> loaded;
+            try
+            {
+                controller.GetMethod("Serialize", any, null, new[] { typeof(List<ScopeDataResponse[]>), typeof(string) }, null)
+                    .Invoke(null, new object[] { new List<ScopeDataResponse[]> { new[] { saved } }, path });
+                loaded = (List<ScopeDataResponse[]>)controller.GetMethod("Deserialize", any).Invoke(null, new object[] { path });
+            }
+            finally { File.Delete(path); }
+
+            ScopeDataResponse back = loaded.Single().Single();
+            Assert.Equal(saved.Scope, back.Scope);
+            Assert.Equal(60, back.CCDThreshold);
         }
 
         [Fact]

@@ -106,5 +106,45 @@ namespace WireScan.Tests
             Bitmap drawn = Shot(g);
             Assert.Contains(Enumerable.Range(0, g.Width), x => Enumerable.Range(0, g.Height).Any(y => drawn.GetPixel(x, y) != blank.GetPixel(x, y)));
         }
+
+        [Fact]
+        public void ScanWithoutMeasurementsShowsCorruptDataInsteadOfThrowing()
+        {
+            Graph[] trends;
+            LpaSet set = NewSet(out trends, null);
+            LpaOps.Invoker = new Form();
+            byte[] frame = new byte[3 + 1024 * 2 + 2];
+            for (int i = 100; i < 400; i++) frame[3 + i * 2 + 1] = 20; // widths 20 on samples 100..399
+            var sd = new ScanData { WidthData = new WidthDataResponse(frame), StartData = new WidthDataResponse(frame), ScaleWidth = 1f };
+            ScanImage image = set.ScanImage;
+            image.Size = new Size(300, 180);
+            image.SetFlash(Tolerance.StripLength, true);
+
+            set.DrawImage(sd);
+            Shot(image).Dispose();
+
+            Assert.Equal(((ScanImageState)image.State).TextUnits.CorruptDataText, image.Message);
+        }
+
+        [Fact]
+        public void FirstPaintFindsExtremesAcrossTheWholeWire()
+        {
+            byte[] widths = new byte[3 + 1024 * 2 + 2], starts = new byte[3 + 1024 * 2 + 2];
+            for (int i = 0; i < 1024; i++) starts[3 + i * 2 + 1] = 60;
+            for (int i = 100; i < 400; i++) widths[3 + i * 2 + 1] = 20;
+            starts[3 + 150 * 2 + 1] = 10; // topmost edge
+            widths[3 + 200 * 2 + 1] = 30; // bottom edge
+            var sd = new ScanData { WidthData = new WidthDataResponse(widths), StartData = new WidthDataResponse(starts), ScaleWidth = 1f,
+                Measurements = new MeasurementsResponse(">RD" + new string('0', 300) + "0\r").Settings };
+            var image = new ScanImage { Size = new Size(300, 180) };
+
+            image.Draw(sd);
+            Shot(image).Dispose();
+
+            var units = ((ScanImageState)image.State).ScanUnits;
+            Assert.Equal(399, units.EndIndex);
+            Assert.Equal(150, units.HighIndex);
+            Assert.Equal(200, units.LowIndex);
+        }
     }
 }
