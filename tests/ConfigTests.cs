@@ -1,9 +1,13 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
+using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
 using Talrenix.Lpa.Controller;
 using Talrenix.Lpa.Library;
+using Talrenix.Lpa.Protocol;
+using WireScan.Settings;
 using Xunit;
 
 namespace WireScan.Tests
@@ -39,6 +43,12 @@ namespace WireScan.Tests
                 job(model);
                 model.ConnectionArgs = null;
             }
+        }
+
+        /// <summary>The value shown by the page's numeric field of that name.</summary>
+        static decimal Shown(Control page, string field)
+        {
+            return ((NumericUpDown)page.GetType().GetField(field, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(page)).Value;
         }
 
         static void WaitFor(Func<bool> done)
@@ -121,6 +131,61 @@ namespace WireScan.Tests
                 Assert.Equal(ErrorCode.None, model.ResetDefaults(null, 0, true));
                 Assert.Equal(ErrorCode.None, set.ReadMeasurements());
                 Assert.Equal(16, set.MemoryPeek.Measurements.Settings.StripLengthLower);
+            });
+        }
+
+        [Fact]
+        public void LearnPageShowsStoredCountsWithinRangeAndResetsTheSealThresholds()
+        {
+            OnDevice(500, 216, model =>
+            {
+                LpaSet set = model.Sets[0];
+                Assert.Equal(ErrorCode.None, set.ReadMeasurements());
+                var stored = set.MemoryPeek.Measurements.Settings.Duplicate();
+                stored.MinimumLearnSamples = 7;
+                stored.SealThresholdStart = 150;
+                stored.SealThresholdEnd = 140;
+                Assert.Equal(ErrorCode.None, set.OverrideWriteMeasurements(stored, false));
+                Assert.Equal(ErrorCode.None, set.ReadMeasurements());
+                Assert.Equal(AnalysisMode.SealStrip, set.AnalysisMode);
+
+                Type type = typeof(InputSettingsControl).Assembly.GetType("WireScan.Settings.LearnConfigurationControl");
+                using (var page = (Control)Activator.CreateInstance(type, BindingFlags.NonPublic | BindingFlags.Instance, null, new object[] { set }, null))
+                {
+                    var learn = ((ILpaController)page).Controller;
+                    learn.RefreshData();
+                    Assert.Equal(5, Shown(page, "_numMinSamples"));
+                    Assert.Equal(5, Shown(page, "_numMaxSamples"));
+                    Assert.Equal(140, Shown(page, "_numSealEnd"));
+
+                    learn.ResetDefaults();
+                    Assert.Equal(130, Shown(page, "_numSealStart"));
+                    Assert.Equal(105, Shown(page, "_numSealEnd"));
+                }
+            });
+        }
+
+        [Fact]
+        public void ApplyAllWritesTheChangedInputToTheDevice()
+        {
+            OnDevice(500, 217, model =>
+            {
+                Assert.Equal(ErrorCode.None, model.ReadInputs());
+                using (var page = new InputSettingsControl(model))
+                {
+                    var inputs = (InputSettingsController)page.Controller;
+                    inputs.RefreshData();
+                    var input1 = ((List<InputsController>)typeof(InputSettingsController)
+                        .GetField("_inputs", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(inputs))[0];
+                    var mode = (ComboBox)input1.Control.Controls["_cmbInput1EdgeMode"];
+                    mode.SelectedIndex = (mode.SelectedIndex + 1) % mode.Items.Count;
+
+                    inputs.Apply(false, true); // as Apply All applies every page
+                    Assert.True(inputs.IsApplyValid);
+                    model.ClearGIOQueue();
+                    Assert.Equal(ErrorCode.None, model.ReadInputs());
+                    Assert.Equal((InputMode)mode.SelectedIndex, model.MemoryPeek.Inputs[0].Settings.InputMode);
+                }
             });
         }
 
