@@ -61,8 +61,8 @@ namespace WireScan
 			if (parent != null && model == null)
 			{
 			    _parent = (ImageForm) parent.ActiveMdiChild;
-                ((ImageForm) _parent).RaiseEvent_CreateProfileAlert += new ImageForm.CreateProfileAlert(OnProfileLoaded);
-			    Owner = (ImageForm) _parent;
+                _parent.RaiseEvent_CreateProfileAlert += new ImageForm.CreateProfileAlert(OnProfileLoaded);
+			    Owner = _parent;
 				_model = _parent.LpaModel;
 			}else if (model != null)
 			{

@@ -502,33 +502,33 @@ namespace WireScan
 				// When auto-connect is on, the saved connection is rebuilt each time the window
 				// becomes visible. A missing port, address or serial number leaves the window
 				// unconnected.
-				if (this.Visible && ((XmlSettings)_model.Registry).AC.Enabled)
+				if (this.Visible && _model.Registry.AC.Enabled)
 				{
 					ConnectionInfo info;
-					ConnectionType type = (ConnectionType)((XmlSettings)_model.Registry).AC.ConnectionType;
+					ConnectionType type = (ConnectionType)_model.Registry.AC.ConnectionType;
 					switch (type)
 					{
 						case ConnectionType.Serial:
-							if (((XmlSettings)_model.Registry).AC.ComPort == null)
+							if (_model.Registry.AC.ComPort == null)
 								return;
 							SerialBaudRate baudRate = GetDeviceBaudRate(_model);
-							info = new ConnectionInfo(((XmlSettings)_model.Registry).AC.ComPort, baudRate);
+							info = new ConnectionInfo(_model.Registry.AC.ComPort, baudRate);
 							break;
 						case ConnectionType.Ethernet:
 						case ConnectionType.EthernetUdp:
-							if (((XmlSettings)_model.Registry).AC.IPAddress == null)
+							if (_model.Registry.AC.IPAddress == null)
 								return;
 							// IPAddress.Parse throws FormatException if the saved text is not a
 							// valid address.
-							info = new ConnectionInfo(IPAddress.Parse(((XmlSettings)_model.Registry).AC.IPAddress),
-								((XmlSettings)_model.Registry).AC.TcpPort);
-							info.DeviceNumber = ((XmlSettings)_model.Registry).AC.DeviceNumber;
+							info = new ConnectionInfo(IPAddress.Parse(_model.Registry.AC.IPAddress),
+								_model.Registry.AC.TcpPort);
+							info.DeviceNumber = _model.Registry.AC.DeviceNumber;
 							break;
 						case ConnectionType.Usb:
-							if (((XmlSettings)_model.Registry).AC.UsbSerialNumber == null)
+							if (_model.Registry.AC.UsbSerialNumber == null)
 								return;
 							info = new ConnectionInfo();
-							info.UsbSerialNumber = ((XmlSettings)_model.Registry).AC.UsbSerialNumber;
+							info.UsbSerialNumber = _model.Registry.AC.UsbSerialNumber;
 							// USB connections always use this fixed baud rate rather than a saved
 							// one.
 							info.UsbBaudRate = 460800;

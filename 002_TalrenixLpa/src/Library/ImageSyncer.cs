@@ -163,7 +163,7 @@ namespace Talrenix.Lpa.Library
         /// </summary>
         public bool this[int index]
         {
-            get { return _[(int)index]; }
+            get { return _[index]; }
             set
             {
                 switch (index)

@@ -654,7 +654,7 @@ namespace Talrenix.Lpa.Library
                 // and a date 365 days later gives 365.
                 DateTime n = new DateTime(2000, 1, 1);
                 TimeSpan span = DateTime.Now.Date - n;
-                this._nextGlobalQueue.CCDTimeStamp = (Int32)span.Days;
+                this._nextGlobalQueue.CCDTimeStamp = span.Days;
             }
             return e;
         }

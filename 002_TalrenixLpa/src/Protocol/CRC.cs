@@ -38,8 +38,8 @@ namespace Talrenix.Lpa.Protocol
 			WIDTH = width;
 			// Builds the mask in two shifts so that width 32 never shifts by the full width. Width
 			// 8 gives 0xFF.
-			CRCMASK = ((((ulong) 1 << ((int) WIDTH - 1)) - 1) << 1) | 1;
-			CRCHIGHBIT = ((ulong) 1 << ((int) WIDTH - 1));
+			CRCMASK = ((((ulong) 1 << (WIDTH - 1)) - 1) << 1) | 1;
+			CRCHIGHBIT = ((ulong) 1 << (WIDTH - 1));
 			
 			INITIAL_REMAINDER = initial;
 			POLYNOMIAL = polynomial;

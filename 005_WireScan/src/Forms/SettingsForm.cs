@@ -55,7 +55,7 @@ namespace WireScan.Forms
             IsDefaultsLoaded = false;
             // The parent passed in must be an MDI container whose active child is an ImageForm; a
             // null child or a child of another type throws here, before any field is set.
-            _parent = (ImageForm)((Form)parent).ActiveMdiChild;
+            _parent = (ImageForm)parent.ActiveMdiChild;
             // A profile loaded elsewhere through the image form triggers a refresh here, so this
             // dialog reflects the device after that load.
             _parent.RaiseEvent_CreateProfileAlert += new ImageForm.CreateProfileAlert(OnProfileLoaded);
