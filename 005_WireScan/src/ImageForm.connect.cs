@@ -552,8 +552,7 @@ namespace WireScan
 				s = System.IO.Path.GetFileNameWithoutExtension(name as string);					// Trim the name in case it is a file path
 				// In ToolStrip text a single & marks a mnemonic, so it is doubled to show
 				// literally. Example: "A&B" is shown as "A&&B".
-				String t = s.Replace("&", "&&");
-				_tsCurrentProfile.Text = Program.RM.GetString("status_CurrentProfile") + ": " + t;
+				_tsCurrentProfile.Text = Program.RM.GetString("status_CurrentProfile") + ": " + s.Replace("&", "&&");
 			}
 			else
 			{
@@ -830,15 +829,13 @@ namespace WireScan
 
 						if (!String.IsNullOrEmpty(_model.Registry.ProfileFileName[i]))
 						{
-							String appendedString = Path.GetFileNameWithoutExtension(_model.Registry.ProfileFileName[i]);
-							mv.SetProfileName(appendedString);
+							mv.SetProfileName(Path.GetFileNameWithoutExtension(_model.Registry.ProfileFileName[i]));
 						}
 						else
 						{
 							// The status text is reversed from && back to & for display outside
 							// the ToolStrip.
-							String appended_string = _tsCurrentProfile.Text.Replace("&&", "&");
-							mv.SetProfileName(appended_string);
+							mv.SetProfileName(_tsCurrentProfile.Text.Replace("&&", "&"));
 						}	
 
 						_tableTiled.Controls.Add(mv);

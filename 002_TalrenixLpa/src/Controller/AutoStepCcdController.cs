@@ -225,8 +225,7 @@ namespace Talrenix.Lpa.Controller
             _model.QueueWrite(2);
             _model.QueueWrite(CcdMode.SetAutomatically);
 
-            var errorCode = LpaOps.AnalyzeErrorCode(_model.WriteGlobalSettings(false));
-            return errorCode;
+            return LpaOps.AnalyzeErrorCode(_model.WriteGlobalSettings(false));
         }
 
         private void Reset()

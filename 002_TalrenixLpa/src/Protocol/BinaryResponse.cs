@@ -69,8 +69,7 @@ namespace Talrenix.Lpa.Protocol
         {
             get
             {
-                string ascii = CommOps.GetString(_data);
-                return ascii;
+                return CommOps.GetString(_data);
             } 
         }
 
