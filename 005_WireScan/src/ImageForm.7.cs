@@ -108,7 +108,7 @@ namespace WireScan
         /// is another serious exception on this towerport then the indicator
         /// will change from "white" to red on this occurrance.
         /// </summary>
-        private void OnResetLPA1ReceiveExceptionIndicator(Object c, System.EventArgs e)
+        private void OnResetReceiveExceptionIndicator(Object c, System.EventArgs e)
         {
             // White is the cleared state. A later serious receive exception sets it back to red,
             // so a reset only hides faults that came before it.
@@ -120,7 +120,7 @@ namespace WireScan
         /// is another serious exception on this towerport then the indicator
         /// will change from "white" to red on this occurrance.
         /// </summary>
-        private void OnResetLPA1TransmitExceptionIndicator(Object c, System.EventArgs e)
+        private void OnResetTransmitExceptionIndicator(Object c, System.EventArgs e)
         {
             // Same as the receive reset, but for the transmit indicator. The two indicators are
             // cleared independently.

@@ -202,9 +202,9 @@ namespace Talrenix.Lpa.Controller
 
                 // Runs only when the editor closed with OK; a rejected update leaves the list and
                 // the dirty flag as they were.
-                EventHandler afterConfirm = delegate(Object ooo, EventArgs eee)
+                EventHandler afterConfirm = delegate(Object source, EventArgs args)
                 {
-                    if (_db.QueueUpdate((ooo as IUserEditor).User))
+                    if (_db.QueueUpdate((source as IUserEditor).User))
                     {
                         // Refreshes the detail view from the database so it shows the queued edit.
                         OnListViewIndexChanged(null, null);
@@ -275,9 +275,9 @@ namespace Talrenix.Lpa.Controller
         {
             // Runs only after the editor returned OK; a duplicate name is rejected by QueueAdd and
             // only a warning is shown.
-            EventHandler afterConfirm = delegate(Object ooo, EventArgs eee)
+            EventHandler afterConfirm = delegate(Object source, EventArgs args)
             {
-                IUserEditor currentUserControl = ooo as IUserEditor;
+                IUserEditor currentUserControl = source as IUserEditor;
                 if (_db.QueueAdd(currentUserControl.User))
                 {
                     ListViewItem item = new ListViewItem(currentUserControl.User.Username);

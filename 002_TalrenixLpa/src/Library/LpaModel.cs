@@ -164,9 +164,9 @@ namespace Talrenix.Lpa.Library
                             s.AsyncWait = 100;
                             s.BasePort.ReadBufferSize = 32768;
                             s.BasePort.ReceivedBytesThreshold = SerialPortThresholdDefault;
-                            s.BasePort.ErrorReceived += delegate(Object ooo, SerialErrorReceivedEventArgs serea)
+                            s.BasePort.ErrorReceived += delegate(Object source, SerialErrorReceivedEventArgs args)
                             {
-                                LpaOps.WriteEventLogEntry("Serial port error: " + serea.EventType, EventLogEntryType.Warning);
+                                LpaOps.WriteEventLogEntry("Serial port error: " + args.EventType, EventLogEntryType.Warning);
                             };
                         }
                         c = s;

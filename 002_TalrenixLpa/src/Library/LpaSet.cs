@@ -664,11 +664,11 @@ namespace Talrenix.Lpa.Library
 
                 if (res == ProcessError.None)
                 {
-                    Block byun = (Block)ins.Tag;
+                    Block block = (Block)ins.Tag;
 
-                    _memPeek.Measurements = byun.Measurements;
-                    _memPeek.StartData = byun.StartData;
-                    _memPeek.WidthData = byun.WidthData;
+                    _memPeek.Measurements = block.Measurements;
+                    _memPeek.StartData = block.StartData;
+                    _memPeek.WidthData = block.WidthData;
 
                     this.AnalysisMode = _memPeek.Measurements.Settings.AnalysisMode;
 
