@@ -15,17 +15,17 @@ namespace DeviceStandIn
 	/// <summary>One inspected wire: measurement body (300 hex chars), learn body, last image, learn samples and their start.</summary>
 	class Wire
 	{
-		public char[] R = new string('0', 300).ToCharArray();
-		public string L;
-		public ushort[] W, St;
+		public char[] Measurements = new string('0', 300).ToCharArray();
+		public string StoredLearnBody;
+		public ushort[] Widths, StartPositions;
 		public List<int[]> Learn;
 		public DateTime Since;
 
-		/// <summary>The hex field of R at offset o, n chars long.</summary>
+		/// <summary>The hex field of Measurements at offset o, n chars long.</summary>
 		public int this[int o, int n]
 		{
-			get { return Convert.ToInt32(new string(R, o, n), 16); }
-			set { Program.X(value, n).CopyTo(0, R, o, n); }
+			get { return Convert.ToInt32(new string(Measurements, o, n), 16); }
+			set { Program.Hex(value, n).CopyTo(0, Measurements, o, n); }
 		}
 
 		public Wire(int n)
@@ -37,16 +37,16 @@ namespace DeviceStandIn
 				194, 2, 50, 226, 2, 130, 228, 2, 105, 230, 2, 85, 256, 2, 50, 258, 2, 50, 260, 2, 10, 262, 2, 10, 274, 2, 1,
 				284, 4, 40, 288, 4, 0xFFFF, 292, 4, 0xFFFF, 296, 4, 0xFFFF };
 			for (int i = 0; i < f.Length; i += 3) this[f[i], f[i + 1]] = f[i + 2];
-			for (int k = 0; k < 7; k++) this[Program.Tgt[2 * k], Program.Tgt[2 * k + 1]] = Program.Nom[k];
-			L = Program.X(n, 2) + new string('0', 1056);
+			for (int k = 0; k < 7; k++) this[Program.TargetFields[2 * k], Program.TargetFields[2 * k + 1]] = Program.Nominals[k];
+			StoredLearnBody = Program.Hex(n, 2) + new string('0', 1056);
 		}
 
 		/// <summary>The learn body with the targets as they stand in the measurements.</summary>
 		public string LearnBody()
 		{
-			char[] l = L.ToCharArray();
+			char[] l = StoredLearnBody.ToCharArray();
 			for (int i = 0; i < Program.Map.Length; i += 4)
-				Program.X(this[Program.Map[i + 2], Program.Map[i + 3]], Program.Map[i + 1]).CopyTo(0, l, Program.Map[i], Program.Map[i + 1]);
+				Program.Hex(this[Program.Map[i + 2], Program.Map[i + 3]], Program.Map[i + 1]).CopyTo(0, l, Program.Map[i], Program.Map[i + 1]);
 			return new string(l);
 		}
 	}
@@ -55,9 +55,9 @@ namespace DeviceStandIn
 	{
 		const int Cond = 26, Seal = 46, Ins = 36, Bright = 200;
 		// targets: strip length, seal position, wire position, conductor area, seal length, seal front/back width
-		public static readonly int[] Tgt = { 10, 4, 16, 4, 62, 4, 100, 8, 232, 4, 240, 4, 248, 4 };
-		static readonly int[] Act = { 28, 32, 66, 42, 236, 244, 252 };
-		public static readonly int[] Nom = { 30, 10, 90, 480, 30, 64, 56 };
+		public static readonly int[] TargetFields = { 10, 4, 16, 4, 62, 4, 100, 8, 232, 4, 240, 4, 248, 4 };
+		static readonly int[] ActualFields = { 28, 32, 66, 42, 236, 244, 252 };
+		public static readonly int[] Nominals = { 30, 10, 90, 480, 30, 64, 56 };
 		// learn body offset/length against measurement offset/length
 		public static readonly int[] Map = { 2, 2, 10, 4, 4, 2, 16, 4, 6, 2, 62, 4, 8, 8, 100, 8, 20, 4, 232, 4, 24, 4, 240, 4, 28, 4, 248, 4, 32, 2, 274, 2 };
 		// fields the device owns, kept when the PC writes measurements: version, actuals, limits, counters, seal expected, status
@@ -65,10 +65,10 @@ namespace DeviceStandIn
 		static readonly int[] Counters = { 114, 122, 130, 138, 146, 154, 162, 170, 178, 186, 264 };
 		static readonly string[] Vers = { "", "B.02", "2.10", "4.12.0.7", "1.01", "1.05" };
 		const string EngDefaults = "OPMD=1,SENS=2,RESL=1024,PIXT=14,WIND=1024,SUBS=0,PXDP=8,TMEX=100,TMLN=1000,GAIN=12,OFST=0,OFDG=0,OFAG=0,FILW=3,BACT=0,BENA=1,BSTA=0";
-		static readonly byte[] T = new byte[256];
+		static readonly byte[] CrcTable = new byte[256];
 		static readonly object Sync = new object();
 		static readonly Random Rnd = new Random();
-		static readonly Dictionary<string, string> S = new Dictionary<string, string>();
+		static readonly Dictionary<string, string> Settings = new Dictionary<string, string>();
 		static readonly Dictionary<string, string> Eng = new Dictionary<string, string>();
 		static readonly Wire[] Wires = { new Wire(1), new Wire(2) };
 		static Stream io;
@@ -85,13 +85,13 @@ namespace DeviceStandIn
 			{
 				int c = i;
 				for (int b = 0; b < 8; b++) c = (c & 0x80) != 0 ? (c << 1) ^ 0x9B : c << 1;
-				T[i] = (byte)c;
+				CrcTable[i] = (byte)c;
 			}
-			S["GN"] = "R500100010001F40FA0010FA0" + X((DateTime.Today - new DateTime(2000, 1, 1)).Days, 4) + "0000";
-			S["CO01"] = "R010000010000003200";
-			S["CO02"] = "R020001010000003200";
-			S["CI00"] = "R000001";
-			S["CI01"] = "R010202";
+			Settings["GN"] = "R500100010001F40FA0010FA0" + Hex((DateTime.Today - new DateTime(2000, 1, 1)).Days, 4) + "0000";
+			Settings["CO01"] = "R010000010000003200";
+			Settings["CO02"] = "R020001010000003200";
+			Settings["CI00"] = "R000001";
+			Settings["CI01"] = "R010202";
 			Restore(EngDefaults);
 			foreach (var w in Wires) Measure(w, Simulate(w));
 			var l = new TcpListener(IPAddress.Loopback, int.Parse(a[0]));
@@ -155,34 +155,34 @@ namespace DeviceStandIn
 					if (d[0] == 'B') Realtime();
 					break;
 				case "RT":
-					rtType = d[0]; rtDur = H(d, 2, 4); rtLo = H(d, 6, 2); rtHi = H(d, 8, 2);
+					rtType = d[0]; rtDur = ParseHex(d, 2, 4); rtLo = ParseHex(d, 6, 2); rtHi = ParseHex(d, 8, 2);
 					Send("00");
 					break;
 				case "SC":
-					if (d[0] == 'S') scopeRes = Math.Min(H(d, 1, 4), 1024);
-					else if (d[0] == 'R') scopeMs = Math.Max(H(d, 1, 4), 20);
+					if (d[0] == 'S') scopeRes = Math.Min(ParseHex(d, 1, 4), 1024);
+					else if (d[0] == 'R') scopeMs = Math.Max(ParseHex(d, 1, 4), 20);
 					else scoping = d[0] == 'C';
 					Send("00");
 					scope.Change(scoping ? scopeMs : -1, scoping ? scopeMs : -1);
 					break;
 				case "GN":
 					if (d[0] == 'W' && d.Length == 33) Global(d);
-					Send("GN" + S["GN"]);
+					Send("GN" + Settings["GN"]);
 					break;
 				case "CO":
 				case "CI":
-					if (!S.TryGetValue(k = c + d.Substring(1, 2), out v)) break;
-					if (d[0] == 'W' && d.Length == v.Length) S[k] = "R" + d.Substring(1);
-					Send(c + S[k]);
+					if (!Settings.TryGetValue(k = c + d.Substring(1, 2), out v)) break;
+					if (d[0] == 'W' && d.Length == v.Length) Settings[k] = "R" + d.Substring(1);
+					Send(c + Settings[k]);
 					break;
-				case "VM": S["VM" + d.Substring(0, 2)] = X(int.Parse(d.Substring(2, 2)), 2); goto case "VQ";
-				case "VQ": Send("VM" + d.Substring(0, 2) + (S.TryGetValue("VM" + d.Substring(0, 2), out v) ? v : "00")); break;
+				case "VM": Settings["VM" + d.Substring(0, 2)] = Hex(int.Parse(d.Substring(2, 2)), 2); goto case "VQ";
+				case "VQ": Send("VM" + d.Substring(0, 2) + (Settings.TryGetValue("VM" + d.Substring(0, 2), out v) ? v : "00")); break;
 				case "WR":
 					if (d.Length != 300) break;
-					w = Wires[H(d, 72, 2) - 1];
+					w = Wires[ParseHex(d, 72, 2) - 1];
 					char[] r = d.ToCharArray();
-					for (int i = 0; i < Own.Length; i += 2) Array.Copy(w.R, Own[i], r, Own[i], Own[i + 1]);
-					w.R = r;
+					for (int i = 0; i < Own.Length; i += 2) Array.Copy(w.Measurements, Own[i], r, Own[i], Own[i + 1]);
+					w.Measurements = r;
 					if (w[2, 2] == 4) foreach (int o in Counters) w[o, 8] = 0;
 					else w.Learn = w[2, 2] == 1 ? new List<int[]>() : null;
 					w.Since = DateTime.Now;
@@ -190,23 +190,23 @@ namespace DeviceStandIn
 					goto case "RD";
 				case "RD":
 				case "AC":
-					w = Wires[H(d, c == "AC" ? 2 : c == "WR" ? 72 : 0, 2) - 1];
+					w = Wires[ParseHex(d, c == "AC" ? 2 : c == "WR" ? 72 : 0, 2) - 1];
 					if (c == "AC") // seal detect: a seal at the given scan selects seal-and-strip analysis
 					{
-						bool seal = w.W[Math.Min(H(d, 4, 2), 1023)] >= Seal;
+						bool seal = w.Widths[Math.Min(ParseHex(d, 4, 2), 1023)] >= Seal;
 						w[70, 2] = seal ? 1 : 4;
 						w[274, 2] = seal ? 1 : 0;
 						w[74, 2] = seal ? w[74, 2] | 8 : w[74, 2] & ~8;
 					}
-					Send("RD" + new string(w.R));
+					Send("RD" + new string(w.Measurements));
 					break;
 				case "WL":
-					w = Wires[H(d, 0, 2) - 1];
-					w.L = d.PadRight(1058, '0');
-					for (int i = 0; i < Map.Length - 4; i += 4) w[Map[i + 2], Map[i + 3]] = H(w.L, Map[i], Map[i + 1]); // seal expected stays the device's
+					w = Wires[ParseHex(d, 0, 2) - 1];
+					w.StoredLearnBody = d.PadRight(1058, '0');
+					for (int i = 0; i < Map.Length - 4; i += 4) w[Map[i + 2], Map[i + 3]] = ParseHex(w.StoredLearnBody, Map[i], Map[i + 1]); // seal expected stays the device's
 					goto case "RL";
-				case "RL": Send("RL" + Wires[H(d, 0, 2) - 1].LearnBody()); break;
-				case "CV": Block(Wires[H(d, 0, 2) - 1]); break;
+				case "RL": Send("RL" + Wires[ParseHex(d, 0, 2) - 1].LearnBody()); break;
+				case "CV": Block(Wires[ParseHex(d, 0, 2) - 1]); break;
 				case "LS":
 					k = d.Substring(0, d.IndexOfAny(new[] { '?', '=' }));
 					v = d.Substring(k.Length + 1);
@@ -215,10 +215,10 @@ namespace DeviceStandIn
 					else if (d[k.Length] == '=' && Eng.ContainsKey(k)) Eng[k] = int.Parse(v).ToString(); // a value that is no number is refused: no reply
 					Send("LS" + (k == "SYST" || k == "RSET" ? Dump() : k == "SAVE" ? "SAVE=1" : k + "=" + Eng[k]));
 					break;
-				case "SD": upload = Be(f); break;
+				case "SD": upload = WordsFromFrame(f); break;
 				case "WD": // an uploaded image is analysed as the next scan of wire 1
 					if (upload == null) break;
-					Judge(Wires[0], Measure(Wires[0], Be(f), upload));
+					Judge(Wires[0], Measure(Wires[0], WordsFromFrame(f), upload));
 					break;
 			}
 		}
@@ -235,15 +235,15 @@ namespace DeviceStandIn
 		/// worked out between dark and bright).</summary>
 		static void Global(string d)
 		{
-			string g = S["GN"];
-			int thr = H(d, 1, 2), mode = H(d, 3, 2);
-			if (mode == 0 || mode == 2 && thr == 2) thr = H(g, 1, 2);
-			if (mode == 2 && H(d, 1, 2) == 2) dark = 20 + N(4);
+			string g = Settings["GN"];
+			int thr = ParseHex(d, 1, 2), mode = ParseHex(d, 3, 2);
+			if (mode == 0 || mode == 2 && thr == 2) thr = ParseHex(g, 1, 2);
+			if (mode == 2 && ParseHex(d, 1, 2) == 2) dark = 20 + Noise(4);
 			else if (mode == 2) thr = (dark + Bright) * 50 / Bright;
-			S["GN"] = "R" + X(thr, 2) + d.Substring(3, 16) + g.Substring(19, 2) + d.Substring(21);
+			Settings["GN"] = "R" + Hex(thr, 2) + d.Substring(3, 16) + g.Substring(19, 2) + d.Substring(21);
 		}
 
-		static int Inspected { get { return S["GN"].Substring(9, 2) == "01" ? 2 : 1; } }
+		static int Inspected { get { return Settings["GN"].Substring(9, 2) == "01" ? 2 : 1; } }
 
 		/// <summary>Live scans: each inspected wire passes, is measured, judged and reported.</summary>
 		static void Scan()
@@ -261,37 +261,37 @@ namespace DeviceStandIn
 		/// strip length far off (not while learning): insulation, seal, insulation, conductor.</summary>
 		static ushort[] Simulate(Wire w)
 		{
-			int[] t = Enumerable.Range(0, 7).Select(k => w[Tgt[2 * k], Tgt[2 * k + 1]]).Select((x, k) => x > 0 ? x : Nom[k]).ToArray();
-			int sl = t[0] + N(2) + (w.Learn == null && Rnd.Next(10) == 0 ? (Rnd.Next(2) * 44 - 22) : 0), sp = t[1] + N(1);
-			int end = Math.Min(t[2] + N(2), 1023), len = t[4] + N(1), cw = Math.Max(4, Math.Min(Cond - 4, t[3] / t[0]));
+			int[] t = Enumerable.Range(0, 7).Select(k => w[TargetFields[2 * k], TargetFields[2 * k + 1]]).Select((x, k) => x > 0 ? x : Nominals[k]).ToArray();
+			int sl = t[0] + Noise(2) + (w.Learn == null && Rnd.Next(10) == 0 ? (Rnd.Next(2) * 44 - 22) : 0), sp = t[1] + Noise(1);
+			int end = Math.Min(t[2] + Noise(2), 1023), len = t[4] + Noise(1), cw = Math.Max(4, Math.Min(Cond - 4, t[3] / t[0]));
 			int strip = end - Math.Max(sl, 2), s1 = strip - sp, s0 = s1 - len;
-			var W = new ushort[1024];
+			var widths = new ushort[1024];
 			for (int i = 0; i < end; i++)
-				W[i] = (ushort)(N(1) + (i >= strip ? cw : i < s0 || i >= s1 ? Ins
+				widths[i] = (ushort)(Noise(1) + (i >= strip ? cw : i < s0 || i >= s1 ? Ins
 					: Math.Max(Seal + 2, t[6] + (t[5] - t[6]) * (i - s0) / Math.Max(len - 1, 1))));
-			return W;
+			return widths;
 		}
 
 		/// <summary>Measures the wire from its widths (from its end: conductor, insulation, seal)
 		/// into the actual fields; returns the actuals in target order (conductor area in pixels).</summary>
-		static int[] Measure(Wire w, ushort[] W, ushort[] st = null)
+		static int[] Measure(Wire w, ushort[] widths, ushort[] starts = null)
 		{
-			int end = Array.FindLastIndex(W, x => x > 0) + 1, i = end, ca = 0;
-			while (i > 0 && W[i - 1] < Cond) ca += W[--i];
+			int end = Array.FindLastIndex(widths, x => x > 0) + 1, i = end, ca = 0;
+			while (i > 0 && widths[i - 1] < Cond) ca += widths[--i];
 			int strip = i;
-			while (i > 0 && W[i - 1] < Seal) i--;
+			while (i > 0 && widths[i - 1] < Seal) i--;
 			int front = i;
-			while (i > 0 && W[i - 1] >= Seal) i--;
-			int[] a = { end - strip, strip - front, end, ca, front - i, front > i ? W[front - 1] : 0, front > i ? W[i] : 0 };
-			for (int k = 0; k < 7; k++) w[Act[k], 4] = a[k];
+			while (i > 0 && widths[i - 1] >= Seal) i--;
+			int[] a = { end - strip, strip - front, end, ca, front - i, front > i ? widths[front - 1] : 0, front > i ? widths[i] : 0 };
+			for (int k = 0; k < 7; k++) w[ActualFields[k], 4] = a[k];
 			w[42, 4] = w[100, 8] > 0 ? a[3] * 100 / w[100, 8] : 0; // conductor area in % of its target, 100 on target
 			w[40, 2] = ca / Math.Max(end - strip, 1);
 			w[48, 4] = end - strip;
 			w[52, 4] = i;
 			w[94, 4] = end;
 			w[276, 8]++;
-			w.W = W;
-			w.St = st ?? W.Select(x => (ushort)(x > 0 ? 78 - x : 0)).ToArray(); // the wire lies on a flat bottom edge
+			w.Widths = widths;
+			w.StartPositions = starts ?? widths.Select(x => (ushort)(x > 0 ? 78 - x : 0)).ToArray(); // the wire lies on a flat bottom edge
 			return a;
 		}
 
@@ -308,15 +308,15 @@ namespace DeviceStandIn
 				w.Learn = null;
 				w[2, 2] = 0;
 				w[36, 2] = 1;
-				Send("SMW00" + X(w[72, 2], 2));
+				Send("SMW00" + Hex(w[72, 2], 2));
 				Block(w);
 				return;
 			}
 			if (w.Learn != null && w.Learn.Count >= Math.Max(1, w[92, 2]))
 			{
-				for (int k = 0; k < 7; k++) w[Tgt[2 * k], Tgt[2 * k + 1]] = (int)w.Learn.Average(s => s[k]);
+				for (int k = 0; k < 7; k++) w[TargetFields[2 * k], TargetFields[2 * k + 1]] = (int)w.Learn.Average(s => s[k]);
 				w[274, 2] = w[232, 4] > 0 ? 1 : 0; // a seal was learned
-				w.L = w.L.Substring(0, 16) + X(a[2], 4) + w.L.Substring(20, 14) + string.Concat(w.W.Take(512).Select(x => X(x, 2)));
+				w.StoredLearnBody = w.StoredLearnBody.Substring(0, 16) + Hex(a[2], 4) + w.StoredLearnBody.Substring(20, 14) + string.Concat(w.Widths.Take(512).Select(x => Hex(x, 2)));
 				w.Learn = null;
 				w[2, 2] = 0;
 				w[36, 2] = 0;
@@ -347,9 +347,9 @@ namespace DeviceStandIn
 		/// <summary>The scan block: start positions, widths, measurements.</summary>
 		static void Block(Wire w)
 		{
-			Send("CS", w.St.SelectMany(x => new[] { (byte)(x >> 8), (byte)x }));
-			Send("CV", w.W.SelectMany(x => new[] { (byte)(x >> 8), (byte)x }));
-			Send("RD" + new string(w.R));
+			Send("CS", w.StartPositions.SelectMany(x => new[] { (byte)(x >> 8), (byte)x }));
+			Send("CV", w.Widths.SelectMany(x => new[] { (byte)(x >> 8), (byte)x }));
+			Send("RD" + new string(w.Measurements));
 		}
 
 		/// <summary>Scope mode: a CCD line (bright, with the wire's shadow from the scans of wire 1).</summary>
@@ -359,9 +359,9 @@ namespace DeviceStandIn
 				try
 				{
 					var w = Wires[0];
-					int shadow = w.W[scopeCol++ % Math.Max(w[94, 4], 1)] * 8;
+					int shadow = w.Widths[scopeCol++ % Math.Max(w[94, 4], 1)] * 8;
 					if (io != null && scoping)
-						Send("SCD", Enumerable.Range(0, 1024).Select(i => (byte)(i >= scopeRes ? 0 : Math.Abs(i - 512) * 2 < shadow ? dark + N(3) : Bright + N(6))));
+						Send("SCD", Enumerable.Range(0, 1024).Select(i => (byte)(i >= scopeRes ? 0 : Math.Abs(i - 512) * 2 < shadow ? dark + Noise(3) : Bright + Noise(6))));
 				}
 				catch (IOException) { }
 		}
@@ -376,19 +376,19 @@ namespace DeviceStandIn
 			for (int pos = 0, n; pos < max; pos += n)
 			{
 				n = Math.Min(100, max - pos);
-				var sb = new StringBuilder("RS" + X(w.W.Max(), 4) + X(rtDur, 4) + X(max, 4) + X(pos, 4) + X(n, 4));
+				var sb = new StringBuilder("RS" + Hex(w.Widths.Max(), 4) + Hex(rtDur, 4) + Hex(max, 4) + Hex(pos, 4) + Hex(n, 4));
 				for (int i = pos; i < pos + n; i++)
 				{
-					int ccd = w.W[i % 250], fp = i % 250 < 10 ? 1 : 0, lp = w.Learn != null && i % 250 < 20 ? 2 : 0;
+					int ccd = w.Widths[i % 250], fp = i % 250 < 10 ? 1 : 0, lp = w.Learn != null && i % 250 < 20 ? 2 : 0;
 					bool now = !trig && (rtType == 'F' ? fp > 0 : rtType == 'L' ? lp > 0 : rtType != 'C' || ccd >= rtLo && ccd <= rtHi);
 					trig |= now;
-					sb.Append(X(fp | lp | (now ? 8 : 0) | (ccd < rtLo ? 16 : ccd > rtHi ? 48 : 32), 2));
+					sb.Append(Hex(fp | lp | (now ? 8 : 0) | (ccd < rtLo ? 16 : ccd > rtHi ? 48 : 32), 2));
 				}
 				Send(sb.ToString());
 			}
 		}
 
-		static ushort[] Be(byte[] f) { return Enumerable.Range(0, 1024).Select(i => (ushort)(f[3 + 2 * i] << 8 | f[4 + 2 * i])).ToArray(); }
+		static ushort[] WordsFromFrame(byte[] f) { return Enumerable.Range(0, 1024).Select(i => (ushort)(f[3 + 2 * i] << 8 | f[4 + 2 * i])).ToArray(); }
 
 		/// <summary>Sends one device frame: '>' + text (+ binary data) + CRC + CR, in one write.</summary>
 		static void Send(string s, IEnumerable<byte> bin = null)
@@ -404,15 +404,15 @@ namespace DeviceStandIn
 		static byte Crc(IList<byte> b, int n)
 		{
 			byte c = 0xFF;
-			for (int i = 0; i < n; i++) c = T[b[i] ^ c];
+			for (int i = 0; i < n; i++) c = CrcTable[b[i] ^ c];
 			return c;
 		}
 
-		static int N(int k) { return Rnd.Next(-k, k + 1); }
+		static int Noise(int k) { return Rnd.Next(-k, k + 1); }
 
-		static int H(string s, int o, int n) { return Convert.ToInt32(s.Substring(o, n), 16); }
+		static int ParseHex(string s, int o, int n) { return Convert.ToInt32(s.Substring(o, n), 16); }
 
-		public static string X(int v, int n)
+		public static string Hex(int v, int n)
 		{
 			string s = v.ToString("X").PadLeft(n, '0');
 			return s.Substring(s.Length - n);
