@@ -40,9 +40,9 @@ namespace Talrenix.Lpa.Controller
 			// The filter is shown in millimetres with 3 decimals. Its sub-unit increment makes the
 			// arrows step by Scaler.
 			this.SetNumbericUpDown(_numVarFilter, 0.125M, 1M, 80M, 3);
-			this.SetNumbericUpDown(_numSealVarLim, 1M, 1M, 95M, 0);
-			this.SetNumbericUpDown(_numStripVarLim, 1M, 1M, 95M, 0);
-			this.SetNumbericUpDown(_numSealOrientLim, 1M, 80M, 90M, 0);
+			this.SetNumbericUpDown(_numSealVarLim, 1M, LpaLimits.VariationLimitMin, LpaLimits.VariationLimitMax, 0);
+			this.SetNumbericUpDown(_numStripVarLim, 1M, LpaLimits.VariationLimitMin, LpaLimits.VariationLimitMax, 0);
+			this.SetNumbericUpDown(_numSealOrientLim, 1M, LpaLimits.SealOrientationMin, LpaLimits.SealOrientationMax, 0);
 
 			//Listeners using controller.ControllerSettingsChanged
 			_rdoAutoManual.CheckedChanged += new EventHandler(OnAutoManualChanged);	
@@ -114,14 +114,14 @@ namespace Talrenix.Lpa.Controller
 			if (ms!=null)
 			{
 				//clamp
-				if (ms.StripVariationLimit > 95)
-					ms.StripVariationLimit = 95;
-				if (ms.StripVariationLimit < 1)
-					ms.StripVariationLimit = 1;
-				if (ms.SealOrientationLimit > 90)
-					ms.SealOrientationLimit = 90;
-				if (ms.SealOrientationLimit < 80)
-					ms.SealOrientationLimit = 80;
+				if (ms.StripVariationLimit > LpaLimits.VariationLimitMax)
+					ms.StripVariationLimit = LpaLimits.VariationLimitMax;
+				if (ms.StripVariationLimit < LpaLimits.VariationLimitMin)
+					ms.StripVariationLimit = LpaLimits.VariationLimitMin;
+				if (ms.SealOrientationLimit > LpaLimits.SealOrientationMax)
+					ms.SealOrientationLimit = LpaLimits.SealOrientationMax;
+				if (ms.SealOrientationLimit < LpaLimits.SealOrientationMin)
+					ms.SealOrientationLimit = LpaLimits.SealOrientationMin;
 
 				_numStripVarLim.Value = ms.StripVariationLimit;
 				_numSealOrientLim.Value = ms.SealOrientationLimit;
@@ -146,11 +146,11 @@ namespace Talrenix.Lpa.Controller
 		public override void ResetDefaults()
 		{
 			// 10 machine units, which is 0.28 mm.
-			this._numVarFilter.Value = 10 * this.Scaler;
-			this._numSealVarLim.Value = 5;
-			this._numStripVarLim.Value = 15;
+			this._numVarFilter.Value = LpaDefaults.Setup.Advanced.VariationFilter * this.Scaler;
+			this._numSealVarLim.Value = LpaDefaults.Setup.Advanced.SealVariationLimit;
+			this._numStripVarLim.Value = LpaDefaults.Setup.Advanced.StripVariationLimit;
 
-			this._numSealOrientLim.Value = 90;
+			this._numSealOrientLim.Value = LpaDefaults.Setup.Advanced.SealOrientationLimit;
 
 			this._rdoAutoVariation.Checked = true;
 			this._chkSealAnalysisBack.Checked = false;

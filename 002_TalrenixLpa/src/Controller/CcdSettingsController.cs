@@ -54,7 +54,7 @@ namespace Talrenix.Lpa.Controller
         public override void ResetDefaults()
         {
             // 80 is the default sensor threshold.
-            _lblCCDNum.Text = 80.ToString();
+            _lblCCDNum.Text = LpaDefaults.Ccd.CcdThreshold.ToString();
         }
 
         public override void Apply(bool spawnThread, bool queueOnly)

@@ -40,7 +40,7 @@ namespace Talrenix.Lpa.Controller
 					_panControls.Controls.Add(ctrl);
 				}
 
-				SetNumbericUpDown(_numFiringPulseTimeout, 1, 0, 60000, 0);
+				SetNumbericUpDown(_numFiringPulseTimeout, 1, LpaLimits.FiringPTimeoutMin, LpaLimits.FiringPTimeoutMax, 0);
 
 				// The handler is attached before DataSource, so binding the list brings the first
 				// input's panel to the front.

@@ -42,10 +42,10 @@ namespace Talrenix.Lpa.Controller
            this.InspectionModeChangedEvent += new ModeChangedEventHandler(OnInspectionModeChanged);
            // Timeout range is 0 to 60; RefreshData clamps loaded values to the same upper bound so
            // assigning Value does not fall outside the control's range.
-           this.SetNumbericUpDown(_numTimeout, 1, 0, 60, 0);
+           this.SetNumbericUpDown(_numTimeout, 1, LpaLimits.LearnTOMin, LpaLimits.LearnTOMax, 0);
            // Sample counts are limited to 1 to 5, matching the clamps in RefreshData.
-           this.SetNumbericUpDown(_numMinSamples, 1, 1, 5, 0);
-           this.SetNumbericUpDown(_numMaxSamples, 1, 1, 5, 0);
+           this.SetNumbericUpDown(_numMinSamples, 1, LpaLimits.MinLearnSamples, LpaLimits.MaxLearnSamples, 0);
+           this.SetNumbericUpDown(_numMaxSamples, 1, LpaLimits.MinLearnSamples, LpaLimits.MaxLearnSamples, 0);
            this.ConfigueForSelectedMode(set.AnalysisMode);
             this.ListenToControlValidating(_chkAutoLrn);
             this.ListenToControlValidating(_chkStraightenOn);
@@ -66,15 +66,15 @@ namespace Talrenix.Lpa.Controller
             // start, 100 to 150 for seal end and 50 to 100 for wire start.
             if (analysisMode == AnalysisMode.BigSeal)
             {
-                this.SetNumbericUpDown(_numSealStart, 1, 1, 300, 0);
-                this.SetNumbericUpDown(_numSealEnd, 1, 1, 300, 0);
-                this.SetNumbericUpDown(_numWireStart, 1, 1, 300, 0);
+                this.SetNumbericUpDown(_numSealStart, 1, LpaLimits.MinBigSealInsulThreshold, LpaLimits.MaxBigSealInsulThreshold, 0);
+                this.SetNumbericUpDown(_numSealEnd, 1, LpaLimits.MinBigFrontCondThreshold, LpaLimits.MaxBigFrontCondThreshold, 0);
+                this.SetNumbericUpDown(_numWireStart, 1, LpaLimits.MinBigSealFrontInsulThreshold, LpaLimits.MaxBigSealFrontInsulThreshold, 0);
             }
             else
             {
-                this.SetNumbericUpDown(_numSealStart, 1, 100, 200, 0);
-                this.SetNumbericUpDown(_numSealEnd, 1, 100, 150, 0);
-                this.SetNumbericUpDown(_numWireStart, 1, 50, 100, 0);
+                this.SetNumbericUpDown(_numSealStart, 1, LpaLimits.MinSealThreshStart, LpaLimits.MaxSealThreshStart, 0);
+                this.SetNumbericUpDown(_numSealEnd, 1, LpaLimits.MinSealThreshEnd, LpaLimits.MaxSealThreshEnd, 0);
+                this.SetNumbericUpDown(_numWireStart, 1, LpaLimits.MinWireThreshStart, LpaLimits.MaxWireThreshStart, 0);
             }
 
             // Start above end is enforced only outside BigSeal, where the fields are the seal
@@ -178,21 +178,21 @@ namespace Talrenix.Lpa.Controller
             {
                 // Clamps to the control ranges, then raises the maximum to at least the minimum;
                 // for example min 3 and max 2 become 3 and 3.
-                if (settings.LearnTimeout > 60)
+                if (settings.LearnTimeout > LpaLimits.LearnTOMax)
                 {
-                    settings.LearnTimeout = 60;
+                    settings.LearnTimeout = LpaLimits.LearnTOMax;
                 }
-                if (settings.MinimumLearnSamples < 1)
+                if (settings.MinimumLearnSamples < LpaLimits.MinLearnSamples)
                 {
-                    settings.MinimumLearnSamples = 1;
+                    settings.MinimumLearnSamples = LpaLimits.MinLearnSamples;
                 }
-                if (settings.MinimumLearnSamples > 5)
+                if (settings.MinimumLearnSamples > LpaLimits.MaxLearnSamples)
                 {
-                    settings.MinimumLearnSamples = 5;
+                    settings.MinimumLearnSamples = LpaLimits.MaxLearnSamples;
                 }
-                if (settings.MaximumLearnSamples > 5)
+                if (settings.MaximumLearnSamples > LpaLimits.MaxLearnSamples)
                 {
-                    settings.MaximumLearnSamples = 5;
+                    settings.MaximumLearnSamples = LpaLimits.MaxLearnSamples;
                 }
                 if (settings.MaximumLearnSamples < settings.MinimumLearnSamples)
                 {
@@ -220,17 +220,17 @@ namespace Talrenix.Lpa.Controller
                 {
                     // The third argument is the default for the field; for BigSeal the defaults
                     // are 15, 200 and 40.
-                    Controller.SetValue(_numSealStart, settings.BigSealInsulThreshold, 15, 1);
-                    Controller.SetValue(_numSealEnd, settings.BigSealFrontCondThreshold, 200, 1);
-                    Controller.SetValue(_numWireStart, settings.BigSealFrontInsulThreshold, 40, 1);
+                    Controller.SetValue(_numSealStart, settings.BigSealInsulThreshold, LpaDefaults.Setup.Range.BigSealInsulThreshold, 1);
+                    Controller.SetValue(_numSealEnd, settings.BigSealFrontCondThreshold, LpaDefaults.Setup.Range.BigSealFrontCondThreshold, 1);
+                    Controller.SetValue(_numWireStart, settings.BigSealFrontInsulThreshold, LpaDefaults.Setup.Range.BigSealFrontInsulThreshold, 1);
                 }
                 else
                 {
                     // Defaults outside BigSeal are 130, 105 and 85, which keep seal start above
                     // seal end.
-                    Controller.SetValue(_numSealStart, settings.SealThresholdStart, 130, 1);
-                    Controller.SetValue(_numSealEnd, settings.SealThresholdEnd, 105, 1);
-                    Controller.SetValue(_numWireStart, settings.WireThresholdStart, 85, 1);
+                    Controller.SetValue(_numSealStart, settings.SealThresholdStart, LpaDefaults.Setup.Range.SealThresholdStart, 1);
+                    Controller.SetValue(_numSealEnd, settings.SealThresholdEnd, LpaDefaults.Setup.Range.SealThresholdEnd, 1);
+                    Controller.SetValue(_numWireStart, settings.WireThresholdStart, LpaDefaults.Setup.Range.WireThresholdStart, 1);
                 }
 
                 if (_set.AnalysisMode != AnalysisMode.BigSeal)
@@ -246,18 +246,18 @@ namespace Talrenix.Lpa.Controller
         /// </summary>
         public override void ResetDefaults()
         {
-            _numMinSamples.Value = 1;
-            _numMaxSamples.Value = 5;
+            _numMinSamples.Value = LpaDefaults.Learn.MinLearnSamples;
+            _numMaxSamples.Value = LpaDefaults.Learn.MaxLearnSamples;
             // A timeout of 0 is the default and lies within the 0 to 60 range.
-            _numTimeout.Value = 0;
+            _numTimeout.Value = LpaDefaults.Learn.LearnTimeout;
             _chkStraightenOn.Checked = true;
             _chkAutoLrn.Checked = true;
 
             if (_set.AnalysisMode == AnalysisMode.BigSeal)
             {
-                _numSealStart.Value = 15;
-                _numSealEnd.Value = 200;
-                _numWireStart.Value = 40;
+                _numSealStart.Value = LpaDefaults.Setup.Range.BigSealInsulThreshold;
+                _numSealEnd.Value = LpaDefaults.Setup.Range.BigSealFrontCondThreshold;
+                _numWireStart.Value = LpaDefaults.Setup.Range.BigSealFrontInsulThreshold;
             }
             else
             {
@@ -265,9 +265,9 @@ namespace Talrenix.Lpa.Controller
                 // neither value is corrected against the other's previous value.
                 _numSealStart.ValueChanged -= this.OnSealStart_ValueChanged;
                 _numSealEnd.ValueChanged -= this.OnSealEnd_ValueChanged;
-                _numSealStart.Value = 130;
-                _numSealEnd.Value = 105;
-                _numWireStart.Value = 85;
+                _numSealStart.Value = LpaDefaults.Setup.Range.SealThresholdStart;
+                _numSealEnd.Value = LpaDefaults.Setup.Range.SealThresholdEnd;
+                _numWireStart.Value = LpaDefaults.Setup.Range.WireThresholdStart;
                 _numSealStart.ValueChanged += this.OnSealStart_ValueChanged;
                 _numSealEnd.ValueChanged += this.OnSealEnd_ValueChanged;
             }

@@ -42,7 +42,7 @@ namespace Talrenix.Lpa.Controller
 
                 // Doubles timeout accepts 10 to 20000 ms with no decimals. The 500 used by
                 // defaults falls inside that range.
-                SetNumbericUpDown(this._numDoublesTimeout, 1, 10, 20000, 0);
+                SetNumbericUpDown(this._numDoublesTimeout, 1, LpaLimits.DoubleTimeoutMin, LpaLimits.DoubleTimeoutMax, 0);
 
                 // The handler is attached before DataSource is set, so binding the list selects
                 // its first item and already brings that output to the front.
@@ -97,7 +97,7 @@ namespace Talrenix.Lpa.Controller
         public override void ResetDefaults()
         {
             this._chkDontWaitOutput.Checked = false;
-            this._numDoublesTimeout.Value = 500;
+            this._numDoublesTimeout.Value = LpaDefaults.InterfaceSettings.DoubleInspectionTimeout;
             // Assumes at least two output controllers, ordered as outputs 1 and 2. With fewer,
             // this throws.
             this._outputs[0].ResetDefaults(1);

@@ -50,8 +50,8 @@ namespace Talrenix.Lpa.Controller {
             _model = model;
             _number = number;
             // Delay may be 0 to 2000 ms; duration must be 1 to 5000 ms.
-            SetNumbericUpDown(_numDelay, 1M, 0M, 2000M, 0);
-            SetNumbericUpDown(_numDuration, 1M, 1M, 5000M, 0);
+            SetNumbericUpDown(_numDelay, 1M, LpaLimits.RelayDelayMin, LpaLimits.RelayDelayMax, 0);
+            SetNumbericUpDown(_numDuration, 1M, LpaLimits.RelayDurationMin, LpaLimits.RelayDurationMax, 0);
             // Set before the handler is attached, so the initial selection raises no
             // RelayModeChanged.
             _cmbMode.SelectedIndex = 0;

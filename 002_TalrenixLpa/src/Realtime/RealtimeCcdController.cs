@@ -111,13 +111,13 @@ namespace Talrenix.Lpa.Realtime
                 GlobalSettingsResponse gsetting = i.Tag as GlobalSettingsResponse;
                 if (gsetting != null)
                 {
-                    if (gsetting.Settings.CcdThreshold > 100)
+                    if (gsetting.Settings.CcdThreshold > LpaDefaults.Ccd.CcdThresholdMax)
                     {
-                        _numThreshold.Value = 100;
+                        _numThreshold.Value = LpaDefaults.Ccd.CcdThresholdMax;
                     }
-                    else if (gsetting.Settings.CcdThreshold < 25)
+                    else if (gsetting.Settings.CcdThreshold < LpaDefaults.Ccd.CcdThresholdMin)
                     {
-                        _numThreshold.Value = 25;
+                        _numThreshold.Value = LpaDefaults.Ccd.CcdThresholdMin;
                     }
                     else
                         _numThreshold.Value = gsetting.Settings.CcdThreshold;

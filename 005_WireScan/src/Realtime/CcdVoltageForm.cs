@@ -80,8 +80,8 @@ namespace WireScan.Realtime
 
                 };
             // Raising Minimum to 25 also lifts the designer's default Value of 0 up to 25.
-            _numThreshold.Minimum = 25;
-            _numThreshold.Maximum = 100;
+            _numThreshold.Minimum = Talrenix.Lpa.Protocol.LpaDefaults.Ccd.CcdThresholdMin;
+            _numThreshold.Maximum = Talrenix.Lpa.Protocol.LpaDefaults.Ccd.CcdThresholdMax;
             _cont = new RealtimeCcdController(this, imageRes);
             _cont.ConnectionClosed += OnConnectionClosed;
             _cont.CollectionStateChanged += OnCollectionStateChanged;
