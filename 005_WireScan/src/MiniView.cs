@@ -26,8 +26,8 @@ namespace WireScan
         private static EventHandler<DecoratorEventArgs> _clearYellow = ClearYellow;
         private static EventHandler<DecoratorEventArgs> _learnDecorator = DrawLearnText;
         private static EventHandler<DecoratorEventArgs> _disabledDecorator = DrawDisableText;
-        private static EventHandler<DecoratorEventArgs> _analysisError = DrawAnalysisErrorText; //#623: Show Header on Mini Image Views
-        private static EventHandler<DecoratorEventArgs> _noLearnDecorator = DrawNoLearnText; //#634: Notification if Analysis Error faiure mode 
+        private static EventHandler<DecoratorEventArgs> _analysisError = DrawAnalysisErrorText; // Show Header on Mini Image Views
+        private static EventHandler<DecoratorEventArgs> _noLearnDecorator = DrawNoLearnText; // Notification if Analysis Error faiure mode 
 
         /// <summary>
         /// Holds every live view. Entries leave only through the Disposed handler, so a view that
@@ -78,7 +78,7 @@ namespace WireScan
             _image.Parent = _panImage;
             _image.Click += OnClick;
 			
-			//#463: Syncronize seal/strip/wire auto-learn with Main image view
+			// Syncronize seal/strip/wire auto-learn with Main image view
 			_image.UseStartData = Program.Settings.UseStartData;
             // The syncer is given this control's own image so mini-view auto-learn follows the
             // main view's settings.
@@ -87,9 +87,9 @@ namespace WireScan
             // At 250 ms per tick the flash toggles twice a second, so one full on/off cycle takes
             // 500 ms.
             _timer.Interval = 250;
-            //#846: Set up a way of maintaining analysis between Full and Mini views
+            // Set up a way of maintaining analysis between Full and Mini views
             set.VerifyResponses();
-			//#725: Mini views resizing fonts
+			// Mini views resizing fonts
             Resize += OnResize;
             // When this QMiniView or its associated QTray is disposed
             // remove from statis collection, otherwise collection will cause a memory leak
@@ -164,7 +164,7 @@ namespace WireScan
 
 		private void OnClick(object sender, EventArgs e)
 		{
-			//#725: Mini views resizing fonts
+			// Mini views resizing fonts
 			_isOtherSize = !_isOtherSize;
             // The event argument is always null, so handlers must not read it.
             if (OtherSizeChanged != null)
@@ -172,7 +172,7 @@ namespace WireScan
                 OtherSizeChanged(this, null);
             }
         }
-		//#725: Mini views resizing fonts
+		// Mini views resizing fonts
 		private void OnResize(object sender, EventArgs e)
 		{
 			if (this.Width <= 0)
@@ -188,7 +188,7 @@ namespace WireScan
         /// </summary>
         private void OnDoneParsing(object sender, ParsedEventArgs e)
         {
-            //#579: The foreground dialog for OAL-C247A fixture should be Auto CCD Dialog wo 2 lines
+            // The foreground dialog for OAL-C247A fixture should be Auto CCD Dialog wo 2 lines
             var set = sender as LpaSet;
             // While the Auto CCD dialog is on top, the mini view is not updated at all.
             if (Flags.AutoCcdDialogOnTop)
@@ -198,7 +198,7 @@ namespace WireScan
             {
                 // The timer is switched off here, so the check below always passes and the
                 // background is always reset to its original colour.
-                _timer.Enabled = false; //#618
+                _timer.Enabled = false;
                 if (!_timer.Enabled)
                 {
                     (_image.State as ScanImageState).Colors.Background = _originalState.Colors.Background;
@@ -209,7 +209,7 @@ namespace WireScan
 				_image.Tag = null;
 				bool analysisErr = false;
                 bool otherFail = false;
-				//#738: Displaying last scan measurements on a Fail Scan or Analysis Error
+				// Displaying last scan measurements on a Fail Scan or Analysis Error
 				if (e.ScanData.Measurements == null && set != null && set.MemoryPeek.Measurements != null)
 				{
 					e.ScanData.Measurements = set.MemoryPeek.Measurements.Settings;
@@ -222,10 +222,9 @@ namespace WireScan
                 // shown. The status message is otherwise updated only when no mode flag is set.
                 if (analysisErr)
                 {
-                    //#634: Notification if Analysis Error failure mode
+                    // Notification if Analysis Error failure mode
                     _image.Message = "";
                     _image.Decorators += _noLearnDecorator;
-                    //end#634
                 }
                 else if (e.ScanData.Measurements != null && e.ScanData.Measurements.ModeFlag == Modes.None)
                 {
@@ -236,7 +235,7 @@ namespace WireScan
                 {
                     otherFail = LpaOps.Contains(OtherFail.Error, e.ScanData.Measurements.OtherFail);
                 }
-                //#552: Mini Trays Missing Image For WireScan A1261; overlap detected and image not blanked on FF/LW fixtures
+                // Mini Trays Missing Image For WireScan A1261; overlap detected and image not blanked on FF/LW fixtures
                 if (_set.WireNumber == 2)
                 {
                     _image.Blank = otherFail;
@@ -296,7 +295,7 @@ namespace WireScan
                                 _image.Decorators -= _clearYellow;
                             }
 							
-							//#511: Auto-learn prompted for learn before measure even when in-tolerance condition
+							// Auto-learn prompted for learn before measure even when in-tolerance condition
 							_image.WirePositionUpper = ms.WirePositionUpper;
 
 							_image.Message = "";
@@ -314,7 +313,7 @@ namespace WireScan
                     }
 
                 }
-                //#512: Refine Indentation of Tray Images
+                // Refine Indentation of Tray Images
                 if (e.ScanData.Measurements == null)
                     return;
                 // Pass requires both the measurement and the other-fail results to pass; anything
@@ -336,7 +335,7 @@ namespace WireScan
             }
             catch
             {
-                //#534: Lower latency operation of Mini View: errors while drawing are suppressed
+                // Lower latency operation of Mini View: errors while drawing are suppressed
             }
         }
 
@@ -394,7 +393,7 @@ namespace WireScan
 
         internal static void DrawLearnText(object sender, DecoratorEventArgs e)
         {
-            //#618 switch to having Yellow non waiting state, Yellow is waiting state when
+            // switch to having Yellow non waiting state, Yellow is waiting state when
             //in a Auto-learn mode.
             int mid = e.State.Bitmap.Height / 2;
             // The text is confined to the top half of the bitmap, centred in both directions.
@@ -409,14 +408,14 @@ namespace WireScan
 
         internal static void DrawDisableText(object sender, DecoratorEventArgs e)
         {
-            //#618 switch to having Yellow non waiting state, Yellow is waiting state when
+            // switch to having Yellow non waiting state, Yellow is waiting state when
             //in a Auto-learn mode.
             int mid = e.State.Bitmap.Height / 2;
             e.State.Graphics.DrawString(Program.RM.GetString("LPA_Disabled").ToUpper(), _f, _b, 
                 new RectangleF(0, 0, e.State.Bitmap.Width, mid), ImagingOps.MiddleCenter);
         }
 
-        //#634: Notification if Analysis Error faiure mode 
+        // Notification if Analysis Error faiure mode 
         internal static void DrawNoLearnText(object sender, DecoratorEventArgs e)
         {
             int mid = e.State.Bitmap.Height / 2;
@@ -426,7 +425,7 @@ namespace WireScan
                 new RectangleF(0, 0, e.State.Bitmap.Width, mid), ImagingOps.TopCenter);
         }
 
-        //#623: Show Header on Mini Image Views
+        // Show Header on Mini Image Views
         internal static void DrawAnalysisErrorText(object sender, DecoratorEventArgs e)
         {
             int mid = e.State.Bitmap.Height / 2;
@@ -472,20 +471,20 @@ namespace WireScan
         }
         private void OnLearn(object sender, EventArgs e)
         {
-            //#497: Added learn for second wire
+            // Added learn for second wire
             bool[] wiresToLearn = new bool[2];
             foreach (ImageForm frm in Program.GetAllImageForms())
             {
                 if (frm.LpaModel == _set.LpaModel)
                 {
-                    //#568: Mini View learn doesn't correctly learn A1213
+                    // Mini View learn doesn't correctly learn A1213
                     frm.WireIndex = _set.WireNumber -1;
                     // If the device is not clear to send, the whole learn is abandoned and no
                     // further forms are tried.
                     if (Program.NotClearToSend(frm, frm.LpaModel))
                         return;
 
-					//#928: Need to throw up a modal alert when Auto Learn on a WireScan D60 or D110
+					// Need to throw up a modal alert when Auto Learn on a WireScan D60 or D110
 					using (var form = new FormModeLearnAlert(_set.AnalysisMode, _set.ColoredParts))
 					{
 						var result = form.ShowDialog();
@@ -567,12 +566,12 @@ namespace WireScan
             }
         }
 
-        //#633: Cutting off lower count labels in general lock mode
+        // Cutting off lower count labels in general lock mode
         public void ShowLockButton(bool fShow)
         {
         }
 
-        //#4524: Clicking Profile button load profile in window that has no waveform
+        // Clicking Profile button load profile in window that has no waveform
         private void OnProfile(object sender, EventArgs e)
         {
             var popupForm = this.TopLevelControl as PopupForm;

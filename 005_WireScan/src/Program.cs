@@ -65,14 +65,10 @@ namespace WireScan
 
         #region Private Fields - Time
         private static System.Windows.Forms.Timer _shiftTimer = new System.Windows.Forms.Timer();
-        #region UPG_START -->37735
-        //UPG38464 - BEGIN
         public static string ShiftStartTime { get; set; }
         public static string ShiftEndTime { get; set; }
-        //UPG38464 - END
-        #endregion
 
-        #region UPG_START -->44657 add display in case email aren't correct
+        #region add display in case email aren't correct
         public static event EmailProfileAlert RaiseEvent_EmailProfileAlert;
         #endregion
         #endregion
@@ -153,7 +149,7 @@ namespace WireScan
         #endregion
         #region Event Handlers - Start here
 
-        #region UPG_START -->44657 add display in case email aren't correct
+        #region add display in case email aren't correct
         public delegate void EmailProfileAlert(object emailInfo);
         #endregion
 
@@ -184,11 +180,11 @@ namespace WireScan
             }
             args = validArgs.ToArray();
 
-            #region UPG_START -->44657 add display in case email aren't correct
+            #region add display in case email aren't correct
             RaiseEvent_EmailProfileAlert += Program_RaiseEvent_EmailProfileAlert;
             #endregion
 
-            // UPG 45292 - Auto sending of email at the end of every shift
+            // Auto sending of email at the end of every shift
             if (_enableUpg45292_H)
             {
                 _shiftTimer.Tick += new EventHandler(_shiftTimer_Tick);
@@ -212,12 +208,10 @@ namespace WireScan
 
             try
             {
-                //UPG45371 BEGIN
                 if (Container == null)
                 {
                     return;
                 }
-                //UPG45371 END
                 ClearBackgroundHistoryByDate();
                 PortPoller.CheckForUSBAvaliable = false;
                 PortPoller.CheckSerialPortAvailable = true;
@@ -275,17 +269,17 @@ namespace WireScan
                 }
             }
         }
-        //UPG_45292_H - sends email once the shift is over (specified when enabled)
+        // sends email once the shift is over (specified when enabled)
         private static void _shiftTimer_Tick(object sender, EventArgs e)
         {
-            #region UPG_START -->44657  display error in the generation of report
+            #region display error in the generation of report
             _overwriteReport = IsShiftOver();
             if (_overwriteReport && !Settings.IsShiftReportSent)
             {
                 RaiseEvent_EmailProfileAlert(null);
                 Settings.IsShiftReportSent = true;
 
-                #region UPG_START -->44770 reset log dates at end of shift
+                #region reset log dates at end of shift
                 DateTime EndDate = DateTime.MinValue;
                 DateTime StartDate = DateTime.MinValue;
 
@@ -381,8 +375,8 @@ namespace WireScan
             if (emailInfo == null && _overwriteReport && Settings.IsReportInitialised) // must be end of shift
             {
                 EmailHandler.SendMailMessage(null, null, true);  //user intent to close email session
-                Settings.EmailReportDate = DateTime.Now; // UPG 37854 - marking report was sent at this time
-                Settings.IsReportInitialised = false; //UPG 44657 - drop report intilised at the end of shift
+                Settings.EmailReportDate = DateTime.Now; // marking report was sent at this time
+                Settings.IsReportInitialised = false; // drop report intilised at the end of shift
             }
             else if (emailInfo != null)
             {
@@ -391,16 +385,15 @@ namespace WireScan
                 UpdateProfileReport(output, msgBody, existsReport);
             }
 
-            //UPG 38621 - Display Email errors
+            // Display Email errors
             if (!string.IsNullOrEmpty(AppHandler.EmailError))
             {
                 LpaMessages.EmailError(AppHandler.EmailError);
             }
-            //UPG 38621 - END        
         }
 
         private static bool IsShiftOver()
-        {                                  //Bug 34685 - implement shift end functionality regardless of profiles loaded after end of shift
+        {                                  // implement shift end functionality regardless of profiles loaded after end of shift
             DateTime ShiftEndTime = Settings.LogEndDate;
             DateTime myTime = DateTime.Now;
             DateTime EndDate = DateTime.MinValue;
@@ -408,7 +401,6 @@ namespace WireScan
 
             if (DateTime.TryParse(Settings.ShiftEndTime, out EndDate) && DateTime.TryParse(Settings.ShiftStartTime, out StartDate))
             {
-                //UPG38464 - Begin
                 //Check if Shift runs through Midnight
                 bool runsOverMidnight = false;
                 if (TimeSpan.Compare(EndDate.TimeOfDay, StartDate.TimeOfDay) < 0)
@@ -443,7 +435,6 @@ namespace WireScan
                         Settings.IsShiftReportSent = false;
                         return false; //allow the timer to retest
                     }
-                    //UPG38464 - End
                 }
             }
             return true;
@@ -495,7 +486,7 @@ namespace WireScan
                 header.Append("UserName");
                 header.Append(',');
 
-                //UPG - SPC 25933 BEGIN - Track production ID's on the Profile Change Alert.
+                // Track production ID's on the Profile Change Alert.
                 header.Append("ProdTotal");
                 header.Append(',');
                 header.Append("ProdPass");
@@ -503,7 +494,6 @@ namespace WireScan
                 header.Append("ProdFail");
                 header.Append(',');
                 header.Append("ProdScrap");
-                //UPG - SPC 25933 END
 
                 stream.WriteLine(header.ToString());
             }
@@ -513,23 +503,21 @@ namespace WireScan
             openData.Append(',');
             openData.Append(DateTime.Now.ToLongTimeString());
             openData.Append(',');
-            openData.Append(attachment.MachineName);   //UPG 33700 
+            openData.Append(attachment.MachineName);
             openData.Append(',');
-            openData.Append(attachment.MachineSideID);   //UPG 33700
+            openData.Append(attachment.MachineSideID);
             openData.Append(',');
-            openData.Append(attachment.ProfileName);  //UPG 33700
+            openData.Append(attachment.ProfileName);
             openData.Append(',');
-            openData.Append(attachment.User);   //UPG 33700
+            openData.Append(attachment.User);
             openData.Append(',');
-            //UPG - SPC 25933 BEGIN
-            openData.Append(attachment.ProdTotal);   //UPG 44628 & SPC 25933 - Profile Change Alert doesn't Track production ID's
+            openData.Append(attachment.ProdTotal);   // Profile Change Alert doesn't Track production ID's
             openData.Append(',');
-            openData.Append(attachment.ProdPass);   //UPG 44628 & SPC 25933 - Profile Change Alert doesn't Track production ID's
+            openData.Append(attachment.ProdPass);   // Profile Change Alert doesn't Track production ID's
             openData.Append(',');
-            openData.Append(attachment.ProdFail);   //UPG 44628 & SPC 25933 - Profile Change Alert doesn't Track production ID's
+            openData.Append(attachment.ProdFail);   // Profile Change Alert doesn't Track production ID's
             openData.Append(',');
-            openData.Append(attachment.ProdScrap);   //UPG 44628 & SPC 25933 - Profile Change Alert doesn't Track production ID's
-            //UPG - SPC 25933 END
+            openData.Append(attachment.ProdScrap);   // Profile Change Alert doesn't Track production ID's
 
 
             stream.WriteLine(openData.ToString());
@@ -843,15 +831,12 @@ namespace WireScan
             ImageForms.Add(imageForm);
             OnAddLPAToolButton(imageForm);
 
-            #region UPG_START -->UPG39262
-            // LM6909804
             // The default name gets the form count appended, otherwise every new LPA button gets the same name.
             if (string.Compare(model.Registry.Name, "LPA") == 0)
             {
                 model.Registry.Name = "LPA" + ImageForms.Count.ToString();
             }
 
-            //LM6909804
             int cpt = 0;
             foreach (ToolStripButton tempButton in Container._toolStrip.Items)
             {
@@ -863,9 +848,7 @@ namespace WireScan
                     }
                 }
             }
-            #endregion
 
-            //UPG 40236 
             if (Server.ComPort != null)
             {
                 Server.SendCreateDevice(model.Id);
@@ -876,7 +859,6 @@ namespace WireScan
             return imageForm;
         }
 
-        #region UPG_START -->UPG39262
         internal static bool IsDuplicateName(string tempName)
         {
             bool returnValue = false;
@@ -892,9 +874,7 @@ namespace WireScan
             }
             return returnValue;
         }
-        #endregion
 
-        //UPG39926 BEGIN
         internal static void SetLearnAllButtons()
         {
             if (ImageForms.Count > 1)
@@ -909,7 +889,6 @@ namespace WireScan
                 ImageForms[0].ShowLearnAllButton(false);
             }
         }
-        //UPG39926 END
 
         public static ImageForm GetActiveImageForm()
         {
@@ -1055,7 +1034,6 @@ namespace WireScan
 
         public static void OnToolButtonClick(object sender, EventArgs e)
         {
-            //UPG37706 BEGIN
             var toolButton = sender as ToolStripButton;
             if (toolButton != null)
             {
@@ -1104,10 +1082,9 @@ namespace WireScan
                     }
                 }
             }
-            //UPG37706 END
         }
 
-        #region UPG_START -->UPG39262 Added Functions to remove and update LPA_ names in the tab
+        #region Added Functions to remove and update LPA_ names in the tab
         internal static void RemoveFromStripTool(ILpaControl lpaCtrl)
         {
             RemoveFromStripTool(null, lpaCtrl);
@@ -1183,7 +1160,6 @@ namespace WireScan
             return "LPA\0" + (Container._toolStrip.Items.Count + 1) + " ";
         }
 
-        //UPG 44588
         internal static void UpdateToolButtonName(ImageForm form, string lpaID)
         {
             var idx = 0;
@@ -1344,7 +1320,6 @@ namespace WireScan
             }
         }
 
-        //UPG44588 BEGIN
         internal static bool CheckAuthorization(bool authorized)
         {
             OnResetIdleTimer(null, null);
@@ -1362,9 +1337,8 @@ namespace WireScan
             }
             return authorized;
         }
-        //UPG44588 END
 
-        //UPG38762 - Keep the previous user when a service user logs into WireScan
+        // Keep the previous user when a service user logs into WireScan
         internal static bool SignInHandler(string username, string password)
         {
            LpaUser user;
@@ -1455,7 +1429,7 @@ namespace WireScan
             }
         }
         
-        #region UPG_START -->34205, display of the status box if an operator misses it. 
+        #region display of the status box if an operator misses it. 
         public static bool ShowStatusBox(ImageForm imageFrm, string text, bool hideOK = true)
         {
             
@@ -1507,7 +1481,7 @@ namespace WireScan
             return DialogResult.None;
         }
 
-        //UPG44588 shows status box in front of windows.
+        // shows status box in front of windows.
         internal static void RepromptMsgBox(ImageForm parent)
         {
             if (_statusBox != null && _statusBox.IsHandleCreated && _statusBox.InvokeRequired)
@@ -1516,8 +1490,8 @@ namespace WireScan
             }
         }
 
-        //UPG39397 Shows and closes status box for writing reports and profiles
-        #region UPG_START -->34205, closing status box failed when operator missed box opening. 
+        // Shows and closes status box for writing reports and profiles
+        #region closing status box failed when operator missed box opening. 
         public static void DestroyStatusBox(ImageForm parent)
         {
             try
@@ -1715,7 +1689,7 @@ namespace WireScan
 
         static Program()
         {
-            Environment.CurrentDirectory = Assembly.GetExecutingAssembly().Location.Replace("WireScan3.exe", ""); //UPG42240 
+            Environment.CurrentDirectory = Assembly.GetExecutingAssembly().Location.Replace("WireScan3.exe", "");
 
             if (!_mutexInstance.WaitOne(0, false))
             {
@@ -1755,7 +1729,7 @@ namespace WireScan
             SplashForm.Refresh();
             ResourceManager.CultureInfo = CultureInfo.GetCultureInfo("en");
 
-            #region UPG_START -->UPG39549 check which language db file is newer.
+            #region check which language db file is newer.
             string dbPath = Path.Combine(Application.StartupPath, "language.db");
             string wsDBPath = Path.Combine(Application.StartupPath, @"language\language.db");
             if ((File.Exists(dbPath)) && (File.Exists(wsDBPath)))
@@ -1802,7 +1776,7 @@ namespace WireScan
                 File.Delete(strUserPath);
             }
 
-            UserDatabase = new LpaUserDatabase(strOrgPath); //UPG26603 - Don't overwrite existing user DB
+            UserDatabase = new LpaUserDatabase(strOrgPath); // Don't overwrite existing user DB
             _currentUser = UserDatabase.DefaultUser;
             _enableUpg45292_H = IsEmailEnabled(); //UPG45292_H
 

@@ -1,5 +1,5 @@
 // Stands in for the LPA measuring device (a host these machines lack): the device side of its
-// serial/TCP protocol (shared/gaps/DEVICE.md sections 2 to 6) on 127.0.0.1:<port>, with simulated
+// serial/TCP protocol on 127.0.0.1:<port>, with simulated
 // wires passing through it. Run: mono DeviceStandIn.exe <port> [scan interval ms, default 1000]
 using System;
 using System.Collections.Generic;
