@@ -399,21 +399,21 @@ namespace WireScan
             if(DateTime.TryParse(Program.Settings.ShiftEndTime, out endShift) && DateTime.TryParse(Program.Settings.ShiftStartTime, out startShift))
             {
                 startDate = currDateTime;
-                bool isOver = false;
-                bool hasDays = false;
+                bool isInsideShift = false;
+                bool wrapsMidnight = false;
 
                 if (TimeSpan.Compare(endShift.TimeOfDay, startShift.TimeOfDay) < 0)
                 {
                     //For shift that ends before day ends due to spans a midnight 
-                    hasDays = true;
+                    wrapsMidnight = true;
                 }
 
-                if (!hasDays)
+                if (!wrapsMidnight)
                 {
                     if(TimeSpan.Compare(currDateTime.TimeOfDay, endShift.TimeOfDay) < 0 &&
                         TimeSpan.Compare(currDateTime.TimeOfDay, startShift.TimeOfDay) >= 0)
                     {
-                        isOver = true;
+                        isInsideShift = true;
                     }
                 }
                 else
@@ -421,10 +421,10 @@ namespace WireScan
                     if(TimeSpan.Compare(currDateTime.TimeOfDay, endShift.TimeOfDay) < 0 || 
                         TimeSpan.Compare(currDateTime.TimeOfDay, startShift.TimeOfDay) >= 0)
                     {
-                        isOver = true;
+                        isInsideShift = true;
                     }                    
                 }
-                if(isOver)
+                if(isInsideShift)
                 {
                     // Inside the window, a recorded end date that is already past still returns
                     // true, so the current log is closed on this tick and a new one opens on a

@@ -394,7 +394,7 @@ namespace WireScan
 
         private static bool IsShiftOver()
         {                                  // implement shift end functionality regardless of profiles loaded after end of shift
-            DateTime ShiftEndTime = Settings.LogEndDate;
+            DateTime logEndDate = Settings.LogEndDate;
             DateTime myTime = DateTime.Now;
             DateTime EndDate = DateTime.MinValue;
             DateTime StartDate = DateTime.MinValue;
@@ -406,25 +406,25 @@ namespace WireScan
                 if (TimeSpan.Compare(EndDate.TimeOfDay, StartDate.TimeOfDay) < 0)
                     runsOverMidnight = true;
 
-                bool afterTimeCheck = false;
+                bool isInsideShift = false;
                 if (!runsOverMidnight)
                 {
                     if (TimeSpan.Compare(myTime.TimeOfDay, EndDate.TimeOfDay) < 0 && TimeSpan.Compare(myTime.TimeOfDay, StartDate.TimeOfDay) >= 0)
                     {
-                        afterTimeCheck=true;
+                        isInsideShift=true;
                     }
                 }
                 else if (TimeSpan.Compare(myTime.TimeOfDay, EndDate.TimeOfDay) < 0 || TimeSpan.Compare(myTime.TimeOfDay, StartDate.TimeOfDay) >= 0)
                 {
-                    afterTimeCheck = true;
+                    isInsideShift = true;
                 }
 
 
-                if (afterTimeCheck)
+                if (isInsideShift)
                 {
-                    if (ShiftEndTime != DateTime.MinValue)  //avoid restart - restarting would generate another email
+                    if (logEndDate != DateTime.MinValue)  //avoid restart - restarting would generate another email
                     {
-                        if (DateTime.Compare(myTime, ShiftEndTime) < 0)  //if value has been reached before need to reset the shift
+                        if (DateTime.Compare(myTime, logEndDate) < 0)  //if value has been reached before need to reset the shift
                         {
                             Settings.IsShiftReportSent = false;
                             return false; //allow the timer to retest
