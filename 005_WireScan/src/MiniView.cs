@@ -99,8 +99,7 @@ namespace WireScan
             // anything in the collection.
             Collection.Add(this);
 
-            ResourceManager rm = Program.RM;
-            Translate(rm);
+            Translate(Program.RM);
 		}
 
 		public void Translate(Talrenix.Utilities.ResourceManager resources)

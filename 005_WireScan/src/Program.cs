@@ -200,7 +200,7 @@ namespace WireScan
             if (File.Exists(path))
             {
                 if (Int32.TryParse(new StreamReader(path).ReadLine(), out loopdelay))
-                    Thread.Sleep((int)loopdelay * 1000);
+                    Thread.Sleep(loopdelay * 1000);
                 else
                     loopdelay = 0;
             }
@@ -1206,8 +1206,7 @@ namespace WireScan
                 foreach (var iform in ImageForms)
                 {
                     var model = iform.LpaModel;
-                    bool twinBool = model.DoubleInspection;
-                    iform.QueueThread(Comm.Learn, model, 0, pauses, twinBool, true, false);
+                    iform.QueueThread(Comm.Learn, model, 0, pauses, model.DoubleInspection, true, false);
                 }
             }
         }
