@@ -39,9 +39,9 @@ namespace WireScan
         ScanImageState _imageState;
         ScanImage _image;
         LpaSet _set;
-        private static Brush _b = new SolidBrush(Color.Black);
+        private static Brush _textBrush = new SolidBrush(Color.Black);
         private static Brush _bLearn = new SolidBrush(Color.Yellow);
-        private static Font _f = new Font("Verdana", 12, FontStyle.Bold);
+        private static Font _textFont = new Font("Verdana", 12, FontStyle.Bold);
         ImageSyncer _sync;
         Timer _timer = new Timer();
         public Color FlashColor = Color.LightCoral;
@@ -321,15 +321,15 @@ namespace WireScan
                 {
                     _picFace.Image = Resources.FaceHappy;
                     _picFace.BackColor = Color.Green;
-                    // _b is static, so the text colour of every view's overlays follows the most
+                    // _textBrush is static, so the text colour of every view's overlays follows the most
                     // recent result from any view.
-                    _b = new SolidBrush(Color.Green); // For the text
+                    _textBrush = new SolidBrush(Color.Green); // For the text
                 }
                 else
                 {
                     _picFace.Image = Resources.FaceSad;
                     _picFace.BackColor = Color.Red;
-                    _b = new SolidBrush(Color.Red); // For the text
+                    _textBrush = new SolidBrush(Color.Red); // For the text
                 }
             }
             catch
@@ -396,7 +396,7 @@ namespace WireScan
             //in a Auto-learn mode.
             int mid = e.State.Bitmap.Height / 2;
             // The text is confined to the top half of the bitmap, centred in both directions.
-            e.State.Graphics.DrawString(Program.RM.GetString("LPA_Learning"), _f, _b, 
+            e.State.Graphics.DrawString(Program.RM.GetString("LPA_Learning"), _textFont, _textBrush, 
                 new RectangleF(0, 0, e.State.Bitmap.Width, mid), ImagingOps.MiddleCenter);
         }
 
@@ -410,7 +410,7 @@ namespace WireScan
             // switch to having Yellow non waiting state, Yellow is waiting state when
             //in a Auto-learn mode.
             int mid = e.State.Bitmap.Height / 2;
-            e.State.Graphics.DrawString(Program.RM.GetString("LPA_Disabled").ToUpper(), _f, _b, 
+            e.State.Graphics.DrawString(Program.RM.GetString("LPA_Disabled").ToUpper(), _textFont, _textBrush, 
                 new RectangleF(0, 0, e.State.Bitmap.Width, mid), ImagingOps.MiddleCenter);
         }
 
@@ -420,7 +420,7 @@ namespace WireScan
             int mid = e.State.Bitmap.Height / 2;
             // Top-aligned within the top half, unlike the learn and disabled texts, which are
             // middle-centred.
-            e.State.Graphics.DrawString(Program.RM.GetString("fail_NoLearn").ToUpper(), _f, _b,
+            e.State.Graphics.DrawString(Program.RM.GetString("fail_NoLearn").ToUpper(), _textFont, _textBrush,
                 new RectangleF(0, 0, e.State.Bitmap.Width, mid), ImagingOps.TopCenter);
         }
 
@@ -428,7 +428,7 @@ namespace WireScan
         internal static void DrawAnalysisErrorText(object sender, DecoratorEventArgs e)
         {
             int mid = e.State.Bitmap.Height / 2;
-            e.State.Graphics.DrawString(Program.RM.GetString("fail_AnalysisError").ToUpper(), _f, _b,
+            e.State.Graphics.DrawString(Program.RM.GetString("fail_AnalysisError").ToUpper(), _textFont, _textBrush,
                 new RectangleF(0, 0, e.State.Bitmap.Width, mid), ImagingOps.TopCenter);
         }
 
