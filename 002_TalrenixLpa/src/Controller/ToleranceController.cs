@@ -1,310 +1,277 @@
-using System.Windows.Forms;
-using Talrenix.Lpa;
-using Talrenix.Lpa.Library;
+using System;
+
 using Talrenix.Utilities;
+
+using Talrenix.Lpa.Library;
 using Talrenix.Lpa.Protocol;
-using Talrenix.Lpa.Controller;
 
 namespace Talrenix.Lpa.Controller
 {
-#region NoStripToleranceController
+   /// <summary>
+   ///  The SET column domain controller for tolerances in LPA.
+   /// </summary>
+   public abstract class ToleranceController : Controller
+   {
+      #region _ constructor _
+      /// <summary>
+      ///  Constructor
+      /// </summary>
+      public ToleranceController(LpaSet set, System.Windows.Forms.Control parent)
+         : base(set, parent, true)
+      {
+         // SetBoxesAndCombos runs from the base constructor, before the derived constructor body;
+         // the derived control fields must already exist at this point or the arrays hold nulls.
+         SetBoxesAndCombos(out _boxesMinus, out _boxesPlus, out _checkBoxes);
+         // If any array is left null, the snapshot storage is never allocated and SaveIndices,
+         // RestoreIndices and HasChanges will throw on use.
+         if(_boxesPlus != null && _boxesMinus != null && _checkBoxes != null)
+         {
+            _currentChecked = new bool[_checkBoxes.Length];
+            // Row 0 holds the minus (lower) values and row 1 the plus (upper) values; the width is
+            // the longer of the two arrays, so with 6 minus and 6 plus boxes it is 2 x 6.
+            _values = new decimal[2, Math.Max(_boxesMinus.Length, _boxesPlus.Length)];
+         }
+         // Bindings are set up only after the box and check box arrays exist.
+         InitializeBindings();
 
-    /// <summary>
-    /// Tolerance page for the no-strip analysis mode, where only wire position can be checked.
-    /// </summary>
-    public class NoStripToleranceController : ToleranceController 
-    {
-        //= Designer
-        private System.Windows.Forms.CheckBox _chkWP;
-        private System.Windows.Forms.NumericUpDown _numWP1;
-        private System.Windows.Forms.NumericUpDown _numWP2;
+         ResetMsgKey = "i_MsgDefaults";
+      }
+      #endregion
 
-        private System.Windows.Forms.PictureBox _picMode;
+      #region _ children overrides _
+      protected abstract void SetBoxesAndCombos(
+         out System.Windows.Forms.NumericUpDown[] boxesMinus,
+         out System.Windows.Forms.NumericUpDown[] boxesPlus,
+         out System.Windows.Forms.CheckBox[] checkboxes);
 
-        public NoStripToleranceController(LpaSet set, Control parent)
-            : base(set, parent)
-        {
-            // Create bindings
-            _numWP1.DataBindings.Add(GetBinding("Enabled", _chkWP, "Checked"));
-            _numWP2.DataBindings.Add(GetBinding("Enabled", _chkWP, "Checked"));
+      protected abstract void CopySettingsInto(Talrenix.Lpa.Protocol.MeasurementsSettings ms);
+      #endregion
 
-            // Wire-position boxes show millimetres to 3 decimals and step by one Scaler unit. The
-            // range is 0 up to ImageResolution units times Scaler.
-            SetNumbericUpDown(this._numWP1, 0, Scaler, _set.ImageResolution * Scaler, 3);
-            SetNumbericUpDown(this._numWP2, 0, Scaler, _set.ImageResolution * Scaler, 3);
+/////////////////// ITolCtrl //////////////////
 
-            ListenToControlValidating(_chkWP);
+      #region * ApplyInternal *
+      public override void Apply(bool spawnThread, bool queueOnly)
+      {
+         // Apply always marks the apply as valid before the worker runs, whatever the worker's
+         // result.
+         IsApplyValid = true;
+         ApplyWorker(spawnThread, queueOnly);
+      } 
+      #endregion
 
-            Translate(LpaOps.RM, ResourceManager.CultureInfo);
-        }
-
-        public override bool HasPrivileges
-        {
-            get
+      #region * ApplyMemory *
+      /// <summary>
+      /// Nothing is written when no measurements have been read from the device yet.
+      /// </summary>
+      protected virtual void ApplyWorker(bool spawnThread, bool queueOnly)
+      {
+         if(_set.MemoryPeek.Measurements != null)
+         {
+            // The edits go into a duplicate of the settings read from the device, so fields that
+            // this screen does not show keep the device's values.
+            MeasurementsSettings newMS = _set.MemoryPeek.Measurements.Settings.Duplicate();
+            CopySettingsInto(newMS);
+            // Only ErrorCode.None leads on; on any other code nothing is executed and the snapshot
+            // is not updated, so HasChanges stays true.
+            switch(TriggerErrorOnApply(_set.QueueWrite((ITolerances)newMS)))
             {
-                return LpaModel.State.CurrentUser.Analysis;
+               case Library.ErrorCode.None:
+               {
+                  // With queueOnly the write stays queued for a later ExecuteQueue call, but the
+                  // snapshot is still taken now.
+                  if(!queueOnly)
+                     _set.ExecuteQueue(spawnThread);
+                  // The current values become the new baseline for HasChanges and RestoreIndices.
+                  SaveIndices();
+                  break;
+               }
             }
-        }
-        
-        protected override void Translate(ResourceManager resources)
-        {
-            this._chkWP.Text = resources.GetString("i_WP") + " (mm)";
-        }
+         }
+      }
+      #endregion
 
-        public override void RefreshData(ILpaProfile profile = null)
-        {
-            MeasurementsSettings tolerance = null;
-            PartColors colors;
+      #region * CopySettings *
+      public void CopySettings(Talrenix.Lpa.Protocol.MeasurementsSettings ms)
+      {
+         CopySettingsInto(ms);
+      }
+      #endregion
 
-            if (profile != null)
+      #region * SaveIndices *
+      /// <summary>
+      /// Stores the current check box states and box values as the baseline for HasChanges and
+      /// RestoreIndices.
+      /// </summary>
+      public void SaveIndices()
+      {
+         for(int i = 0; i < _currentChecked.Length; i++)
+            _currentChecked[i] = _checkBoxes[i].Checked;
+         for(int i = 0; i < _boxesMinus.Length; i++)
+            _values[0, i] = _boxesMinus[i].Value;
+         for(int i = 0; i < _boxesPlus.Length; i++)
+            _values[1, i] = _boxesPlus[i].Value;
+      }
+      #endregion
+
+      #region * RestoreIndices *
+      /// <summary>
+      /// Restores the controls to the last baseline; setting Value outside a box's Minimum and
+      /// Maximum makes NumericUpDown throw.
+      /// </summary>
+      public void RestoreIndices()
+      {
+         for(int i = 0; i < _currentChecked.Length; i++)
+            _checkBoxes[i].Checked = _currentChecked[i];
+         for(int i = 0; i < _boxesMinus.Length; i++)
+            _boxesMinus[i].Value = _values[0, i];
+         for(int i = 0; i < _boxesPlus.Length; i++)
+            _boxesPlus[i].Value = _values[1, i];
+      }
+      #endregion
+
+      #region ^ HasChanges ^
+      /// <summary>
+      /// True when any check box or box differs from the last baseline; the comparison goes by
+      /// array position, so the arrays must keep the same order as when the baseline was saved.
+      /// </summary>
+      public bool HasChanges
+      {
+         get
+         {
+            for(int i = 0; i < _currentChecked.Length; i++)
+               if(_checkBoxes[i].Checked != _currentChecked[i])
+                  return true;
+            for(int i = 0; i < _boxesMinus.Length; i++)
+               if(_boxesMinus[i].Value != _values[0, i])
+                  return true;
+            for(int i = 0; i < _boxesPlus.Length; i++)
+               if(_boxesPlus[i].Value != _values[1, i])
+                  return true;
+            return false;
+         }
+      }
+      #endregion
+
+      #region * OnDefaults *
+      public void OnDefaults()
+      {
+         // Brings the tab that holds the Apply button to the front before the defaults are loaded,
+         // so the user sees the values change.
+         System.Windows.Forms.TabPage tp = GetTabPageParent(_btnApply);
+         if(tp != null)
+         {
+            // This assumes that a TabPage's parent is always a TabControl; a null here would throw
+            // in the loop.
+            System.Windows.Forms.TabControl tc = tp.Parent as System.Windows.Forms.TabControl;
+            for(int i = 0; i < tc.TabPages.Count; ++i)
             {
-                tolerance = profile.Tolerances;
+               if(tc.TabPages[i] == tp)
+               {
+                  tc.SelectedIndex = i;
+                  break;
+               }
             }
-            else
+         }
+         ResetDefaults();
+      }
+
+      /// <summary>
+      /// Walks up the parent chain and returns the nearest TabPage, or null when there is none.
+      /// </summary>
+      private System.Windows.Forms.TabPage GetTabPageParent(System.Windows.Forms.Control c)
+      {
+         if(c != null && c.Parent != null)
+         {
+            var tc = c.Parent as System.Windows.Forms.TabPage;
+            return tc != null ? tc : GetTabPageParent(c.Parent);
+         }
+         return null;
+      }
+      #endregion
+
+      #region * EnableAnalysis *
+      /// <summary>
+      /// Sets the four measurement enable bits to the fixed set for each analysis mode; for a mode
+      /// not listed, eb is left as it is.
+      /// </summary>
+      public void EnableAnalysis(EnabledBits eb, AnalysisMode mode)
+      {
+         switch(mode)
+         {
+            case AnalysisMode.Seal:
             {
-                LpaSetMemory mem = _set.MemoryPeek;
-                if (mem.Measurements != null)
-                {
-                    tolerance = (MeasurementsSettings)mem.Measurements.Settings.Duplicate();
-                }
+               eb.SealPosition = true;
+               eb.StripLength = false;
+               eb.WirePosition = false;
+               eb.ConductorArea = false;
+               break;
             }
-
-            colors = _set.ColoredParts;
-            if (profile != null)
-                colors = profile.ColoredParts;
-
-            if (tolerance != null)
+            case AnalysisMode.Strip:
             {
-                UpdateAnalysisModeImage(tolerance.AnalysisMode, colors);
-
-                EnabledBits enabledbits = tolerance.EnabledBits;
-                OtherBits otherbits = tolerance.OtherBits;
-
-                this._chkWP.Checked = enabledbits.WirePosition;
-                // Stored limits are integer units, and Scaler turns them into displayed values. 16
-                // units is the fallback when a stored value won't fit.
-                Controller.SetValue(this._numWP1, tolerance.WirePositionLower * Scaler, 16 * Scaler, Scaler);
-                Controller.SetValue(this._numWP2, tolerance.WirePositionUpper * Scaler, 16 * Scaler, Scaler);
-
-                SaveIndices();
+               eb.SealPosition = false;
+               eb.StripLength = true;
+               eb.WirePosition = false;
+               eb.ConductorArea = true;
+               break;
             }
-        }
-
-        public override void ResetDefaults()
-        {
-            this._chkWP.Checked = false;
-
-            this._numWP1.Value = 16 * Scaler;
-            this._numWP2.Value = 16 * Scaler;
-        }
-
-        protected override void CopySettingsInto(MeasurementsSettings m)
-        {
-            // Dividing by Scaler and casting to int truncates, so any displayed fraction below one
-            // unit is dropped.
-            m.WirePositionLower = (int)(this._numWP1.Value / Scaler);
-            m.WirePositionUpper = (int)(this._numWP2.Value / Scaler);
-
-            // The bits are cleared first, so any check not enabled on this page ends up off.
-            m.EnabledBits.Clear();
-            m.AnalysisMode = AnalysisMode.NoStrip;
-
-            if (this._chkWP.Checked) m.EnabledBits.WirePosition = true;
-            m.EnabledBits.ExcessiveInsul = false;
-        }
-
-        /// <summary>
-        /// The three arrays list related controls in matching positions. The base class uses them
-        /// for validation and index saving.
-        /// </summary>
-        protected override void SetBoxesAndCombos(out NumericUpDown[] boxesMinus, out NumericUpDown[] boxesPlus, out CheckBox[] checkboxes)
-        {
-            checkboxes = new CheckBox[]
+            case AnalysisMode.SealStrip:
             {
-                this._chkWP
-            };
-
-            boxesMinus = new NumericUpDown[]
-            {
-                this._numWP1,
-            };
-
-            boxesPlus = new NumericUpDown[]
-            {
-                this._numWP2,
-            };
-        }
-    }
-#endregion
-
-#region StripToleranceController
-
-    /// <summary>
-    /// Tolerance page for strip analysis, covering wire position, strip length and conductor area.
-    /// </summary>
-    public class StripToleranceController : ToleranceController 
-    {
-        //= Designer
-        private System.Windows.Forms.NumericUpDown _numWP1;
-        private System.Windows.Forms.NumericUpDown _numWP2;
-        private System.Windows.Forms.NumericUpDown _numSL1;
-        private System.Windows.Forms.NumericUpDown _numSL2;
-        private System.Windows.Forms.NumericUpDown _numCA1;
-        private System.Windows.Forms.NumericUpDown _numCA2;
-        
-        private System.Windows.Forms.CheckBox _chkWP;
-        private System.Windows.Forms.CheckBox _chkCA;
-        private System.Windows.Forms.CheckBox _chkSL;
-        private System.Windows.Forms.CheckBox _chkEns;
-
-        public StripToleranceController(LpaSet set, Control parent)
-            : base(set, parent)
-        {
-            // Create bindings
-            _numWP1.DataBindings.Add(GetBinding("Enabled", _chkWP, "Checked"));
-            _numWP2.DataBindings.Add(GetBinding("Enabled", _chkWP, "Checked"));
-            _numSL1.DataBindings.Add(GetBinding("Enabled", _chkSL, "Checked"));
-            _numSL2.DataBindings.Add(GetBinding("Enabled", _chkSL, "Checked"));
-            _numCA1.DataBindings.Add(GetBinding("Enabled", _chkCA, "Checked"));
-            _numCA2.DataBindings.Add(GetBinding("Enabled", _chkCA, "Checked"));
-
-            SetNumbericUpDown(this._numWP1, 0, Scaler, _set.ImageResolution * Scaler, 3);
-            SetNumbericUpDown(this._numWP2, 0, Scaler, _set.ImageResolution * Scaler, 3);
-            SetNumbericUpDown(this._numSL1, 0, Scaler, _set.ImageResolution * Scaler, 3);
-            SetNumbericUpDown(this._numSL2, 0, Scaler, _set.ImageResolution * Scaler, 3);
-            // Conductor-area limits are whole percentages from 1 to 255. They are stored unscaled,
-            // unlike the mm limits.
-            SetNumbericUpDown(this._numCA1, 1, 1, 255, 0);
-            SetNumbericUpDown(this._numCA2, 1, 1, 255, 0);
-
-            ListenToControlValidating(_chkWP);
-            ListenToControlValidating(_chkSL);
-            ListenToControlValidating(_chkCA);
-
-            Translate(LpaOps.RM, ResourceManager.CultureInfo);
-        }
-
-        public override bool HasPrivileges
-        {
-            get
-            {
-                return LpaModel.State.CurrentUser.Analysis;
+               eb.SealPosition = true;
+               eb.StripLength = true;
+               eb.WirePosition = false;
+               eb.ConductorArea = true;
+               break;
             }
-        }
-
-        protected override void Translate(ResourceManager resources)
-        {
-            this._chkWP.Text = resources.GetString("i_WP") + " (mm)";
-            this._chkSL.Text = resources.GetString("i_SL") + " (mm)";
-            this._chkCA.Text = resources.GetString("i_WS") + " (%)";
-        }
-
-        public override void RefreshData(ILpaProfile profile = null)
-        {
-            MeasurementsSettings tolerance = null;
-            PartColors colors;
-
-            if (profile != null)
+            case AnalysisMode.StripSlug:
             {
-                tolerance = profile.Tolerances;
+               eb.SealPosition = true;
+               eb.StripLength = true;
+               eb.WirePosition = true;
+               eb.ConductorArea = true;
+               break;
             }
-            else
+            case AnalysisMode.OverLength:
             {
-                LpaSetMemory mem = _set.MemoryPeek;
-                if (mem.Measurements != null)
-                {
-                    tolerance = (MeasurementsSettings)mem.Measurements.Settings.Duplicate();
-                }
+               eb.SealPosition = false;
+               eb.StripLength = true;
+               eb.WirePosition = false;
+               eb.ConductorArea = true;
+               break;
             }
-
-            colors = _set.ColoredParts;
-            if (profile != null)
-                colors = profile.ColoredParts;
-
-            if (tolerance != null)
+            case AnalysisMode.NoStrip:
             {
-                UpdateAnalysisModeImage(tolerance.AnalysisMode, colors);
-
-                EnabledBits enabledbits = tolerance.EnabledBits;
-
-                this._chkWP.Checked = enabledbits.WirePosition;
-                this._chkSL.Checked = enabledbits.StripLength;
-                this._chkCA.Checked = enabledbits.ConductorArea;
-                // _chkEns is always cleared on load and never written back by CopySettingsInto, so
-                // it has no effect on the saved settings.
-                this._chkEns.Checked = false;
-
-                Controller.SetValue(this._numWP1, tolerance.WirePositionLower * Scaler, 16 * Scaler, Scaler);
-                Controller.SetValue(this._numWP2, tolerance.WirePositionUpper * Scaler, 16 * Scaler, Scaler);
-                Controller.SetValue(this._numSL1, tolerance.StripLengthLower * Scaler, 16 * Scaler, Scaler);
-                Controller.SetValue(this._numSL2, tolerance.StripLengthUpper * Scaler, 16 * Scaler, Scaler);
-                // Conductor area falls back to 50 with a factor of 1, since these values are
-                // stored as they are shown.
-                Controller.SetValue(this._numCA1, tolerance.ConductorAreaLower, 50, 1);
-                Controller.SetValue(this._numCA2, tolerance.ConductorAreaUpper, 50, 1);
-
-                SaveIndices();
+               eb.SealPosition = false;
+               eb.StripLength = false;
+               eb.WirePosition = true;
+               eb.ConductorArea = false;
+               break;
             }
-        }
-
-        public override void ResetDefaults()
-        {
-            this._chkWP.Checked = false;
-            this._chkSL.Checked = true;
-            this._chkCA.Checked = true;
-            this._chkEns.Checked = false;
-
-            this._numSL1.Value = 16 * Scaler;
-            this._numSL2.Value = 16 * Scaler;
-            this._numWP1.Value = 16 * Scaler;
-            this._numWP2.Value = 16 * Scaler;
-            this._numCA1.Value = 50;
-            this._numCA2.Value = 50;
-        }
-
-        protected override void CopySettingsInto(MeasurementsSettings m)
-        {
-            m.StripLengthLower = (int)(this._numSL1.Value / Scaler);
-            m.StripLengthUpper = (int)(this._numSL2.Value / Scaler);
-            m.WirePositionLower = (int)(this._numWP1.Value / Scaler);
-            m.WirePositionUpper = (int)(this._numWP2.Value / Scaler);
-            m.ConductorAreaLower = (int)(this._numCA1.Value);
-            m.ConductorAreaUpper = (int)(this._numCA2.Value);
-
-            m.EnabledBits.Clear();
-            m.AnalysisMode = AnalysisMode.Strip;
-
-            if (this._chkWP.Checked) m.EnabledBits.WirePosition = true;
-            if (this._chkSL.Checked) m.EnabledBits.StripLength = true;
-            if (this._chkCA.Checked) m.EnabledBits.ConductorArea = true;
-            m.EnabledBits.ExcessiveInsul = false;
-        }
-
-        protected override void SetBoxesAndCombos(out NumericUpDown[] boxesMinus, out NumericUpDown[] boxesPlus, out CheckBox[] checkboxes)
-        {
-            // checkboxes lists four entries, while each box array lists three in the order SL, CA,
-            // WP. The extra _chkEns has no matching boxes.
-            checkboxes = new CheckBox[]
+            case AnalysisMode.SealNoStrip:
             {
-                this._chkSL,
-                this._chkCA,
-                this._chkWP,
-                this._chkEns,
-            };
-
-            boxesMinus = new NumericUpDown[]
+               eb.SealPosition = true;
+               eb.StripLength = false;
+               eb.WirePosition = true;
+               eb.ConductorArea = false;
+               break;
+            }
+            case AnalysisMode.BigSeal:
             {
-                this._numSL1,
-                this._numCA1,
-                this._numWP1,
-            };
-            boxesPlus = new NumericUpDown[] 
-            { 
-                this._numSL2, 
-                this._numCA2,
-                this._numWP2,
-            };
-        }
-    }
-#endregion
+               eb.SealPosition = true;
+               eb.StripLength = true;
+               eb.WirePosition = false;
+               eb.ConductorArea = false;
+               break;
+            }
+         }
+      }
+      #endregion
+
+//////////////////// Members //////////////////
+
+      private readonly System.Windows.Forms.NumericUpDown[] _boxesMinus;
+      private readonly System.Windows.Forms.NumericUpDown[] _boxesPlus;
+      private readonly decimal[,] _values;
+      private readonly System.Windows.Forms.CheckBox[] _checkBoxes;
+      private readonly bool[] _currentChecked;
+   }
 }
