@@ -9,7 +9,7 @@ namespace WireScan.Tests
 {
     public class StartupTests
     {
-        internal static readonly string ExeDir = Path.GetFullPath(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "..", "..", "..", "005_WireScan", "bin", "Debug"));
+        internal static readonly string ExeDir = Path.GetFullPath(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "..", "..", "..", "WireScan", "bin", "Debug"));
 
         static string XWinInfo(string args)
         {
