@@ -89,6 +89,7 @@ namespace WireScan.Tests
             {
                 Assert.Equal(anna, db.GetUser("anna"));
                 Assert.Null(db.GetUser("bob"));
+                Assert.Null(db.GetUser("TALRENIX", "EXPERT")); // no expert password was set
                 Assert.Equal(new[] { "admin", "anna", "maintenance", "operator" }, db.GetUsers().OrderBy(n => n));
                 anna.Password = "new"; // as Change Password does, after the list was read
                 Assert.True(db.QueueUpdate(anna) && db.Commit());

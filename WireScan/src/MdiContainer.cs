@@ -37,7 +37,7 @@ namespace WireScan {
             new MethodInvoker(
               () => {
                 bool isDefaultUser = LpaUser.IsDefault(value);
-                bool isExpertUser = value.Password.Equals("expert");
+                bool isExpertUser = LpaUser.IsExpert(value);
                 _mChangePassword.Enabled = !isExpertUser && !isDefaultUser;
                 _mSignIn.Enabled = isDefaultUser;
                 _mSignOut.Enabled = !isDefaultUser;
@@ -739,8 +739,9 @@ namespace WireScan {
         if (_tooldoublecount == 3) {
           _tooldoublecount = 0;
           using (LoginForm form = new LoginForm((username, password) => {
-                    var success = string.Equals(username, "lpa", StringComparison.InvariantCultureIgnoreCase) &
-                                  string.Equals(password, "expert", StringComparison.InvariantCultureIgnoreCase);
+                    var user = Program.UserDatabase.GetUser(username, password);
+                    var success = user != null && LpaUser.IsExpert(user) &&
+                                  string.Equals(user.Password, password, StringComparison.Ordinal);
                     if (!success) {
                       MessageBox.Show("Wrong username/password.", "Easter Egg", MessageBoxButtons.OK, MessageBoxIcon.Error);
                     }

@@ -188,11 +188,11 @@ namespace Talrenix.Lpa.Library
 		{
 			LpaUser retval = null;
 			bool verified = false;
-			// See if this is user "talrenix" 
+			// See if this is user "talrenix" with the password that the host set in ExpertPassword
 			if (!String.IsNullOrEmpty(username) 
 			    && String.Compare(username, "talrenix", true) == 0 
-			    && !String.IsNullOrEmpty(password) 
-			    && String.Compare(password, "expert", true) == 0) {
+			    && !String.IsNullOrEmpty(ExpertPassword) 
+			    && String.Equals(password, ExpertPassword, StringComparison.Ordinal)) {
 					verified = true;
 			}
 			if (verified)
@@ -258,5 +258,11 @@ namespace Talrenix.Lpa.Library
 		}
 
 		public LpaUser TalrenixUser { get; private set; }
+
+		/// <summary>
+		/// The expert account's password, a setting of the host. While it is not set, the expert
+		/// name is looked up in the database like any other.
+		/// </summary>
+		public string ExpertPassword { get; set; }
 	}
 }
