@@ -74,6 +74,11 @@ namespace WireScan.Tests
             Assert.IsType<SystemMessageResponse>(parse(">SMW0100"));
             Assert.IsType<IdRequestResponse>(parse(">IDLPA125"));
             Assert.IsType<VersionRequestResponse>(parse(">ID1.02"));
+            // An instruction's reply, text or binary, is decoded from the bytes in its Tag.
+            var ins = new Instruction(null) { Tag = parse(">GN" + new string('0', 33)) };
+            Assert.IsType<GlobalSettingsResponse>(ResponseParser.AutoParse(ins));
+            ins.Tag = ResponseParser.ParseWidthData(Widths("CV"));
+            Assert.Equal(255, ResponseParser.ParseWidthData(ins).Widths[1023]);
         }
 
         [Fact]

@@ -9,7 +9,7 @@ namespace Talrenix.Lpa.Protocol
     {
         public static WidthDataResponse ParseWidthData(Instruction ins)
         {
-            return ParseWidthData(ins);
+            return ParseWidthData((ins.Tag as BinaryResponse)?.ToBytes());
         }
 
         /// <summary>
@@ -29,7 +29,7 @@ namespace Talrenix.Lpa.Protocol
 
         public static WidthDataResponse ParseStartData(Instruction ins)
         {
-            return ParseWidthData(ins);
+            return ParseWidthData((ins.Tag as BinaryResponse)?.ToBytes());
         }
 
         public static WidthDataResponse ParseStartData(byte[] response)
@@ -271,7 +271,7 @@ namespace Talrenix.Lpa.Protocol
 
         public static ScopeDataResponse ParseScopeBinData(Instruction ins)
         {
-            return ParseScopeBinData(ins);
+            return ParseScopeBinData((ins.Tag as BinaryResponse)?.ToBytes());
         }
 
         public static ScopeDataResponse ParseScopeBinData(byte[] response)
@@ -305,7 +305,7 @@ namespace Talrenix.Lpa.Protocol
 
         public static IResponse AutoParse(Instruction ins)
         {
-            return AutoParse(ins);
+            return AutoParse((ins.Tag as BinaryResponse)?.ToBytes() ?? (ins.Tag as Response)?.ToBytes());
         }
 
         /// <summary>
