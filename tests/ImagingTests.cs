@@ -87,6 +87,19 @@ namespace WireScan.Tests
         }
 
         [Fact]
+        public void BlockOfAnotherWireLeavesThisSetsPeek()
+        {
+            Graph[] trends;
+            LpaSet set = NewSet(out trends, null);
+            LpaSetMemory peek = set.MemoryPeek;
+            var wire2 = new MeasurementsResponse(">RD" + new string('0', 300) + "0\r");
+            wire2.Settings.WireNumber = 2;
+            typeof(LpaSet).GetMethod("HandleNext", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
+                .Invoke(set, new object[] { new Block(wire2, 1024) });
+            Assert.Same(peek, set.MemoryPeek);
+        }
+
+        [Fact]
         public void MeasurementIsDrawnOnItsTrendGraph()
         {
             Graph[] trends;

@@ -126,14 +126,15 @@ namespace Talrenix.Lpa.Controller
                         IsApplyValid = false;
                 }
 
-                // In queue-only mode the outputs each child queued are written here in one go.
-                // Without queueOnly, each child is expected to have written already.
+                // In queue-only mode the outputs each child queued are written here in one go; a
+                // failed WriteOutputs marks the apply invalid. Without queueOnly, each child is
+                // expected to have written already.
                 if (queueOnly && IsApplyValid)
                 {
                     var erc_wo = this._model.WriteOutputs(spawnThread);
-                    if (erc_wo == ErrorCode.None)
+                    if (erc_wo != ErrorCode.None)
                     {
-                        IsApplyValid = true;
+                        IsApplyValid = false;
                     }
                 }
             }

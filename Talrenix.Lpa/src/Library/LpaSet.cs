@@ -1677,12 +1677,10 @@ namespace Talrenix.Lpa.Library
 
 			// Save the memory last received
 			LpaSetMemory lpaMemory = new LpaSetMemory(b);
-			// _memPeek is replaced before the wire number is checked, so a block for another wire
-			// still overwrites this set's peek.
-			_memPeek = lpaMemory;
 
 			if (lpaMemory.Measurements.Settings.WireNumber != _number)
 				return;
+			_memPeek = lpaMemory;
 
 			// Call as a scan instead of logging
 			LpaOps.IsLogViewer = false;
