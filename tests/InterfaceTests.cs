@@ -42,6 +42,7 @@ namespace WireScan.Tests
             Assert.Equal("ID", m.Command);
             Assert.Equal(CommandType.Read, m.Type);
             Assert.Equal(3, m.DeviceId);
+            Assert.Equal(DeviceOption.Delete, new DeviceMessage { Option = DeviceOption.Delete }.Option);
         }
 
         [Fact]

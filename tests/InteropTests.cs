@@ -136,6 +136,8 @@ namespace WireScan.Tests
             Assert.True(P.Users.SetUserPermission("operator", UserPermission.None));
             Assert.Equal(UserPermission.None, P.Users.GetUserPermission("operator"));
             Assert.False(P.Users.SetUserPermission("admin", UserPermission.None));
+            ((IUserManager)new Talrenix.Lpa.Interop.UserManager(null, null, null)).GetUserList(out users); // the short form has no list
+            Assert.Empty(users);
         }
 
         [Fact]

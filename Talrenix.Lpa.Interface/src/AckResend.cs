@@ -152,20 +152,25 @@ namespace Talrenix.Lpa.Interface
                 // A wake-up from Set and a timeout look the same here; the flags set by the caller
                 // decide which one happened.
                 rm.Event.WaitOne(Timeout, false);
-                if (rm.Restart)
+                // The flags are read and the retry counted under the same lock that the
+                // acknowledgement and a new send take to set them.
+                lock (_sentMsgs)
                 {
-                    rm.Restart = false;
-                    continue;
-                }
-                if (rm.Retry == -1)
-                {
-                    break;
-                }
-                if (rm.Retry < Retries)
-                {
-                    Server.Send(rm.Message,false);
-                    rm.Retry++;
-                    continue;
+                    if (rm.Restart)
+                    {
+                        rm.Restart = false;
+                        continue;
+                    }
+                    if (rm.Retry == -1)
+                    {
+                        break;
+                    }
+                    if (rm.Retry < Retries)
+                    {
+                        Server.Send(rm.Message,false);
+                        rm.Retry++;
+                        continue;
+                    }
                 }
 
                 break;

@@ -5,10 +5,6 @@
 
 namespace Talrenix.Lpa.Interface
 {
-	/// <summary>
-	/// The empty constructor does not pad the data to DataLength, so setting Option on a new
-	/// instance throws until data is present.
-	/// </summary>
 	public class DeviceMessage : Message
 	{
 		public const int DataLength = 2;
@@ -18,7 +14,10 @@ namespace Talrenix.Lpa.Interface
 		/// </summary>
 		public DeviceMessage()
 		{
-
+			while (data.Length < DataLength)
+			{
+				data.Append('0');
+			}
 		}
 			
         /// <summary>

@@ -107,9 +107,8 @@ namespace Talrenix.Lpa.Interop
 
         void IUserManager.GetUserList(out string[] userList)
         {
-            // Has no null check: with the short constructor or the COM one the delegate is null
-            // and this throws NullReferenceException.
-            userList = _getUserList();
+            // With the short constructor or the COM one there is no delegate, and the list is empty.
+            userList = (_getUserList != null) ? _getUserList() : new string[0];
         }
 
         bool IUserManager.SetUser(string user)
