@@ -843,7 +843,7 @@ namespace WireScan
 				if (set.AnalysisMode != settings.AnalysisMode)
 				{
 					var colors = profile != null ? profile.ColoredParts : null;
-					var result = this._parent.ModeChangeAlert(set, settings.AnalysisMode, colors);
+					var result = ImageForm.ModeChangeAlert(set, settings.AnalysisMode, colors);
 					if (result != DialogResult.OK)
 						return false;
 
@@ -968,8 +968,11 @@ namespace WireScan
 
 					UpdatePartColors(idx);
 
-					// If the parent fails to save, the result is None and the dialog stays open.
-					if (!this._parent.OnConfigSettingsSave(this._tempProfileLoaded, this._partColors, null, null, null, queue, soad, false))
+					// If the save fails, the result is None and the dialog stays open. Without a parent
+					// (the log viewer's form) the profile is written from this form's model.
+					if (!(this._parent != null
+						? this._parent.OnConfigSettingsSave(this._tempProfileLoaded, this._partColors, null, null, null, queue, soad, false)
+						: LpaXmlConfig.SaveToXml(this._tempProfileLoaded, _model, this._partColors, null, null, null, queue, soad)))
 					{
 						result = DialogResult.None;
 					}

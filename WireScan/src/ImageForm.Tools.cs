@@ -858,7 +858,7 @@ namespace WireScan
 			}
 		}
 
-		public DialogResult ModeChangeAlert(LpaSet set, AnalysisMode newMode, PartColors partColors)
+		public static DialogResult ModeChangeAlert(LpaSet set, AnalysisMode newMode, PartColors partColors)
 		{
 			// The title joins the device name, the localized wire label and the wire number. A
 			// mode without a case leaves the message text null.

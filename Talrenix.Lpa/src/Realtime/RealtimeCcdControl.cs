@@ -74,7 +74,7 @@ namespace Talrenix.Lpa.Realtime
         protected override void OnPaint(PaintEventArgs e)
         {
             base.OnPaint(e);
-            e.Graphics.DrawImage(_bitmap, ClientRectangle, _sourceRectangle, GraphicsUnit.Pixel);
+            lock (_graphics) e.Graphics.DrawImage(_bitmap, ClientRectangle, _sourceRectangle, GraphicsUnit.Pixel);
         }
 
         public void Draw(ScopeDataResponse[] plots)
@@ -93,8 +93,11 @@ namespace Talrenix.Lpa.Realtime
             {
                 plot.CCDThreshold = CCDThreshold;
                 lock (_plotmemory) _plotmemory.Add(plot);
-                Parse(plot);
-                _graphics.Clear(Color.White);
+                lock (_graphics)
+                {
+                    Parse(plot);
+                    _graphics.Clear(Color.White);
+                }
                 BeginInvoke(_delObjectParsedInvoked, false);
             }
         }
